@@ -1,0 +1,8 @@
+namespace FENLETEC.Classes.FluDB
+{
+    using NHibernate;
+    using NHibernate.Cfg;
+    using FENLETEC.Classes.FluNH.Entities;
+
+ 
+}
