@@ -4,7 +4,6 @@ using System.Collections;
 using MySql.Data.MySqlClient;
 using FENLETEC.DataBase;
 using FENLETEC.DB;
-using FENLETEC.Debug;
 
 namespace FENLETEC.Classes
 {

@@ -1,12 +1,9 @@
 using MySql.Data.MySqlClient;
 
-using DataBase;
 using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.BasicData.Bazowe;
 using FENLETEC.Classes.Configuration.Repertorium;
 using FENLETEC.Classes.DataBase;
-using FENLETEC.Classes.DataBase.Bazowe;
-using Common.Classes.BasicData;
 
 namespace FENLETEC.Classes
 {

@@ -1,6 +1,5 @@
 using FENLETEC.Classes.Configuration.Repertorium;
 using FENLETEC.Classes.DataBase;
-using FENLETEC.Classes.DataBase.Bazowe;
 
 namespace FENLETEC.Classes.Attributes
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using FENLETEC.Classes.DataBase;
-using FENLETEC.Classes.Configuration.Program;
-using FENLETEC.Classes.IGeneralFunctions;
 
 using FENLETEC.DB;
 using FENLETEC.DataBase;

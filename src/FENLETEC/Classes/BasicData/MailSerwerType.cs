@@ -1,7 +1,6 @@
 using MySql.Data.MySqlClient;
 
 using FENLETEC.Classes.DataBase;
-using DataBase;
 
 namespace FENLETEC.Classes.BasicData
 {

@@ -1,6 +1,5 @@
 using FENLETEC.Classes.BasicData.Bazowe;
 using FENLETEC.Classes.DataBase;
-using FENLETEC.Classes.DataBase.Bazowe;
 using MySql.Data.MySqlClient;
 
 

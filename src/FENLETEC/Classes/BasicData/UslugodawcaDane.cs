@@ -4,10 +4,6 @@ using System.Security.Cryptography.X509Certificates;
 using NHibernate;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.BasicData.Bazowe;
-using FENLETEC.Classes.Panels;
-using FENLETEC.Classes.Panels.AktOdostepnienia;
-using FENLETEC.DataBaseViewer;
-using NHibernate.Expression;
 
 namespace FENLETEC.Classes.BasicData
 {

@@ -9,7 +9,7 @@ namespace FENLETEC.Classes.DBQueries
         {
             // Every date column defaults to Vars.MaxDate, so an unset date reads as the far end of
             // the range instead of null.
-            queries = new DataBase.Queries("CREATE TABLE `terc` (" +
+            queries = new FENLETEC.DataBase.Queries("CREATE TABLE `terc` (" +
               "`id_terc` bigint(20) NOT NULL auto_increment," +
               "`kod` varchar(7) NOT NULL default ''," +
               "`nazwa` varchar(100) NOT NULL default ''," +
@@ -20,10 +20,10 @@ namespace FENLETEC.Classes.DBQueries
               "PRIMARY KEY  (`id_terc`)," +
               "KEY `kod_idx` (`kod`)," +
               "KEY `nazwa_idx` (`nazwa`)" +
-              ") TYPE=MyISAM COMMENT='Kody terytorialne TERYT';");
+              ") ENGINE=MyISAM COMMENT='Kody terytorialne TERYT';");
         }
 
-        public static DataBase.Queries Create()
+        public static FENLETEC.DataBase.Queries Create()
         {
             return new CreateTercTable().Queries;
         }

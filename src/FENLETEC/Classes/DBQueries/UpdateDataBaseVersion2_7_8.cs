@@ -7,7 +7,7 @@ namespace FENLETEC.Classes.DBQueries
         public UpdateDataBaseVersion2_7_8()
             : base()
         {
-            queries = new DataBase.Queries();
+            queries = new FENLETEC.DataBase.Queries();
             #region Tabela ustawienia_ini
             // The old settings table is dropped before ustawienia_ini is created, so its contents
             // are not carried over.
@@ -16,7 +16,7 @@ namespace FENLETEC.Classes.DBQueries
             #endregion
         }
 
-        public static DataBase.Queries Create()
+        public static FENLETEC.DataBase.Queries Create()
         {
             return new UpdateDataBaseVersion2_7_8().Queries;
         }

@@ -5,7 +5,7 @@ namespace FENLETEC.Classes.DBQueries
         public UpdateDataBaseVersion2_8_7()
             : base()
         {
-            queries = new DataBase.Queries();
+            queries = new FENLETEC.DataBase.Queries();
             #region Zmiany w tabeli karta_transakcji
             // IGNORE lets the upgrade continue past rows that would otherwise make the ALTER fail;
             // the column goes after typ_xml.
@@ -13,7 +13,7 @@ namespace FENLETEC.Classes.DBQueries
             #endregion            
         }
 
-        public static DataBase.Queries Create()
+        public static FENLETEC.DataBase.Queries Create()
         {
             return new UpdateDataBaseVersion2_8_7().Queries;
         }

@@ -1,9 +1,5 @@
 using System;
 
-using FENLETEC.Classes.BasicData.Korzysci;
-using FENLETEC.Classes.DataBase.RodzinyOplat;
-using FENLETEC.Classes.BasicData.Klienci;
-using FENLETEC.Classes.BasicData.Uslugodawca;
 using FENLETEC.Classes.BasicData;
 using MySql.Data.MySqlClient;
 using System.Data;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
 using FENLETEC.Classes.Configuration;
-using MailReader.POP3;
 
 namespace FENLETEC.Classes.DataBase
 {

@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+
+using FENLETEC.Classes.Configuration;
+using FENLETEC.DB;
+
+namespace FENLETEC
+{
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            BD.SBD = new BD(DBType.MySql, RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
+            if (!BD.SBD.Connected)
+            {
+                MessageBox.Show("Brak połączenia z bazą danych " + RepertoriumConfiguration.Baza + " na serwerze " + RepertoriumConfiguration.IP + ".",
+                    "FENLETEC", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            Application.Run(new MainForm());
+        }
+    }
+}
