@@ -1,4 +1,5 @@
 using System;
+using FENLETEC.Classes.PCC2;
 
 namespace FENLETEC.Repertorium.EDek.PCC3 {
     

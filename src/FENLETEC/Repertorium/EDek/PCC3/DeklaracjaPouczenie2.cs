@@ -1,0 +1,8 @@
+namespace FENLETEC.Repertorium.EDek.PCC3 {
+
+    /// <summary>
+    /// Second notice of the declaration; DeklaracjaPCC3 leaves it null until a caller sets one.
+    /// </summary>
+    public class DeklaracjaPouczenie2 {
+    }
+}
