@@ -42,9 +42,9 @@ namespace XDesigner.RTF
 		/// </summary>
 		public override RTFDomElement Clone()
 		{
-			// MemberwiseClone copies the column list reference, so the copy and this table share
+			// The base clone copies the column list reference, so the copy and this table share
 			// one Columns list.
-			RTFDomTable table = (RTFDomTable)this.MemberwiseClone();
+			RTFDomTable table = (RTFDomTable)base.Clone();
 			// Attributes are cloned so that changing them on the copy leaves this table's
 			// attributes unchanged.
 			table.Attributes = this.Attributes.Clone();
