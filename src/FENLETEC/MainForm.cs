@@ -25,6 +25,9 @@ namespace FENLETEC
 
             ToolStripMenuItem program = DodajMenu("&Program");
             DodajPozycje(program, "&Zakończ", delegate { Close(); });
+
+            ToolStripMenuItem ustawienia = DodajMenu("&Ustawienia");
+            DodajPozycje(ustawienia, "&Pokaż ustawienia", delegate { Pokaz("Ustawienia", RepertoriumConfiguration.Opis().Replace("\n", "\r\n")); });
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 using FENLETEC.Classes.Configuration;
@@ -14,6 +15,7 @@ namespace FENLETEC
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
+            RepertoriumConfiguration.Wczytaj(Path.Combine(Application.StartupPath, "FENLETEC.config.xml"));
             BD.SBD = new BD(DBType.MySql, RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
             if (!BD.SBD.Connected)
             {

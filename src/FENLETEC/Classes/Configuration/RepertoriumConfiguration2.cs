@@ -1,0 +1,14 @@
+using System;
+
+namespace FENLETEC.Classes.Configuration
+{
+    /// <summary>
+    /// Ustawienia repertorium (czytane z pliku ustawień) i folder, w którym program trzyma
+    /// swoje pliki (np. sigiif.cer): folder programu.
+    /// </summary>
+    public static class RepertoriumConfiguration2
+    {
+        public static string SavePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+        public static Repertorium.Repertorium Repertorium = new Repertorium.Repertorium();
+    }
+}
