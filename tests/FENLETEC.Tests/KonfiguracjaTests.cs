@@ -6,6 +6,8 @@ using FENLETEC.Classes.Configuration.Repertorium;
 
 namespace FENLETEC.Tests
 {
+    using Repertorium = FENLETEC.Classes.Configuration.Repertorium.Repertorium;
+
     [TestFixture]
     public class KonfiguracjaTests
     {
