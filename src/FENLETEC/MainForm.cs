@@ -4,7 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
+using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataBase;
 
 namespace FENLETEC
 {
@@ -25,6 +27,56 @@ namespace FENLETEC
 
             ToolStripMenuItem program = DodajMenu("&Program");
             DodajPozycje(program, "&Zakończ", delegate { Close(); });
+
+            // Kursy EUR/USD (KursEuro) i suma dnia (Balance)
+            ToolStripMenuItem kursy = DodajMenu("&Kursy walut");
+            DodajPozycje(kursy, "&Miesiąc...", delegate
+            {
+                string[] m = Zapytaj("Kursy miesiąca", new string[] { "Miesiąc (rrrr-mm)" }, new string[] { DateTime.Today.ToString("yyyy-MM") });
+                if (m == null)
+                    return;
+                DataTable tabela = KursEuro.LoadKursy(DateTime.Parse(m[0] + "-01"));
+                if (Pokaz("Kursy " + m[0], tabela))
+                    KursEuro.SaveKursy(tabela);
+            });
+            DodajPozycje(kursy, "&Dodaj dzień...", delegate
+            {
+                string[] d = Zapytaj("Dodaj kurs", new string[] { "Nr tabeli NBP", "Data", "Kurs EUR", "Kurs USD" }, new string[] { "", DateTime.Today.ToString("yyyy-MM-dd"), "", "" });
+                if (d != null)
+                    KursEuro.DodajDoBazy(Convert.ToInt32(d[0]), DateTime.Parse(d[1]), Convertions.DoubleMToR(d[2]), Convertions.DoubleMToR(d[3]));
+            });
+            DodajPozycje(kursy, "&Usuń dzień...", delegate
+            {
+                string[] d = Zapytaj("Usuń kurs", new string[] { "Data" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd") });
+                if (d != null)
+                    KursEuro.UsunZBazy(DateTime.Parse(d[0]));
+            });
+            DodajPozycje(kursy, "&Wypełnij puste dni", delegate { KursEuro.WypelnijPustymi(); });
+            DodajPozycje(kursy, "Usuń &wszystko", delegate
+            {
+                if (MessageBox.Show(this, "Usunąć wszystkie kursy?", "Kursy walut", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    KursEuro.UsunWszystko();
+            });
+            DodajPozycje(kursy, "&Kurs dnia...", delegate
+            {
+                string[] d = Zapytaj("Kurs dnia", new string[] { "Data", "Waluta (EUR/USD)" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "EUR" });
+                if (d != null)
+                    Pokaz("Kurs dnia", d[1] + " " + d[0] + ": " + KursEuro.Kurs(DateTime.Parse(d[0]), d[1]));
+            });
+            DodajPozycje(kursy, "&Zakres tabeli", delegate
+            {
+                Pokaz("Zakres tabeli kursów", "Pierwszy dzień: " + KursEuro.MinData().ToString("yyyy-MM-dd") + "\r\nOstatni dzień: " + KursEuro.MaxData().ToString("yyyy-MM-dd") +
+                    "\r\nLiczba wpisów: " + KursEuro.LiczbaWpisow());
+            });
+            ToolStripMenuItem bilans = DodajMenu("&Bilans");
+            DodajPozycje(bilans, "&Suma dnia...", delegate
+            {
+                string[] d = Zapytaj("Suma dnia", new string[] { "Dzień" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd") });
+                if (d == null)
+                    return;
+                Balance suma = Balance.Create(DateTime.Parse(d[0]));
+                Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
+            });
         }
 
         /// <summary>

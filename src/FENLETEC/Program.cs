@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DBQueries;
 using FENLETEC.DB;
 
 namespace FENLETEC
@@ -21,6 +22,7 @@ namespace FENLETEC
                     "FENLETEC", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            CreateDataBase.UtworzJesliPusta();
 
             Application.Run(new MainForm());
         }

@@ -2,12 +2,12 @@ using System.Data;
 using System;
 using FENLETEC.DB;
 
-namespace FENLETEC.Classes
+namespace FENLETEC.Classes.DataBase
 {
     /// <summary>
     /// Klasa reprezentujaca dane tabeli LastId.
     /// </summary>
-    public sealed class LastIdData
+    public sealed class OstatnieId
     {
         private long czynnosc;
         private long oplata;
@@ -20,6 +20,10 @@ namespace FENLETEC.Classes
         private long klient;
 
         private long klientArchiwum;
+
+        private long klientKasy;
+        private long zalacznik;
+        private long karta;
 
         private DateTime data;
 
@@ -90,6 +94,54 @@ namespace FENLETEC.Classes
             set
             {
                 this.klientArchiwum = value;
+            }
+        }
+
+        /// <summary>
+        /// Id ostatniego klienta kasy
+        /// </summary>
+        public long IdKlientaKasy
+        {
+            get
+            {
+                return this.klientKasy;
+            }
+
+            set
+            {
+                this.klientKasy = value;
+            }
+        }
+
+        /// <summary>
+        /// Id ostatniego załącznika
+        /// </summary>
+        public long IdZalacznika
+        {
+            get
+            {
+                return this.zalacznik;
+            }
+
+            set
+            {
+                this.zalacznik = value;
+            }
+        }
+
+        /// <summary>
+        /// Id ostatniej karty transakcji
+        /// </summary>
+        public long IdKarty
+        {
+            get
+            {
+                return this.karta;
+            }
+
+            set
+            {
+                this.karta = value;
             }
         }
 
@@ -176,7 +228,7 @@ namespace FENLETEC.Classes
         /// <summary>
         /// Konstruktor domyślny.
         /// </summary>
-        public LastIdData()
+        public OstatnieId()
         {
             this.czynnosc = 0;
             this.oplata = 0;
@@ -204,7 +256,7 @@ namespace FENLETEC.Classes
         /// <param name="faktura">ostatni numer faktury</param>
         /// <param name="rodzina">ostatni numer rodziny</param>
         /// <param name="data">ostatnia data repertorium</param>
-        public LastIdData(long czynnosc, long oplata, long klient, long klientArchiwum, long repertorium, long akt, long faktura, long rodzina, DateTime data)
+        public OstatnieId(long czynnosc, long oplata, long klient, long klientArchiwum, long repertorium, long akt, long faktura, long rodzina, DateTime data)
         {
             this.czynnosc = czynnosc;
             this.oplata = oplata;
@@ -224,12 +276,15 @@ namespace FENLETEC.Classes
         /// Konstruktor kopiujący.
         /// </summary>
         /// <param name="last">obiekt tekuzący indeksów</param>
-        public LastIdData(LastIdData last)
+        public OstatnieId(OstatnieId last)
         {
             this.czynnosc = last.czynnosc;
             this.oplata = last.oplata;
             this.klient = last.klient;
             this.klientArchiwum = last.klientArchiwum;
+            this.klientKasy = last.klientKasy;
+            this.zalacznik = last.zalacznik;
+            this.karta = last.karta;
 
             this.repertorium = last.repertorium;
             this.akt = last.akt;
@@ -243,7 +298,7 @@ namespace FENLETEC.Classes
         /// <summary>
         /// Uaktualnia id czynności
         /// </summary>
-        public void UpdateIdCzynnosc()
+        public void UpdateIdCzynnosci()
         {
             // Each Update method requires Load to run first, since that is what sets the flag.
             if (!this.locked)
@@ -334,9 +389,8 @@ namespace FENLETEC.Classes
             this.data = this.data.AddDays(1);
 
             // When the next day falls in a new year, the register, deed and invoice numbers
-            // restart at 1. The family, operation, fee and client ids keep counting. The
-            // comparison is read in that light.
-            if (data_old.Year > this.data.Year)
+            // restart at 1. The family, operation, fee and client ids keep counting.
+            if (data_old.Year < this.data.Year)
             {
                 this.repertorium = 1;
                 this.akt = 1;
@@ -354,7 +408,7 @@ namespace FENLETEC.Classes
                 this.LockTable();
 
                 // Uzyskanie ostatnich wartosci id
-                DataTable dtIndeksy = BD.SExQueryDT("SELECT id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwum, numer_repertorium, numer_aktu, numer_faktury, rodzina_oplat, data_repertorium FROM Ostatnie_id");
+                DataTable dtIndeksy = BD.SExQueryDT("SELECT id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwum, id_klienta_kasy, id_zalacznika, numer_repertorium, numer_aktu, numer_faktury, id_karty, rodzina_oplat, data_repertorium FROM Ostatnie_id");
 
                 // With no row in the table, the counters keep their values from the constructor.
                 if (dtIndeksy.Rows.Count > 0)
@@ -364,6 +418,9 @@ namespace FENLETEC.Classes
                     this.oplata = Convert.ToInt64(dtIndeksy.Rows[0]["id_oplaty"].ToString());
                     this.klient = Convert.ToInt64(dtIndeksy.Rows[0]["id_klienta"].ToString());
                     this.klientArchiwum = Convert.ToInt64(dtIndeksy.Rows[0]["id_klienta_archiwum"].ToString());
+                    this.klientKasy = Convert.ToInt64(dtIndeksy.Rows[0]["id_klienta_kasy"].ToString());
+                    this.zalacznik = Convert.ToInt64(dtIndeksy.Rows[0]["id_zalacznika"].ToString());
+                    this.karta = Convert.ToInt64(dtIndeksy.Rows[0]["id_karty"].ToString());
 
                     this.repertorium = Convert.ToInt64(dtIndeksy.Rows[0]["numer_repertorium"].ToString());
                     this.akt = Convert.ToInt64(dtIndeksy.Rows[0]["numer_aktu"].ToString());
@@ -392,6 +449,9 @@ namespace FENLETEC.Classes
                                     "id_oplaty='" + this.oplata.ToString() + "', " +
                                     "id_klienta='" + this.klient.ToString() + "', " +
                                     "id_klienta_archiwum='" + this.klientArchiwum.ToString() + "', " +
+                                    "id_klienta_kasy='" + this.klientKasy.ToString() + "', " +
+                                    "id_zalacznika='" + this.zalacznik.ToString() + "', " +
+                                    "id_karty='" + this.karta.ToString() + "', " +
                                     "numer_repertorium='" + this.repertorium.ToString() + "', " +
                                     "numer_aktu='" + this.akt.ToString() + "', " +
                                     "numer_faktury='" + this.faktura.ToString() + "', " +
@@ -479,12 +539,12 @@ namespace FENLETEC.Classes
         /// <summary>
         /// Metoda do uzyskania aktualnych danych z tabeli Ostatnie_id
         /// </summary>
-        /// <returns>obiekt typu LastIdData reprezentujący aktualne dane z tabeli Ostatnie_id</returns>
-        public static LastIdData CurrentData()
+        /// <returns>obiekt typu OstatnieId reprezentujący aktualne dane z tabeli Ostatnie_id</returns>
+        public static OstatnieId CurrentData()
         {
             try
             {
-                LastIdData cur = new LastIdData();
+                OstatnieId cur = new OstatnieId();
                 cur.Load();
                 // Abort only clears the flag, so a read-only snapshot cannot then be increased.
                 cur.Abort();
@@ -509,20 +569,20 @@ namespace FENLETEC.Classes
         /// <param name="UpdateNumerFaktury">flaga oznaczająca chęć uaktualnienia numeru faktury</param>
         /// <param name="UpdateRodzinaOplat">flaga oznaczająca chęć uaktualnienia numeru rodziny opłat</param>
         /// <param name="UpdateDataRepertorium">flaga oznaczająca chęć uaktualnienia daty repertorium</param>
-        /// <returns>obiekt typu LastIdData reprezentujący dane tabeli Ostatnie_id sprzed uaktualnienia</returns>
-        public static LastIdData GetUpdatedData(bool UpdateIdCzynnosci, bool UpdateIdOplaty, bool UpdateIdKlienta, bool UpdateIdKlientaArchiwum, bool UpdateNumerRepertorium, bool UpdateNumerAktu, bool UpdateNumerFaktury, bool UpdateRodzinaOplat, bool UpdateDataRepertorium)
+        /// <returns>obiekt typu OstatnieId reprezentujący dane tabeli Ostatnie_id sprzed uaktualnienia</returns>
+        public static OstatnieId GetUpdatedData(bool UpdateIdCzynnosci, bool UpdateIdOplaty, bool UpdateIdKlienta, bool UpdateIdKlientaArchiwum, bool UpdateNumerRepertorium, bool UpdateNumerAktu, bool UpdateNumerFaktury, bool UpdateRodzinaOplat, bool UpdateDataRepertorium)
         {
             try
             {
-                LastIdData current = new LastIdData();
+                OstatnieId current = new OstatnieId();
                 current.Load();
 
                 // The copy holds the values from before the increase; callers get these as the
                 // numbers to use.
-                LastIdData previous = new LastIdData(current);
+                OstatnieId previous = new OstatnieId(current);
 
                 if (UpdateIdCzynnosci)
-                    current.UpdateIdCzynnosc();
+                    current.UpdateIdCzynnosci();
                 if (UpdateIdOplaty)
                     current.UpdateIdOplaty();
                 if (UpdateIdKlienta)
