@@ -153,7 +153,12 @@ namespace FENLETEC
             Form okno = Okno(tytul, 800, 500);
             Control widok;
             if (wynik is DataTable || (wynik is IList && !(wynik is string)))
-                widok = new DataGridView() { DataSource = wynik, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells };
+            {
+                // Szerokosci kolumn dopiero po pokazaniu okna: AllCells przy wiazaniu danych wywraca Mono.
+                DataGridView tabela = new DataGridView() { DataSource = wynik };
+                okno.Shown += delegate { tabela.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); };
+                widok = tabela;
+            }
             else
                 widok = new TextBox() { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Text = Convert.ToString(wynik), Font = new Font(FontFamily.GenericMonospace, 9) };
             widok.Location = new Point(0, 0);
