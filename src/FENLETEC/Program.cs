@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DBQueries;
 using FENLETEC.DB;
 
 namespace FENLETEC
@@ -23,6 +24,7 @@ namespace FENLETEC
                     "FENLETEC", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            CreateDataBase.UtworzJesliPusta();
 
             Application.Run(new MainForm());
         }
