@@ -153,15 +153,17 @@ namespace ELNEDOR.PrintLib
 
                         if (charactersLeft < row.Childrens[c].Text.Length)
                         {
-                            // Keeps the characters that fit, minus one; with zero fitting
-                            // characters the cell becomes empty.
-                            row.Childrens[c].Text = row.Childrens[c].Text.Remove((charactersLeft - 1) < 0 ? 0 : charactersLeft - 1);
+                            // Keeps the characters that fit; with zero fitting characters the
+                            // cell becomes empty.
+                            row.Childrens[c].Text = row.Childrens[c].Text.Remove(charactersLeft);
                         }
 
                         // The continuation cell drops exactly the characters counted as fitting,
                         // so the two halves meet at that count.
                         printArray[i + 1].Childrens[c].Text = printArray[i + 1].Childrens[c].Text.Remove(0, charactersLeft);
                         }
+                    // Everything fitted after all: no empty continuation row on the next page.
+                    if (printArray[i + 1].Childrens.TrueForAll(c => c.Text.Length == 0)) printArray.RemoveAt(i + 1);
 
                     i++;
                     break;
@@ -183,9 +185,36 @@ namespace ELNEDOR.PrintLib
 
         }
 
+        /// <summary>
+        /// Wiersz i tabeli B dokleja się do wiersza i tej tabeli (A), GetPage tnie je razem, a
+        /// strona rozdziela się z powrotem na A i B; reszta wierszy zostaje sklejona w A.
+        /// </summary>
         public PrintSquare[] GetPages(PrintSquare printSquare, Graphics g)
         {
-            throw new Exception("The method or operation is not implemented.");
+            TableDataPS b = (TableDataPS)printSquare;
+            int ca = RowSzablon.Childrens.Count;
+            if (b.Childrens.Count > 0)
+            {
+                ResetSizes();
+                b.ResetSizes();
+                for (int i = 0; i < Childrens.Count && i < b.Childrens.Count; i++)
+                {
+                    foreach (PrintSquare cell in Childrens[i].Childrens) cell.WidthSizeType = SizeType.Absolute;
+                    foreach (PrintSquare cell in b.Childrens[i].Childrens) cell.WidthSizeType = SizeType.Absolute;
+                    Childrens[i].Childrens.AddRange(b.Childrens[i].Childrens);
+                }
+                b.Childrens.Clear();
+            }
+            PrintSquare pageA = GetPage(g);
+            PrintSquare pageB = (PrintSquare)pageA.Clone();
+            pageB.Name = b.Name;
+            for (int i = 0; i < pageA.Childrens.Count; i++)
+            {
+                PrintSquare row = pageA.Childrens[i];
+                pageB.Childrens[i].Childrens.RemoveRange(0, System.Math.Min(ca, row.Childrens.Count));
+                if (row.Childrens.Count > ca) row.Childrens.RemoveRange(ca, row.Childrens.Count - ca);
+            }
+            return new PrintSquare[] { pageA, pageB };
         }
     }
 }

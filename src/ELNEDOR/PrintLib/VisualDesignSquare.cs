@@ -52,6 +52,7 @@ namespace ELNEDOR.PrintLib
 			printSquare.Size = new SizeF(this.Size.Width,this.Size.Height);
 		
 			e.Graphics.Clear(Color.White);
+			printSquare.Paint(e.Graphics);
 			base.OnPaint( e );
 		}
 
@@ -377,9 +378,9 @@ namespace ELNEDOR.PrintLib
 			onePage.Childrens.Add(stopka);
 
 			PrintSquare strona = (PrintSquare)stopka.Clone();
-			// <NPage> is a placeholder that the print engine replaces with the page number when
-			// the page is printed.
-			strona.Text = "Str. <NPage>";
+			// <VarPageNumber> is a placeholder that the print engine replaces with the page number
+			// when the page is printed.
+			strona.Text = "Str. <VarPageNumber>";
 			strona.Height = h;
 			strona.TextFormat = center;
 			strona.PrintPosition = PrintingPositionType.ConstPozition;

@@ -1,0 +1,8 @@
+namespace ELNEDOR.PrintLib
+{
+    public enum ChildrenArrangeType
+    {
+        Verticall,
+        Horizontall
+    }
+}

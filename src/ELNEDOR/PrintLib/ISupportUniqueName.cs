@@ -1,0 +1,7 @@
+namespace ELNEDOR.PrintLib
+{
+    public interface ISupportUniqueName
+    {
+        string GetUniqueName();
+    }
+}

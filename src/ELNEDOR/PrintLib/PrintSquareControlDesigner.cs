@@ -1,0 +1,11 @@
+using System.Windows.Forms.Design;
+
+namespace ELNEDOR.PrintLib
+{
+    /// <summary>
+    /// Projektant kontrolki VisualDesignSquare w oknie projektowania.
+    /// </summary>
+    public class PrintSquareControlDesigner : ControlDesigner
+    {
+    }
+}

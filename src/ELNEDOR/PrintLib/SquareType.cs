@@ -1,0 +1,12 @@
+namespace ELNEDOR.PrintLib
+{
+    public enum SquareType
+    {
+        Const,
+        OnePage,
+        PagesAB,
+        TableData,
+        AutoSizeY,
+        RowData
+    }
+}
