@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
+using FENLETEC.Classes.ServiceData;
 
 namespace FENLETEC
 {
@@ -79,6 +80,29 @@ namespace FENLETEC
                     return;
                 Balance suma = Balance.Create(DateTime.Parse(d[0]));
                 Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
+            });
+
+            // Filmy pomocy (FilmyLinki): film okna głównego, lista wszystkich filmów i szukanie w niej
+            ToolStripMenuItem pomoc = DodajMenu("Pomo&c");
+            DodajPozycje(pomoc, "&Film pomocy okna głównego", delegate
+            {
+                HelpYoutubeLink film = FilmyLinki.FindInDB(GetType());
+                Pokaz("Film pomocy", film.Opis + "\r\n" + film.Link);
+            });
+            DodajPozycje(pomoc, "&Wszystkie filmy pomocy", delegate
+            {
+                string lista = "";
+                foreach (HelpYoutubeLink film in FilmyLinki.AllFromDB())
+                    lista += film.Obiekt + "  " + film.DataWpisu.ToString("yyyy-MM-dd") + "  " + film.Opis + "\r\n    " + film.Link + "\r\n";
+                Pokaz("Filmy pomocy", lista);
+            });
+            DodajPozycje(pomoc, "&Szukaj filmu pomocy...", delegate
+            {
+                string[] o = Zapytaj("Szukaj filmu pomocy", new string[] { "Obiekt" }, new string[] { GetType().ToString() });
+                if (o == null)
+                    return;
+                HelpYoutubeLink film = FilmyLinki.AllFromDB().Find(o[0]);
+                Pokaz("Film pomocy", film == null ? "Brak filmu pomocy dla " + o[0] : film.Opis + "\r\n" + film.Link);
             });
         }
 

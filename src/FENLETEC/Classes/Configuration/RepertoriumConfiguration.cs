@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Xml;
 
+using FENLETEC.Classes.ServiceData;
+
 namespace FENLETEC.Classes.Configuration
 {
     /// <summary>
@@ -40,7 +42,8 @@ namespace FENLETEC.Classes.Configuration
                    "Folder starego edytora: " + OldEdytorPath + "\n" +
                    "Bez importu bazy starego edytora: " + NoOldBDImport + "\n" +
                    "Numerowanie paragrafów: " + Paragrafy + "\n" +
-                   "Folder zapisu: " + RepertoriumConfiguration2.SavePath + "\n\n" +
+                   "Folder zapisu: " + RepertoriumConfiguration2.SavePath + "\n" +
+                   "Baza filmów pomocy: " + DravoliaServiceDBParameters.BazaDanych + " na serwerze " + DravoliaServiceDBParameters.Serwer + "\n\n" +
                    RepertoriumConfiguration2.Repertorium.ToString();
         }
 
@@ -90,6 +93,14 @@ namespace FENLETEC.Classes.Configuration
             {
                 get { return RepertoriumConfiguration2.Repertorium; }
                 set { RepertoriumConfiguration2.Repertorium = value; }
+            }
+            [Configuration("BazaSerwisowa", ConfigurationAttribute.ConfigurationType.Element,
+                                            ConfigurationAttribute.ElementType.Configuration)]
+            public DravoliaServiceDBParameters.Ustawienia BazaSerwisowa
+            {
+                get { return new DravoliaServiceDBParameters.Ustawienia(); }
+                // Sekcja wpisała już swoje wartości do DravoliaServiceDBParameters.
+                set { }
             }
 
             public override ConfigurationBase ReadConfiguration(XmlTextReader reader)
