@@ -1,12 +1,15 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
 using FENLETEC.Classes;
+using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
+using FENLETEC.DB;
 
 namespace FENLETEC
 {
@@ -80,6 +83,41 @@ namespace FENLETEC
                 Balance suma = Balance.Create(DateTime.Parse(d[0]));
                 Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
             });
+
+            // Kancelaria i notariusze (Uslugodawca, ListaUslugodawcow, UslugodawcaDaneDB z osobami GIIF)
+            ToolStripMenuItem kancelaria = DodajMenu("&Kancelaria");
+            DodajPozycje(kancelaria, "&Dane kancelarii...", delegate
+            {
+                Uslugodawca dane = Uslugodawca.Create();
+                if (Edytuj("Dane kancelarii", dane))
+                    BD.SExNonQuery(dane.Save());
+            });
+            DodajPozycje(kancelaria, "&Lista notariuszy...", delegate
+            {
+                ListaUslugodawcow lista = ListaUslugodawcow.Create();
+                if (Pokaz("Lista notariuszy", new BindingList<Uslugodawca>(lista)))
+                    BD.SExNonQuery(lista.Save());
+            });
+            DodajPozycje(kancelaria, "&Notariusz z listy...", delegate
+            {
+                ListaUslugodawcow lista = ListaUslugodawcow.Create();
+                long id = WybierzNotariusza("Notariusz z listy");
+                if (id > 0 && Edytuj("Notariusz", lista.GetByID(id)))
+                    BD.SExNonQuery(lista.Save());
+            });
+            DodajPozycje(kancelaria, "&Ustawienia kancelarii...", delegate
+            {
+                long id = WybierzNotariusza("Ustawienia kancelarii");
+                if (id > 0)
+                    UstawieniaKancelarii(id);
+            });
+            DodajPozycje(kancelaria, "N&owa kancelaria...", delegate { UstawieniaKancelarii(0); });
+            DodajPozycje(kancelaria, "U&suń kancelarię...", delegate
+            {
+                long id = WybierzNotariusza("Usuń kancelarię");
+                if (id > 0 && MessageBox.Show(this, "Usunąć kancelarię i jej osoby GIIF?", "Kancelaria", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    UslugodawcaDaneDB.Delete(id);
+            });
         }
 
         /// <summary>
@@ -135,6 +173,40 @@ namespace FENLETEC
             for (int i = 0; i < pola.Length; i++)
                 wynik[i] = pudla[i].Text;
             return wynik;
+        }
+
+        /// <summary>
+        /// Wspolny wybor notariusza (UslugodawcaListLite w polu wyboru). Zwraca id albo 0, gdy
+        /// uzytkownik anuluje.
+        /// </summary>
+        public static long WybierzNotariusza(string tytul)
+        {
+            UslugodawcaListLite lista = new UslugodawcaListLite();
+            lista.Read();
+            Form okno = Okno(tytul, 420, 40);
+            ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 400 };
+            okno.Controls.Add(pole);
+            lista.Populate(pole, true);
+            if (!Przyciski(okno, 40) || pole.SelectedValue == null)
+                return 0;
+            return (long)pole.SelectedValue;
+        }
+
+        /// <summary>
+        /// Ustawienia kancelarii o podanym id (0: nowa), potem jej dwie osoby do kontaktu z GIIF.
+        /// </summary>
+        private static void UstawieniaKancelarii(long id)
+        {
+            UslugodawcaDaneDB kancelaria = new UslugodawcaDaneDB();
+            kancelaria.Dane.IdUslugodawcy = id;
+            kancelaria.Read();
+            if (kancelaria.Dane.OsobaGiiF1 == null)
+                kancelaria.Dane.OsobaGiiF1 = new OsobaGIIF(0, id, "", "", "", "", "", "", "");
+            if (kancelaria.Dane.OsobaGiiF2 == null)
+                kancelaria.Dane.OsobaGiiF2 = new OsobaGIIF(0, id, "", "", "", "", "", "", "");
+            if (Edytuj("Ustawienia kancelarii", kancelaria.Dane) && Edytuj("Osoba GIIF 1", kancelaria.Dane.OsobaGiiF1)
+                && Edytuj("Osoba GIIF 2", kancelaria.Dane.OsobaGiiF2))
+                kancelaria.Save();
         }
 
         /// <summary>

@@ -82,11 +82,8 @@ namespace FENLETEC.Classes.BasicData
                 // DELETE still removes every stored row that is not listed.
                 if (uslugodawca.IdUslugodawcy != 0)
                 {
-                    // WHERE is chosen by position (a == 0), not by whether a condition was already
-                    // added. If the first item has id 0, a later item appends AND with no
-                    // preceding WHERE.
-                    if (a == 0) query += " WHERE id_uslugodawcy<>'" + uslugodawca.IdUslugodawcy + "'";
-                    else query += " AND id_uslugodawcy<>'" + uslugodawca.IdUslugodawcy + "'";
+                    // The first condition takes WHERE, the next ones AND.
+                    query += (query.Contains(" WHERE ") ? " AND" : " WHERE") + " id_uslugodawcy<>'" + uslugodawca.IdUslugodawcy + "'";
                 }
             }
             // The DELETE is put first, so it runs before the items' own statements.

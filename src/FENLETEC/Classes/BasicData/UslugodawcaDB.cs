@@ -195,8 +195,8 @@ namespace FENLETEC.Classes.BasicData
 
 		/// <summary>
 		/// The values are positional. Their order must match the physical column order of the
-		/// uslugodawca table, with '0' first for the auto-increment key. Any columns after ug06
-		/// must have defaults.
+		/// uslugodawca table, with '0' first for the auto-increment key. The mail, key and KARS
+		/// columns after ug06 take their defaults.
 		/// </summary>
 		public string InsertQuery()
 		{
@@ -249,7 +249,7 @@ namespace FENLETEC.Classes.BasicData
 				"'" + Convertions.StringToMysqlString(Dane.UG03) + "', " +
 				"'" + Convertions.StringToMysqlString(Dane.UG04) + "', " +
 				"'" + Convertions.StringToMysqlString(Dane.UG05) + "', " +
-				"'" + Convertions.StringToMysqlString(Dane.UG06) + "')";
+				"'" + Convertions.StringToMysqlString(Dane.UG06) + "', DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT, DEFAULT)";
 		}
 
 		public string DeleteQuery()
@@ -275,8 +275,8 @@ namespace FENLETEC.Classes.BasicData
 				// OsobaGiiF1 must not be null here, or a NullReferenceException is thrown while
 				// the tables are still locked.
 				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
-				// The second contact is only inserted, never deleted first. Its old row is removed
-				// only if OsobaGiiF1.DeleteQuery covers it.
+				// OsobaGiiF1.DeleteQuery removes every contact of the provider, the second one's
+				// old row included.
 				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
 				if(Dane.OsobaGiiF2 != null)
 				bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
@@ -290,6 +290,9 @@ namespace FENLETEC.Classes.BasicData
 				// MAX is read under the write lock, so it returns the row just inserted rather
 				// than one added by another client.
 				Dane.IdUslugodawcy = (Int64)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
+				Dane.OsobaGiiF1.IdUslugodawcy = Dane.IdUslugodawcy;
+				if (Dane.OsobaGiiF2 != null)
+					Dane.OsobaGiiF2.IdUslugodawcy = Dane.IdUslugodawcy;
 
 				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
 				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
