@@ -158,7 +158,7 @@ namespace FENLETEC.Classes
 					if(size < ret)
 						diff = ret-size;
 					else
-						diff = size-ret;
+						diff = ret-size;
 					switch(kind)
 					{
 						case PaperKind.A3:

@@ -319,7 +319,7 @@ namespace FENLETEC.Classes
                 current.Type = RepertoriumOperationData.PrintType.Repertorium;
                 current.Widths = this.widths;
 
-                PrintData pdcurrent = current.Print(g, x, seeky, width, height, draw, odd);
+                PrintData pdcurrent = current.Print(g, x, seeky, width, height - (seeky - y), draw, odd);
 
                 // An operation already printed in full on this side takes no height on a continued
                 // page, unless it is the group's only operation.

@@ -442,7 +442,7 @@ namespace FENLETEC.Classes
 
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, Czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, Czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM Czynnosc INNER JOIN Oplata ON Czynnosc.id_czynnosci=Oplata.id_czynnosci WHERE (Czynnosc.status='DZISIEJSZY' OR Czynnosc.status='ARCHIWUM') " +
                     "AND MONTH(data)='" + month.Month.ToString() + "' " +
-                    "AND Oplata.wartosc_przedmiotu>='" + DB.Convertions.DoubleMToR(wp.ToString("F")) + "' " +
+                    "AND Oplata.wartosc_przedmiotu>='" + Convertions.ToStringMySql(wp.ToString("F")) + "' " +
                     "ORDER BY Czynnosc.id_czynnosci");
                 return RepertoriumOperations.Create(dt);
             }
