@@ -80,6 +80,33 @@ namespace FENLETEC
                 Balance suma = Balance.Create(DateTime.Parse(d[0]));
                 Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
             });
+
+            // Poczta e-mail kancelarii (Mail): ustawienia z danych kancelarii albo konto wbudowane
+            ToolStripMenuItem poczta = DodajMenu("P&oczta");
+            DodajPozycje(poczta, "&Sprawdź ustawienia poczty kancelarii...", delegate
+            {
+                Uslugodawca kancelaria = Uslugodawca.Create();
+                if (Edytuj("Ustawienia poczty kancelarii", kancelaria))
+                    Pokaz("Ustawienia poczty", "Serwer " + kancelaria.MailSMTP + ":" + kancelaria.MailPort + (new Classes.Internet.Mail().Setup(kancelaria) ? " odpowiada." : " nie odpowiada."));
+            });
+            // Wspolne pytanie o list (bez zalacznika idzie przeciazenie bez pliku) i wynik wysylki.
+            Action<string, string, Func<string, string[], string, string, string, bool>> wyslij = delegate(string tytul, string nadawca, Func<string, string[], string, string, string, bool> wysylka)
+            {
+                string[] l = Zapytaj(tytul, new string[] { "Nadawca", "Adresaci (oddzieleni ;)", "Temat", "Treść", "Załącznik (plik)" }, new string[] { nadawca });
+                if (l != null)
+                    Pokaz(tytul, wysylka(l[0], l[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries), l[2], l[3], l[4]) ? "Wysłano." : "Nie wysłano: serwer nie odpowiada albo odrzucił list.");
+            };
+            DodajPozycje(poczta, "&Wyślij przez serwer kancelarii...", delegate
+            {
+                Uslugodawca kancelaria = Uslugodawca.Create();
+                Classes.Internet.Mail mail = new Classes.Internet.Mail();
+                mail.Setup(kancelaria);
+                wyslij("Wyślij przez serwer kancelarii", kancelaria.MailZwrotny, (n, a, t, tr, z) => z == "" ? mail.Send(n, a, t, tr) : mail.Send(n, a, t, tr, z));
+            });
+            DodajPozycje(poczta, "Wyślij przez &konto wbudowane...", delegate
+            {
+                wyslij("Wyślij przez konto wbudowane", Uslugodawca.Create().MailZwrotny, (n, a, t, tr, z) => z == "" ? Classes.Internet.Mail.SendS(n, a, t, tr) : Classes.Internet.Mail.SendS(n, a, t, tr, z));
+            });
         }
 
         /// <summary>

@@ -112,6 +112,7 @@ namespace FENLETEC.Classes.Internet
         public Mail()
         {
             smtpClient = new SmtpClient();
+            smtpClient.EnableSsl = true;
         }
         /// <summary>
         /// An invalid host leaves a client with no host; a negative port keeps the client's default
@@ -135,12 +136,15 @@ namespace FENLETEC.Classes.Internet
                 smtpClient = new SmtpClient();
             }
 
-            // Credentials are set here whatever the auth flag says, and the flag and fields stay
-            // unset after this constructor.
-            smtpClient.Credentials = new System.Net.NetworkCredential(login, haslo);
+            this.host = smtpClient.Host;
+            this.port = smtpClient.Port;
+            this.login = login;
+            this.haslo = haslo;
+            this.uwierzytelnianie = uwierzytelnianie;
+            updateCredentionals(uwierzytelnianie);
             smtpClient.EnableSsl = true;
-            // Timeout is in milliseconds, so sends get only 30 ms.
-            smtpClient.Timeout = 30;
+            // Timeout is in milliseconds: 30 s.
+            smtpClient.Timeout = 30000;
         }
         /// <summary>
         /// Sprawedza stan połączenia z usługodwacą poczty
@@ -150,9 +154,10 @@ namespace FENLETEC.Classes.Internet
         {                        
             try
             {                
-                IPHostEntry hostEntry = Dns.GetHostEntry(AdresSMTP);                                     
+                // The client's server: the built-in account's one when UzywajDomyslnegoKonta is set.
+                IPHostEntry hostEntry = Dns.GetHostEntry(smtpClient.Host);                                     
                 // Only the first resolved address is tried.
-                IPEndPoint endPoint = new IPEndPoint(hostEntry.AddressList[0], PortSMTP);
+                IPEndPoint endPoint = new IPEndPoint(hostEntry.AddressList[0], smtpClient.Port);
                 
                 using (Socket socket = new Socket(endPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp))
                 {
@@ -243,15 +248,16 @@ namespace FENLETEC.Classes.Internet
         /// </summary>
         private bool CheckResponse(Socket socket, int expectedCode)
         {
-            // Waits with no time limit until data arrives; a silent server blocks this call.
-            while (socket.Available == 0)
+            // Waits up to 10 s for data; a silent server gives false.
+            for (int i = 0; socket.Available == 0; i++)
             {
+                if (i == 100) return false;
                 System.Threading.Thread.Sleep(100);
             }
 
             byte[] responseArray = new byte[1024];
-            // Reads at most what is available now; more than 1024 bytes would overflow the buffer.
-            socket.Receive(responseArray, 0, socket.Available, SocketFlags.None);
+            // Reads at most 1024 bytes of what is available now.
+            socket.Receive(responseArray, 0, Math.Min(socket.Available, responseArray.Length), SocketFlags.None);
             string responseData = Encoding.ASCII.GetString(responseArray);
             // SMTP replies start with a three-digit code; a shorter or non-numeric reply throws
             // and the caller's catch turns it into false.
