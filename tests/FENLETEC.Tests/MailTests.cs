@@ -36,12 +36,14 @@ namespace FENLETEC.Tests
         }
 
         /// <summary>
-        /// Odebrany list o danym temacie, sprawdzony: adresaci i zalacznik z trescia pliku.
+        /// Odebrany list o danym temacie, sprawdzony (adresaci i zalacznik z trescia pliku) i usuniety.
         /// </summary>
         private void SprawdzOdebrany(string temat)
         {
-            string list = Directory.GetFiles(Poczta, "*.eml").Select(f => File.ReadAllText(f)).SingleOrDefault(t => t.Contains("Subject: " + temat));
-            Assert.IsNotNull(list, "brak listu " + temat + " w " + Poczta);
+            string plik = Directory.GetFiles(Poczta, "*.eml").SingleOrDefault(f => File.ReadAllText(f).Contains("Subject: " + temat));
+            Assert.IsNotNull(plik, "brak listu " + temat + " w " + Poczta);
+            string list = File.ReadAllText(plik);
+            File.Delete(plik);
             string to = list.Split('\n').First(l => l.StartsWith("To: "));
             foreach (string adresat in Adresaci)
                 StringAssert.Contains(adresat, to);
