@@ -34,5 +34,21 @@ namespace FENLETEC.DataBase
             foreach (KeyValuePair<string, object> p in zapytania.Parametry)
                 parametry[p.Key] = p.Value;
         }
+
+        /// <summary>
+        /// Dopisuje INSERT albo REPLACE jednego wiersza. Wartosci ida jako parametry nazwane
+        /// przedrostkiem i numerem kolumny, wiec przedrostek musi byc jedyny w calej liscie.
+        /// </summary>
+        public Queries Wiersz(string polecenie, string tabela, string przedrostek, string[] kolumny, object[] wartosci)
+        {
+            string[] nazwy = new string[kolumny.Length];
+            for (int i = 0; i < kolumny.Length; i++)
+            {
+                nazwy[i] = przedrostek + i;
+                Parametr(nazwy[i], wartosci[i]);
+            }
+            Add(polecenie + " INTO " + tabela + " (" + string.Join(", ", kolumny) + ") VALUES (" + string.Join(", ", nazwy) + ")");
+            return this;
+        }
     }
 }

@@ -625,7 +625,7 @@ namespace FENLETEC.Classes.BasicData
                     dane = newcz;
                 if (InitializeOplaty && row["id_oplaty"].ToString().Length > 0)
                 {
-                    Oplata newop = Oplata.Create(row);
+                    DataBase.Oplata newop = DataBase.Oplata.Create(row);
                     if (!oplaty.Contains(newop))
                         oplaty.Add(newop);
                     oplatyInitialized = true;

@@ -101,7 +101,7 @@ namespace FENLETEC.Classes.BasicData
                 FENLETEC.DataBase.Queries zbiorFW = new FENLETEC.DataBase.Queries(); // zbiór zapytań do bazy dotyczący funkcji save
                 zbiorFW.AddRange(base.Save(last));
                 // Templates are saved without their copies.
-                if (dane.Status == Classes.DataBase.StatusCzynnosci.Typ.SZABLON) return zbiorFW;
+                if (dane.Status == Classes.BasicData.StatusCzynnosci.Typ.SZABLON) return zbiorFW;
                 bool save_grupa = false;
                 if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.Wypisy.Grupuj)
                 {
