@@ -105,20 +105,22 @@ namespace FENLETEC.Classes.BasicData
         }
 
         /// <summary>
-        /// The substitute and clerk are never stored by this constructor and stay null, and
-        /// uslugodawcaInitialized is ignored and stays false. Save and the copy constructor check
-        /// these fields for null.
+        /// Save and the copy constructor check the notary, substitute and clerk for null.
         /// </summary>
         public CzynnoscRepertorium(Czynnosc dane, bool daneInitialized, Uslugodawca uslugodawca, bool uslugodawcaInitialized, Uslugodawca zastNotariusza, 
                                    Uslugodawca refCzynnosci, ListaOplat oplaty, bool oplatyInitialized, ListaKlientowArchiwum klienci, bool klienciInitialized, 
                                    ListaRodzajow rodzaje, bool rodzajeInitialized)
         {
             this.dane = dane;
+            this.uslugodawca = uslugodawca;
+            this.zastepcaUslugodawcy = zastNotariusza;
+            this.referentCzy = refCzynnosci;
             this.oplaty = oplaty;
             this.klienci = klienci;
             this.rodzaje = rodzaje;
 
             this.daneInitialized = daneInitialized;
+            this.uslugodawcaInitialized = uslugodawcaInitialized;
             this.oplatyInitialized = oplatyInitialized;
             this.klienciInitialized = klienciInitialized;
             this.rodzajeInitialized = rodzajeInitialized;
@@ -180,7 +182,7 @@ namespace FENLETEC.Classes.BasicData
                 FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries();
 
                 // Wyodrębnienie Uslugodawcy - czynności
-                if (uslugodawca != null && uslugodawca.IdUslugodawcy >= 0L)
+                if (uslugodawca != null && uslugodawca.IdUslugodawcy > 0L)
                     dane.IdUslugodawcy = uslugodawca.IdUslugodawcy;
 
                 // Wyodrębnienie zastępcy Uslugodawcy - czynności
@@ -228,7 +230,7 @@ namespace FENLETEC.Classes.BasicData
                 FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries();
 
                 // Wyodrębnienie Uslugodawcy - czynności
-                if (uslugodawca != null && uslugodawca.IdUslugodawcy >= 0L)
+                if (uslugodawca != null && uslugodawca.IdUslugodawcy > 0L)
                     dane.IdUslugodawcy = uslugodawca.IdUslugodawcy;
 
                 // Wyodrębnienie zastępcy Uslugodawcy - czynności
@@ -269,7 +271,7 @@ namespace FENLETEC.Classes.BasicData
                 FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries();
 
                 // Wyodrębnienie Uslugodawcy - czynności
-                if (uslugodawca != null && uslugodawca.IdUslugodawcy >= 0L)
+                if (uslugodawca != null && uslugodawca.IdUslugodawcy > 0L)
                     dane.IdUslugodawcy = uslugodawca.IdUslugodawcy;
 
                 // Wyodrębnienie zastępcy Uslugodawcy - czynności
@@ -317,7 +319,7 @@ namespace FENLETEC.Classes.BasicData
                 FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries();
 
                 // Wyodrębnienie Uslugodawcy - czynności
-                if (uslugodawca != null && uslugodawca.IdUslugodawcy >= 0L)
+                if (uslugodawca != null && uslugodawca.IdUslugodawcy > 0L)
                     dane.IdUslugodawcy = uslugodawca.IdUslugodawcy;
 
                 // Wyodrębnienie zastępcy Uslugodawcy - czynności
@@ -419,7 +421,7 @@ namespace FENLETEC.Classes.BasicData
         public void ComplementKlienci()
         {
             if (klienciInitialized)
-                throw new Exception("CzynnoscRepertorium: Dane opłat czynności notarialnej zostały już zainicjowane.");
+                throw new Exception("CzynnoscRepertorium: Dane klientów czynności notarialnej zostały już zainicjowane.");
             try
             {
                 ComplementAll(false, false, !klienciInitialized, false);

@@ -89,7 +89,7 @@ namespace FENLETEC.Classes.BasicData
             }
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return base.ToString() + "\n\nWypisy danej czynności repertorium: " + wypisy.ToString();
         }
@@ -111,6 +111,10 @@ namespace FENLETEC.Classes.BasicData
                 // takes last.RodzinaOplat as it stands, and the counter is advanced before the
                 // next copy, so each copy gets its own family.
                 long tempRodzina = dane.RodzinaOplat;
+                // The deed's copy links are written anew, so InitWypisy finds the copies after a reload.
+                string p = "@pcw" + dane.IdCzynnosci;
+                zbiorFW.Add("DELETE FROM Powiazanie_czynnosc_wypis WHERE id_czynnosci=" + p);
+                zbiorFW.Parametr(p, dane.IdCzynnosci);
                 foreach (CzynnoscRepertorium wypis in wypisy)
                 {
                     if (!save_grupa)
@@ -119,6 +123,8 @@ namespace FENLETEC.Classes.BasicData
                         last.UpdateRodzinaOplat();
                     }
                     zbiorFW.AddRange(wypis.Save(last, tempRodzina));
+                    zbiorFW.Wiersz("INSERT", "Powiazanie_czynnosc_wypis", p + "_" + wypis.Dane.IdCzynnosci + "_", new string[] { "id_czynnosci", "id_wypisu" },
+                        new object[] { dane.IdCzynnosci, wypis.Dane.IdCzynnosci });
                 }
                 return zbiorFW;
             }

@@ -189,6 +189,7 @@ namespace FENLETEC.Classes.BasicData
                 i++;
                 for (; i < caly.Length && caly[i] != ']'; i++)
                     poprawkaTmp += caly[i];
+                i++;
             }
             // Skips the closing bracket or the space before the initials, so "12/2020 AB" and
             // "12/2020[3] AB" both yield "AB".
