@@ -80,6 +80,150 @@ namespace FENLETEC
                 Balance suma = Balance.Create(DateTime.Parse(d[0]));
                 Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
             });
+
+            // Repertorium: czynności z opłatami, klientami i rodzajami, szablony, wypisy, klienci (CzynnoscRepertorium)
+            ToolStripMenuItem repertorium = DodajMenu("&Repertorium");
+            Action<Func<OstatnieId, FENLETEC.DataBase.Queries>> zapisz = delegate(Func<OstatnieId, FENLETEC.DataBase.Queries> zapytania)
+            {
+                OstatnieId last = new OstatnieId();
+                last.Load();
+                try
+                {
+                    DB.BD.SExNonQuery(zapytania(last));
+                    last.Save();
+                }
+                catch
+                {
+                    last.Abort();
+                    throw;
+                }
+            };
+            Func<string, Classes.BasicData.CzynnoscRepertorium> otworz = delegate(string tytul)
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Numer repertorium", "albo id czynności" }, new string[] { "", "" });
+                if (d == null)
+                    return null;
+                Classes.BasicData.CzynnoscRepertorium cz = d[0].Trim().Length > 0 ? Classes.BasicData.CzynnoscRepertorium.Create(d[0].Trim())
+                    : Classes.BasicData.CzynnoscRepertorium.Create(Convert.ToInt64(d[1]));
+                if (cz == null)
+                    throw new Exception("Brak czynności o id " + d[1]);
+                return cz;
+            };
+            Func<Classes.BasicData.CzynnoscRepertorium, bool> edytuj = delegate(Classes.BasicData.CzynnoscRepertorium cz)
+            {
+                if (!Edytuj("Dane czynności", cz.Dane) || !Edytuj("Opłaty i klienci czynności", cz))
+                    return false;
+                string numery = "";
+                foreach (Rodzaj r in cz.Rodzaje)
+                    numery += (numery.Length > 0 ? ", " : "") + r.Numer;
+                string[] n = Zapytaj("Rodzaje czynności", new string[] { "Numery statystyczne" }, new string[] { numery });
+                if (n == null)
+                    return false;
+                if (n[0] == numery)
+                    return true;
+                Classes.BasicData.ListaDostepnychRodzajow dostepne = Classes.BasicData.ListaDostepnychRodzajow.Create();
+                cz.Rodzaje.Clear();
+                foreach (string numer in n[0].Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Rodzaj rodzaj = dostepne.Get(Convert.ToInt64(numer));
+                    if (rodzaj == null)
+                        throw new Exception("Brak rodzaju o numerze " + numer);
+                    cz.Rodzaje.Add(new Rodzaj(rodzaj));
+                }
+                // Pierwszy podany rodzaj jest nadrzędny.
+                if (cz.Rodzaje.Count > 0)
+                    cz.Rodzaje.Glowny = cz.Rodzaje[0];
+                return true;
+            };
+            Action<Classes.BasicData.CzynnoscRepertoriumZWypisami, bool> wypisy = delegate(Classes.BasicData.CzynnoscRepertoriumZWypisami cz, bool zawsze)
+            {
+                string[] d = Zapytaj("Nowe wypisy", new string[] { "Wypisy dla (po przecinku)" }, new string[] { "" });
+                if (d == null)
+                    return;
+                foreach (string dla in d[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Classes.BasicData.CzynnoscRepertorium wypis = new Classes.BasicData.CzynnoscRepertorium();
+                    wypis.Dane.Data = cz.Dane.Data;
+                    wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
+                    wypis.Dane.PotwierdzenieOdbioru = dla.Trim();
+                    if (!Edytuj("Wypis dla " + dla.Trim(), wypis.Dane))
+                        return;
+                    cz.Wypisy.Add(wypis);
+                    zawsze = true;
+                }
+                if (zawsze)
+                    zapisz(cz.Save);
+                cz = Classes.BasicData.CzynnoscRepertoriumZWypisami.Create(cz.Dane.IdCzynnosci);
+                cz.InitWypisy();
+                Pokaz("Czynność z wypisami " + cz.Dane.NumerRepertorium.ToString(true), cz.ToString().Replace("\n", "\r\n"));
+            };
+            Action<Classes.BasicData.CzynnoscRepertorium> pokazCzynnosc = delegate(Classes.BasicData.CzynnoscRepertorium cz)
+            {
+                cz = Classes.BasicData.CzynnoscRepertorium.Create(cz.Dane.IdCzynnosci);
+                Pokaz("Czynność " + cz.Dane.NumerRepertorium.ToString(true), cz.ToString().Replace("\n", "\r\n"));
+            };
+            DodajPozycje(repertorium, "&Nowa czynność...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = new Classes.BasicData.CzynnoscRepertorium();
+                cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+                if (!edytuj(cz))
+                    return;
+                zapisz(cz.Save);
+                pokazCzynnosc(cz);
+            });
+            DodajPozycje(repertorium, "&Otwórz czynność...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Otwórz czynność");
+                if (cz == null || !edytuj(cz))
+                    return;
+                zapisz(cz.Save);
+                pokazCzynnosc(cz);
+            });
+            DodajPozycje(repertorium, "Zapisz jako &szablon...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Czynność do zapisania jako szablon");
+                if (cz == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertorium szablon = new Classes.BasicData.CzynnoscRepertorium(cz, false);
+                szablon.Dane.Status = Classes.BasicData.StatusCzynnosci.Typ.SZABLON;
+                zapisz(szablon.Save);
+                pokazCzynnosc(szablon);
+            });
+            DodajPozycje(repertorium, "Nowa czynność z &wypisami...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertoriumZWypisami cz = new Classes.BasicData.CzynnoscRepertoriumZWypisami();
+                cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+                if (edytuj(cz))
+                    wypisy(cz, true);
+            });
+            DodajPozycje(repertorium, "W&ypisy czynności...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Wypisy czynności");
+                if (cz == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertoriumZWypisami zWypisami = Classes.BasicData.CzynnoscRepertoriumZWypisami.Create(cz.Dane.IdCzynnosci);
+                zWypisami.InitWypisy();
+                wypisy(zWypisami, false);
+            });
+            DodajPozycje(repertorium, "&Klienci czynności...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Klienci czynności");
+                if (cz != null)
+                    Pokaz("Klienci czynności " + cz.Dane.NumerRepertorium.ToString(true), cz.Klienci);
+            });
+            DodajPozycje(repertorium, "&Lista klientów", delegate
+            {
+                Classes.BasicData.ListaKlientow klienci = Classes.BasicData.ListaKlientow.Create();
+                if (Pokaz("Lista klientów", klienci))
+                    zapisz(klienci.Save);
+            });
+            DodajPozycje(repertorium, "Nowy kli&ent...", delegate
+            {
+                Classes.BasicData.ListaKlientow klienci = new Classes.BasicData.ListaKlientow();
+                klienci.Add(new Klient());
+                if (Edytuj("Nowy klient", klienci[0]))
+                    zapisz(klienci.Save);
+            });
         }
 
         /// <summary>
