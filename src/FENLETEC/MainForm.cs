@@ -313,6 +313,120 @@ namespace FENLETEC
                 if (Edytuj("Nowy klient", klienci[0]))
                     zapisz(klienci.Save);
             });
+
+            // Faktury: nagłówek z kolejnym numerem roku, pozycje z opłat czynności i ich sumy, stawki VAT (Faktura, ListaUslugWPlatnosci, PodatekStawkiDBLista)
+            ToolStripMenuItem faktury = DodajMenu("&Faktury");
+            Func<ListaUslugWPlatnosci, string> pozycjeISumy = delegate(ListaUslugWPlatnosci pozycje)
+            {
+                string tekst = "";
+                foreach (UslugaWPlatnosci u in pozycje)
+                    tekst += u.Lp + ". " + u.Tytulem + "  " + u.Ilosc + " x " + u.CenaJednostkowa.ToString("0.00") + "  netto " + u.Netto.ToString("0.00") +
+                        "  VAT " + u.ProcentPodatku + "% " + u.KwotaVat.ToString("0.00") + "  brutto " + u.Brutto.ToString("0.00") + "\r\n";
+                return tekst + "\r\nRazem netto: " + pozycje.SumaNetto().ToString("0.00") + "\r\nRazem VAT: " + pozycje.SumaVat().ToString("0.00") +
+                    "\r\nRazem brutto: " + (pozycje.SumaNetto() + pozycje.SumaVat()).ToString("0.00");
+            };
+            DodajPozycje(faktury, "&Nowa faktura...", delegate
+            {
+                Faktura faktura = new Faktura();
+                faktura.IdUslugodawcy = WybierzNotariusza("Nowa faktura");
+                if (faktura.IdUslugodawcy == 0 || !Edytuj("Nowa faktura (id klienta, daty, forma zapłaty)", faktura))
+                    return;
+                zapisz(faktura.Save);
+                object id = DB.BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT MAX(id_faktury) FROM faktura WHERE numer_faktury=@numer_faktury")
+                    .Parametr("@numer_faktury", faktura.NumerFaktury))[0].Rows[0][0];
+                Pokaz("Faktura " + faktura.NumerFaktury, Faktura.Create(Convert.ToInt64(id)).ToString().Replace("\n", "\r\n"));
+            });
+            DodajPozycje(faktury, "&Otwórz fakturę...", delegate
+            {
+                string[] d = Zapytaj("Otwórz fakturę", new string[] { "Id faktury" }, new string[] { "" });
+                if (d == null)
+                    return;
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(Convert.ToInt64(d[0]));
+                Pokaz("Faktura o id " + d[0], (Faktura.Create(Convert.ToInt64(d[0])).ToString() + "\n\n").Replace("\n", "\r\n") + pozycjeISumy(pozycje));
+            });
+            DodajPozycje(faktury, "&Pozycje faktury...", delegate
+            {
+                string[] d = Zapytaj("Pozycje faktury", new string[] { "Id faktury", "Dodaj czynności (numery repertorium po przecinku)" }, new string[] { "", "" });
+                if (d == null)
+                    return;
+                long idFaktury = Convert.ToInt64(d[0]);
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(idFaktury);
+                Classes.Information.FakturaInfo oplaty = new Classes.Information.FakturaInfo();
+                foreach (string numer in d[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    UslugaWPlatnosci usluga = new UslugaWPlatnosci(numer.Trim(), oplaty);
+                    if (usluga.idCzynnosci == 0)
+                        throw new Exception("Brak czynności z opłatami o numerze " + numer.Trim());
+                    pozycje.Add(usluga);
+                }
+                // Ilość, cena i stawka VAT zmienione w tabeli liczą się od nowa przed zapisem.
+                if (!Pokaz("Pozycje faktury o id " + d[0], new BindingList<UslugaWPlatnosci>(pozycje)))
+                    return;
+                pozycje.Przelicz();
+                FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries(pozycje.DeleteOtherQuery(idFaktury));
+                foreach (UslugaWPlatnosci u in pozycje)
+                    zapytania.Add(u.idPowiazania > 0 ? u.UpdateQuery() : u.InsertQuery(idFaktury));
+                DB.BD.SExNonQuery(zapytania);
+                pozycje.Read(idFaktury);
+                Pokaz("Pozycje faktury o id " + d[0], pozycjeISumy(pozycje) + "\r\n\r\nOpłaty dodanych czynności:\r\nSądowa: " + oplaty.OplataSadowa.ToString("0.00") +
+                    "\r\nSkarbowa: " + oplaty.OplataSkarbowa.ToString("0.00") + "\r\nPodatek SD: " + oplaty.OplataSd.ToString("0.00") +
+                    "\r\nPodatek PCC: " + oplaty.OplataPcc.ToString("0.00") + "\r\nZa druk księgi wieczystej: " + oplaty.OplataZaKsiege.ToString("0.00"));
+            });
+            Func<bool, PodatekStawkiDBLista> stawkiVat = delegate(bool tylkoAktywne)
+            {
+                string[] d = Zapytaj(tylkoAktywne ? "Aktywne stawki VAT" : "Wszystkie stawki VAT", new string[] { "Od pozycji", "Liczba pozycji" }, new string[] { "0", "20" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(Convert.ToInt32(d[0]), Convert.ToInt32(d[1]), tylkoAktywne);
+                return stawki;
+            };
+            foreach (bool tylkoAktywne in new bool[] { true, false })
+            {
+                bool aktywne = tylkoAktywne;
+                DodajPozycje(faktury, aktywne ? "&Aktywne stawki VAT..." : "&Wszystkie stawki VAT...", delegate
+                {
+                    PodatekStawkiDBLista stawki = stawkiVat(aktywne);
+                    if (stawki != null && Pokaz("Stawki VAT", new BindingList<PodatekStawkiDane>(stawki.ConvertAll(s => s.Dane))))
+                        stawki.Save();
+                });
+            }
+            DodajPozycje(faktury, "&Dodaj stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Add(new PodatekStawkiDaneDB());
+                if (Edytuj("Nowa stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            Func<string, PodatekStawkiDBLista> stawka = delegate(string tytul)
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id stawki" }, new string[] { "" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(0, int.MaxValue, false);
+                stawki.RemoveAll(s => s.Dane.IdStawki != Convert.ToInt32(d[0]));
+                if (stawki.Count == 0)
+                    throw new Exception("Brak stawki o id " + d[0]);
+                return stawki;
+            };
+            DodajPozycje(faktury, "&Zmień stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Zmień stawkę VAT");
+                if (stawki != null && Edytuj("Stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            DodajPozycje(faktury, "&Usuń stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Usuń stawkę VAT");
+                if (stawki == null)
+                    return;
+                if (!stawki[0].CanDelete())
+                    throw new Exception("Stawka " + stawki[0].Dane.Nazwa + " jest w użyciu i nie zostanie usunięta");
+                stawki.Delete();
+            });
         }
 
         /// <summary>

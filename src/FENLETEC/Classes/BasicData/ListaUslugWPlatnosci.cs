@@ -112,10 +112,10 @@ namespace FENLETEC.Classes.BasicData
         //querry do usuwania wszystkich usług nie będących na liście
         public string DeleteOtherQuery(long id_platnosci)
         {
-            string query = "DELETE FROM usluga WHERE id_platnosci=";
+            string query = "DELETE FROM powiazanie_czynnosc_faktura WHERE id_faktury=";
             // An empty list deletes every service of the payment.
             if (Count < 1) return query + id_platnosci + ";";
-            query = query + id_platnosci + " AND id_uslugi NOT IN(";
+            query = query + id_platnosci + " AND id_powiazania NOT IN(";
             //dodajemy wszystkie usługi z listy usług
             foreach (UslugaWPlatnosci it in this)
             {
@@ -127,7 +127,7 @@ namespace FENLETEC.Classes.BasicData
         //querry do usuwania wszystkich usług dla platności
         public string DeleteAllQuery(long id_platnosci)
         {
-            return "DELETE FROM usluga WHERE id_platnosci=" + id_platnosci + ";";
+            return "DELETE FROM powiazanie_czynnosc_faktura WHERE id_faktury=" + id_platnosci + ";";
         }
         //wczytanie listy łuśług
         public void Read(long id_faktury)
@@ -153,9 +153,9 @@ namespace FENLETEC.Classes.BasicData
                     usluga.idFaktury = Convert.ToInt64(dr["id_faktury"].ToString());
                     usluga.Netto = Convertions.DoubleMToR(dr["wynagrodzenie_netto"].ToString());
                     usluga.Ilosc = Convertions.DoubleMToR(dr["ilosc"].ToString());
-                    // The price is derived only when both values are positive, e.g. 90 / 3 = 30.
-                    // Otherwise it stays 0, and Przelicz below then sets Netto to 0.
-                    if(usluga.Netto>0&&usluga.Ilosc>0) usluga.CenaJednostkowa = usluga.Netto / usluga.Ilosc;
+                    // The price is derived from the stored net amount, e.g. 90 / 3 = 30, so Przelicz
+                    // below gives the same net amount back, corrections below zero included.
+                    if(usluga.Ilosc!=0) usluga.CenaJednostkowa = usluga.Netto / usluga.Ilosc;
                     usluga.idStawki = Convert.ToInt32(dr["id_stawki"].ToString());
                     usluga.ProcentPodatku = Convertions.DoubleMToR(dr["procent_podatku"].ToString());
                     usluga.Tytulem = dr["tytul_oplaty"].ToString();

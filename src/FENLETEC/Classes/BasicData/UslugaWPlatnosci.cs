@@ -142,18 +142,17 @@ namespace FENLETEC.Classes.BasicData
         }
         public void LoadCzynnosc(int id_powiazania)
         {
-            // Only the first row is read. Unit price, rate id and rate name are not taken from it,
-            // and nothing is recalculated.
+            // Only the first row is read. The rate id and rate name are not taken from it, and
+            // nothing is recalculated.
             DataTable dt_powiazania = BD.SExQueryDT("SELECT powiazanie_czynnosc_faktura.*, czynnosc.numer_repertorium FROM powiazanie_czynnosc_faktura LEFT JOIN czynnosc USING(id_czynnosci) WHERE id_powiazania LIKE '" + id_powiazania + "' GROUP BY id_czynnosci");
             if (dt_powiazania.Rows.Count > 0)
             {
                 idPowiazania = Convert.ToInt32(dt_powiazania.Rows[0]["id_powiazania"].ToString());
                 idCzynnosci = Convert.ToInt32(dt_powiazania.Rows[0]["id_czynnosci"].ToString());
-                // Convert.ToInt32 on text throws on a fractional value such as "1.5", so quantity
-                // and rate must be stored as whole numbers.
-                ilosc = Convert.ToInt32(dt_powiazania.Rows[0]["ilosc"].ToString());
+                ilosc = Convertions.DoubleMToR(dt_powiazania.Rows[0]["ilosc"].ToString());
                 netto = Convertions.DoubleMToR(dt_powiazania.Rows[0]["wynagrodzenie_netto"].ToString());
-                procentPodatku = Convert.ToInt32(dt_powiazania.Rows[0]["procent_podatku"].ToString());
+                if (ilosc != 0) cenaJednostkowa = netto / ilosc;
+                procentPodatku = Convertions.DoubleMToR(dt_powiazania.Rows[0]["procent_podatku"].ToString());
                 tytulem = dt_powiazania.Rows[0]["tytul_oplaty"].ToString();
                 numerCzynnosci = dt_powiazania.Rows[0]["numer_repertorium"].ToString();
             }
@@ -169,7 +168,7 @@ namespace FENLETEC.Classes.BasicData
                 idPowiazania = -1;
                 idCzynnosci = Convert.ToInt32(dt_powiazania.Rows[0]["id_czynnosci"].ToString());
                 IdStawki = Convert.ToInt32(dt_powiazania.Rows[0]["id_stawki"].ToString());
-                ProcentPodatku = Convert.ToInt32(dt_powiazania.Rows[0]["procent_podatku"].ToString());
+                ProcentPodatku = Convertions.DoubleMToR(dt_powiazania.Rows[0]["procent_podatku"].ToString());
                 StawkaNazwaSkr = dt_powiazania.Rows[0]["nazwa_skr"].ToString();
                 ilosc = 1;
                 cenaJednostkowa = Convertions.DoubleMToR(dt_powiazania.Rows[0]["sum(oplata.wynagrodzenie_notariusza)"].ToString());
@@ -197,13 +196,10 @@ namespace FENLETEC.Classes.BasicData
 
         public string UpdateQuery()
         {
-            return "UPDATE powiazanie_czynnoc_faktura SET id_czynnosci='" + idCzynnosci + "', ilosc='" +
-                Convertions.ToStringMySql(Ilosc) + "', procent_podatku='" + Convertions.ToStringMySql(ProcentPodatku) +
-                "', tytulem='" + EscapeSql(Tytulem) + "', oplata_sadowa='" + Convertions.ToStringMySql(OplataSadowa) +
-                "', oplata_skarbowa='" + Convertions.ToStringMySql(OplataSkarbowa) +
-                "', oplata_sd='" + Convertions.ToStringMySql(OplataSD) + "', oplata_pcc='" + Convertions.ToStringMySql(OplataPCC) +
-                "', oplata_za_kw='" + Convertions.ToStringMySql(OplataZaKW) +
-                "' WHERE id_uslugi ='" + idPowiazania + "';";
+            return "UPDATE powiazanie_czynnosc_faktura SET id_czynnosci='" + idCzynnosci + "', wynagrodzenie_netto='" +
+                Convertions.ToStringMySql(Netto) + "', ilosc='" + Convertions.ToStringMySql(Ilosc) + "', id_stawki='" + idStawki +
+                "', procent_podatku='" + Convertions.ToStringMySql(ProcentPodatku) +
+                "', tytul_oplaty='" + EscapeSql(Tytulem) + "' WHERE id_powiazania ='" + idPowiazania + "';";
         }
         /// <summary>
         /// There is no column list, so the values must follow the table's column order exactly.
@@ -211,15 +207,13 @@ namespace FENLETEC.Classes.BasicData
         /// </summary>
         public string InsertQuery(long id_platnosci)
         {
-            return "INSERT INTO usluga VALUES('0', " + id_platnosci + ", " + Convertions.ToStringMySql(Ilosc) + ", " +
-                Convertions.ToStringMySql(ProcentPodatku) + ", '" + EscapeSql(Tytulem) + "', " +
-                Convertions.ToStringMySql(OplataSadowa) + ", " + Convertions.ToStringMySql(OplataSkarbowa) + ", " +
-                Convertions.ToStringMySql(OplataSD) + ", " + Convertions.ToStringMySql(OplataPCC) + ", " +
-                Convertions.ToStringMySql(OplataZaKW) + ");";
+            return "INSERT INTO powiazanie_czynnosc_faktura VALUES('0', " + idCzynnosci + ", " + id_platnosci + ", " +
+                Convertions.ToStringMySql(Netto) + ", " + Convertions.ToStringMySql(Ilosc) + ", " + idStawki + ", " +
+                Convertions.ToStringMySql(ProcentPodatku) + ", '" + EscapeSql(Tytulem) + "');";
         }
         public string DeleteQuery()
         {
-            return "DELETE FROM usluga WHERE id_uslugi ='" + idPowiazania + "';";
+            return "DELETE FROM powiazanie_czynnosc_faktura WHERE id_powiazania ='" + idPowiazania + "';";
         }
 
         //zabezpieczenie tekstu wstawianego do zapytania

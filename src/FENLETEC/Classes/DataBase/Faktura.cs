@@ -308,7 +308,7 @@ namespace FENLETEC.Classes.DataBase
         /// <param name="insert">true (dodaje), false (modyfikuje)</param>
         private FENLETEC.DataBase.Queries Save(bool insert)
         {
-            if (insert) return new FENLETEC.DataBase.Queries("INSERT INTO Faktura VALUES(" +
+            if (insert) return new FENLETEC.DataBase.Queries("INSERT INTO Faktura (id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, data_platnosci, forma_zaplaty) VALUES(" +
                                 "'" + "" + "'" + "," +
                                 "'" + Convertions.StringToMysqlString(numer) + "'" + "," +
                                 "'" + idUslugodawcy.ToString() + "'" + "," +
@@ -324,7 +324,7 @@ namespace FENLETEC.Classes.DataBase
                                 "id_klienta='" + idKlienta.ToString() + "'" + "," +
                                 "data_czynnosci='" + Convertions.DateRToM(dataCzynnosci) + "'" + "," +
                                 "data_faktury='" + Convertions.DateRToM(dataFaktury) + "'" + "," +
-                                "znacznik_czasu='" + Convertions.DateRToM(znacznikCzasu) + "'" + "," +
+                                "data_platnosci='" + Convertions.DateRToM(znacznikCzasu) + "'" + "," +
                                 "forma_zaplaty='" + MySqlHelper.EscapeString(formaZaplaty) + "'" +
                                 " WHERE id_faktury='" + id + "'");
         }
@@ -365,7 +365,7 @@ namespace FENLETEC.Classes.DataBase
         {
             try
             {
-                DataTable dt = DB.BD.SExQueryDT("SELECT id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty FROM Faktura WHERE id_faktury='" + id.ToString() + "'");
+                DataTable dt = DB.BD.SExQueryDT("SELECT id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, data_platnosci AS znacznik_czasu, forma_zaplaty FROM Faktura WHERE id_faktury='" + id.ToString() + "'");
                 if (dt.Rows.Count > 0) return Faktura.Create(dt.Rows[0]);
                 return new Faktura();
             }
