@@ -76,8 +76,10 @@ namespace FENLETEC.Classes.BasicData
             {
                 Queries queries = new Queries();
 
-                queries.AddRange(dane.Save());
+                // The client goes first, so that a new client's id reaches the receipt's row.
                 queries.AddRange(klient.Save(last));
+                dane.IdKlienta = klient.IdKlienta;
+                queries.AddRange(dane.Save());
                 // Existing item rows are deleted and then written again, so the stored items
                 // always match wpisy.
                 queries.Add("DELETE FROM powiazanie_kasa_faktura WHERE id_kp='" + dane.Id + "'");
@@ -89,7 +91,7 @@ namespace FENLETEC.Classes.BasicData
                     string tytul = (item.tytul ?? "").Replace("\\", "\\\\").Replace("'", "''");
                     // The empty first value fills the AUTO_INCREMENT key. Each tuple ends with ",
                     // ", and the trailing separator is cut off below.
-                    query += @"('','" + dane.Id + "','" + item.idFaktury + "','" + tytul + "','" + item.wartosc + "'), ";
+                    query += @"('','" + dane.Id + "','" + item.idFaktury + "','" + tytul + "','" + Convertions.ToStringMySql(item.wartosc) + "'), ";
                 }
                 // No INSERT is added for an empty list, because VALUES with no tuples is invalid
                 // SQL.

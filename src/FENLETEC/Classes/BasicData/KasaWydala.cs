@@ -51,16 +51,17 @@ namespace FENLETEC.Classes.BasicData
 		}
 
         /// <summary>
-        /// Collects the payout's queries first, then the client's, so they run in that order; the
-        /// client's queries receive the last-id holder, which the payout's queries do not.
+        /// Collects the client's queries first, then the payout's, so that a new client's id (from
+        /// the last-id holder) reaches the payout's row.
         /// </summary>
         public FENLETEC.DataBase.Queries Save( OstatnieId last )
         {
             try
             {
                 FENLETEC.DataBase.Queries allqueries = new FENLETEC.DataBase.Queries();
-                allqueries.AddRange( dane.Save() );
                 allqueries.AddRange( klient.Save( last ) );
+                dane.IdKlienta = klient.IdKlienta;
+                allqueries.AddRange( dane.Save() );
                 return allqueries;
             }
             catch( Exception e )

@@ -59,11 +59,11 @@ namespace FENLETEC.Classes.DataBase
         {
             return "Dane kwitu KP:" +
                 "\n\n" +
-                "Id KW: " + id.ToString() + "\n" +
+                "Id KP: " + id.ToString() + "\n" +
                 "Id usługodawcy: " + idUslugodawcy.ToString() + "\n" +
                 "Id raportu: " + idRaportu.ToString() + "\n" +
                 "Id klienta: " + idKlienta.ToString() + "\n" +
-                "Numer kwitu KW: " + numerDokumentu + "\n" +
+                "Numer kwitu KP: " + numerDokumentu + "\n" +
                 "Data i czas zapisania KP: " + data.ToString() + "\n" +
                 "Uwagi: " + uwagi;
         }
@@ -75,7 +75,11 @@ namespace FENLETEC.Classes.DataBase
         public Queries Save()
         {
             if (id == 0)
+            {
+                // Nowy KP dostaje od razu kolejne id, żeby jego pozycje wskazywały ten wiersz.
+                id = Convert.ToInt64(BD.SExQueryS("SELECT IFNULL(MAX(id_kp),0)+1 FROM kp"));
                 return Save(true);
+            }
             else
                 return Save(false);
         }
@@ -86,8 +90,8 @@ namespace FENLETEC.Classes.DataBase
             {
                 Queries q = new Queries();
                 q.Add("SELECT @a:=MAX(id_raportu) FROM raport_kasowy");
-                q.Add("SELECT @b:=IFNULL(MAX(numer_dokumentu),CONCAT('1/',YEAR(CURDATE()))) FROM kp WHERE numer_dokumentu LIKE CONCAT('%/',YEAR(CURDATE()))");
-                q.Add("INSERT INTO kp VALUES('','" + idUslugodawcy.ToString() + "',@a,'" + idKlienta.ToString() + "',@b,NOW(),'" + uwagi.Replace("\\", "\\\\").Replace("'", "\\'") + "')");
+                q.Add("SELECT @b:=CONCAT(IFNULL(MAX(CAST(SUBSTRING_INDEX(numer_dokumentu,'/',1) AS UNSIGNED)),0)+1,'/',YEAR(CURDATE())) FROM kp WHERE numer_dokumentu LIKE CONCAT('%/',YEAR(CURDATE()))");
+                q.Add("INSERT INTO kp VALUES('" + id.ToString() + "','" + idUslugodawcy.ToString() + "',@a,'" + idKlienta.ToString() + "',@b,NOW(),'" + uwagi.Replace("\\", "\\\\").Replace("'", "\\'") + "')");
                 return q;
             }
             else
@@ -100,7 +104,7 @@ namespace FENLETEC.Classes.DataBase
         {
             try
             {
-                return new KasaPrzyjela(Convert.ToInt64(reader["id_kp"].ToString()), Convert.ToInt64(reader["id_uslugodawcy"].ToString()), Convert.ToInt64(reader["id_raportu"].ToString()),
+                return new KasaPrzyjela(Convert.ToInt64(reader["id_kp"].ToString()), Convert.ToInt64(reader["id_uslugodawcy"].ToString()), reader["id_raportu"] == DBNull.Value ? 0 : Convert.ToInt64(reader["id_raportu"]),
                     Convert.ToInt64(reader["id_klienta"].ToString()), reader["numer_dokumentu"].ToString(), DateTime.Parse(reader["data"].ToString()),
                     reader["uwagi"].ToString());
             }
