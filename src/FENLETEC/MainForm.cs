@@ -313,6 +313,57 @@ namespace FENLETEC
                 if (Edytuj("Nowy klient", klienci[0]))
                     zapisz(klienci.Save);
             });
+
+            // Kasa: dowody KP (wpłaty opłacające faktury) i KW (wypłaty) z klientem kasy (KasaPrzyjela, KasaWydala)
+            ToolStripMenuItem kasa = DodajMenu("K&asa");
+            Action<long> pokazKP = delegate(long id)
+            {
+                Classes.BasicData.KasaPrzyjela kp = Classes.BasicData.KasaPrzyjela.Create(id);
+                string tekst = kp.Dane + "\n\nKlient kasy: " + kp.Klient + "\n\nOpłacone pozycje faktur:";
+                foreach (WpisKP w in kp.Wpisy)
+                    tekst += "\nFaktura " + w.numerFaktury + ": " + w.tytul + ", " + w.wartosc.ToString("0.00");
+                Pokaz("KP " + kp.Dane.NumerDokumentu, tekst.Replace("\n", "\r\n"));
+            };
+            Action<long> otworzKW = delegate(long id)
+            {
+                Classes.BasicData.KasaWydala kw = Classes.BasicData.KasaWydala.Create(id);
+                if (Edytuj("KW " + kw.Dane.NumerDokumentu, kw.Dane) && Edytuj("Klient kasy KW " + kw.Dane.NumerDokumentu, kw.Klient))
+                    zapisz(kw.Save);
+            };
+            Func<string, Action<long>, EventHandler> otworzDowod = (tytul, otworz) => delegate
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id dowodu" }, new string[] { "" });
+                if (d != null)
+                    otworz(Convert.ToInt64(d[0]));
+            };
+            DodajPozycje(kasa, "Nowy dowód &KP...", delegate
+            {
+                Classes.BasicData.KasaPrzyjela kp = new Classes.BasicData.KasaPrzyjela();
+                kp.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KP: notariusz");
+                if (kp.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kp.Klient))
+                    return;
+                DataTable pozycje = new DataTable();
+                pozycje.Columns.Add("Id faktury", typeof(long));
+                pozycje.Columns.Add("Tytuł wpłaty");
+                pozycje.Columns.Add("Kwota", typeof(double));
+                if (!Pokaz("Opłacane pozycje faktur", pozycje))
+                    return;
+                foreach (DataRow r in pozycje.Rows)
+                    kp.Wpisy.Add(new WpisKP(0, 0, (long)r[0], r[1].ToString(), (double)r[2], r[0].ToString()));
+                zapisz(kp.Save);
+                pokazKP(kp.Dane.Id);
+            });
+            DodajPozycje(kasa, "&Otwórz KP...", otworzDowod("Otwórz KP", pokazKP));
+            DodajPozycje(kasa, "Nowy dowód K&W...", delegate
+            {
+                Classes.BasicData.KasaWydala kw = new Classes.BasicData.KasaWydala();
+                kw.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KW: notariusz");
+                if (kw.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kw.Klient) || !Edytuj("Nowy KW", kw.Dane))
+                    return;
+                zapisz(kw.Save);
+                otworzKW(kw.Dane.Id);
+            });
+            DodajPozycje(kasa, "Otwórz K&W...", otworzDowod("Otwórz KW", otworzKW));
         }
 
         /// <summary>
