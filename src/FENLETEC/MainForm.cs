@@ -142,6 +142,342 @@ namespace FENLETEC
                 if (id > 0 && MessageBox.Show(this, "Usunąć kancelarię i jej osoby GIIF?", "Kancelaria", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     UslugodawcaDaneDB.Delete(id);
             });
+
+            // Poczta e-mail kancelarii (Mail): ustawienia z danych kancelarii albo konto wbudowane
+            ToolStripMenuItem poczta = DodajMenu("P&oczta");
+            DodajPozycje(poczta, "&Sprawdź ustawienia poczty kancelarii...", delegate
+            {
+                Uslugodawca kancelaria = Uslugodawca.Create();
+                if (Edytuj("Ustawienia poczty kancelarii", kancelaria))
+                    Pokaz("Ustawienia poczty", "Serwer " + kancelaria.MailSMTP + ":" + kancelaria.MailPort + (new Classes.Internet.Mail().Setup(kancelaria) ? " odpowiada." : " nie odpowiada."));
+            });
+            // Wspolne pytanie o list (bez zalacznika idzie przeciazenie bez pliku) i wynik wysylki.
+            Action<string, string, Func<string, string[], string, string, string, bool>> wyslij = delegate(string tytul, string nadawca, Func<string, string[], string, string, string, bool> wysylka)
+            {
+                string[] l = Zapytaj(tytul, new string[] { "Nadawca", "Adresaci (oddzieleni ;)", "Temat", "Treść", "Załącznik (plik)" }, new string[] { nadawca });
+                if (l != null)
+                    Pokaz(tytul, wysylka(l[0], l[1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries), l[2], l[3], l[4]) ? "Wysłano." : "Nie wysłano: serwer nie odpowiada albo odrzucił list.");
+            };
+            DodajPozycje(poczta, "&Wyślij przez serwer kancelarii...", delegate
+            {
+                Uslugodawca kancelaria = Uslugodawca.Create();
+                Classes.Internet.Mail mail = new Classes.Internet.Mail();
+                mail.Setup(kancelaria);
+                wyslij("Wyślij przez serwer kancelarii", kancelaria.MailZwrotny, (n, a, t, tr, z) => z == "" ? mail.Send(n, a, t, tr) : mail.Send(n, a, t, tr, z));
+            });
+            DodajPozycje(poczta, "Wyślij przez &konto wbudowane...", delegate
+            {
+                wyslij("Wyślij przez konto wbudowane", Uslugodawca.Create().MailZwrotny, (n, a, t, tr, z) => z == "" ? Classes.Internet.Mail.SendS(n, a, t, tr) : Classes.Internet.Mail.SendS(n, a, t, tr, z));
+            });
+
+            // Repertorium: czynności z opłatami, klientami i rodzajami, szablony, wypisy, klienci (CzynnoscRepertorium)
+            ToolStripMenuItem repertorium = DodajMenu("&Repertorium");
+            Action<Func<OstatnieId, FENLETEC.DataBase.Queries>> zapisz = delegate(Func<OstatnieId, FENLETEC.DataBase.Queries> zapytania)
+            {
+                OstatnieId last = new OstatnieId();
+                last.Load();
+                try
+                {
+                    DB.BD.SExNonQuery(zapytania(last));
+                    last.Save();
+                }
+                catch
+                {
+                    last.Abort();
+                    throw;
+                }
+            };
+            Func<string, Classes.BasicData.CzynnoscRepertorium> otworz = delegate(string tytul)
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Numer repertorium", "albo id czynności" }, new string[] { "", "" });
+                if (d == null)
+                    return null;
+                Classes.BasicData.CzynnoscRepertorium cz = d[0].Trim().Length > 0 ? Classes.BasicData.CzynnoscRepertorium.Create(d[0].Trim())
+                    : Classes.BasicData.CzynnoscRepertorium.Create(Convert.ToInt64(d[1]));
+                if (cz == null)
+                    throw new Exception("Brak czynności o id " + d[1]);
+                return cz;
+            };
+            Func<Classes.BasicData.CzynnoscRepertorium, bool> edytuj = delegate(Classes.BasicData.CzynnoscRepertorium cz)
+            {
+                if (!Edytuj("Dane czynności", cz.Dane) || !Edytuj("Opłaty i klienci czynności", cz))
+                    return false;
+                string numery = "";
+                foreach (Rodzaj r in cz.Rodzaje)
+                    numery += (numery.Length > 0 ? ", " : "") + r.Numer;
+                string[] n = Zapytaj("Rodzaje czynności", new string[] { "Numery statystyczne" }, new string[] { numery });
+                if (n == null)
+                    return false;
+                if (n[0] == numery)
+                    return true;
+                Classes.BasicData.ListaDostepnychRodzajow dostepne = Classes.BasicData.ListaDostepnychRodzajow.Create();
+                cz.Rodzaje.Clear();
+                foreach (string numer in n[0].Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Rodzaj rodzaj = dostepne.Get(Convert.ToInt64(numer));
+                    if (rodzaj == null)
+                        throw new Exception("Brak rodzaju o numerze " + numer);
+                    cz.Rodzaje.Add(new Rodzaj(rodzaj));
+                }
+                // Pierwszy podany rodzaj jest nadrzędny.
+                if (cz.Rodzaje.Count > 0)
+                    cz.Rodzaje.Glowny = cz.Rodzaje[0];
+                return true;
+            };
+            Action<Classes.BasicData.CzynnoscRepertoriumZWypisami, bool> wypisy = delegate(Classes.BasicData.CzynnoscRepertoriumZWypisami cz, bool zawsze)
+            {
+                string[] d = Zapytaj("Nowe wypisy", new string[] { "Wypisy dla (po przecinku)" }, new string[] { "" });
+                if (d == null)
+                    return;
+                foreach (string dla in d[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Classes.BasicData.CzynnoscRepertorium wypis = new Classes.BasicData.CzynnoscRepertorium();
+                    wypis.Dane.Data = cz.Dane.Data;
+                    wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
+                    wypis.Dane.PotwierdzenieOdbioru = dla.Trim();
+                    if (!Edytuj("Wypis dla " + dla.Trim(), wypis.Dane))
+                        return;
+                    cz.Wypisy.Add(wypis);
+                    zawsze = true;
+                }
+                if (zawsze)
+                    zapisz(cz.Save);
+                cz = Classes.BasicData.CzynnoscRepertoriumZWypisami.Create(cz.Dane.IdCzynnosci);
+                cz.InitWypisy();
+                Pokaz("Czynność z wypisami " + cz.Dane.NumerRepertorium.ToString(true), cz.ToString().Replace("\n", "\r\n"));
+            };
+            Action<Classes.BasicData.CzynnoscRepertorium> pokazCzynnosc = delegate(Classes.BasicData.CzynnoscRepertorium cz)
+            {
+                cz = Classes.BasicData.CzynnoscRepertorium.Create(cz.Dane.IdCzynnosci);
+                Pokaz("Czynność " + cz.Dane.NumerRepertorium.ToString(true), cz.ToString().Replace("\n", "\r\n"));
+            };
+            DodajPozycje(repertorium, "&Nowa czynność...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = new Classes.BasicData.CzynnoscRepertorium();
+                cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+                if (!edytuj(cz))
+                    return;
+                zapisz(cz.Save);
+                pokazCzynnosc(cz);
+            });
+            DodajPozycje(repertorium, "&Otwórz czynność...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Otwórz czynność");
+                if (cz == null || !edytuj(cz))
+                    return;
+                zapisz(cz.Save);
+                pokazCzynnosc(cz);
+            });
+            DodajPozycje(repertorium, "Zapisz jako &szablon...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Czynność do zapisania jako szablon");
+                if (cz == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertorium szablon = new Classes.BasicData.CzynnoscRepertorium(cz, false);
+                szablon.Dane.Status = Classes.BasicData.StatusCzynnosci.Typ.SZABLON;
+                zapisz(szablon.Save);
+                pokazCzynnosc(szablon);
+            });
+            DodajPozycje(repertorium, "Nowa czynność z &wypisami...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertoriumZWypisami cz = new Classes.BasicData.CzynnoscRepertoriumZWypisami();
+                cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+                if (edytuj(cz))
+                    wypisy(cz, true);
+            });
+            DodajPozycje(repertorium, "W&ypisy czynności...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Wypisy czynności");
+                if (cz == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertoriumZWypisami zWypisami = Classes.BasicData.CzynnoscRepertoriumZWypisami.Create(cz.Dane.IdCzynnosci);
+                zWypisami.InitWypisy();
+                wypisy(zWypisami, false);
+            });
+            DodajPozycje(repertorium, "&Klienci czynności...", delegate
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz("Klienci czynności");
+                if (cz != null)
+                    Pokaz("Klienci czynności " + cz.Dane.NumerRepertorium.ToString(true), cz.Klienci);
+            });
+            DodajPozycje(repertorium, "&Lista klientów", delegate
+            {
+                Classes.BasicData.ListaKlientow klienci = Classes.BasicData.ListaKlientow.Create();
+                if (Pokaz("Lista klientów", klienci))
+                    zapisz(klienci.Save);
+            });
+            DodajPozycje(repertorium, "Nowy kli&ent...", delegate
+            {
+                Classes.BasicData.ListaKlientow klienci = new Classes.BasicData.ListaKlientow();
+                klienci.Add(new Klient());
+                if (Edytuj("Nowy klient", klienci[0]))
+                    zapisz(klienci.Save);
+            });
+
+            // Kasa: dowody KP (wpłaty opłacające faktury) i KW (wypłaty) z klientem kasy (KasaPrzyjela, KasaWydala)
+            ToolStripMenuItem kasa = DodajMenu("K&asa");
+            Action<long> pokazKP = delegate(long id)
+            {
+                Classes.BasicData.KasaPrzyjela kp = Classes.BasicData.KasaPrzyjela.Create(id);
+                string tekst = kp.Dane + "\n\nKlient kasy: " + kp.Klient + "\n\nOpłacone pozycje faktur:";
+                foreach (WpisKP w in kp.Wpisy)
+                    tekst += "\nFaktura " + w.numerFaktury + ": " + w.tytul + ", " + w.wartosc.ToString("0.00");
+                Pokaz("KP " + kp.Dane.NumerDokumentu, tekst.Replace("\n", "\r\n"));
+            };
+            Action<long> otworzKW = delegate(long id)
+            {
+                Classes.BasicData.KasaWydala kw = Classes.BasicData.KasaWydala.Create(id);
+                if (Edytuj("KW " + kw.Dane.NumerDokumentu, kw.Dane) && Edytuj("Klient kasy KW " + kw.Dane.NumerDokumentu, kw.Klient))
+                    zapisz(kw.Save);
+            };
+            Func<string, Action<long>, EventHandler> otworzDowod = (tytul, otworz) => delegate
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id dowodu" }, new string[] { "" });
+                if (d != null)
+                    otworz(Convert.ToInt64(d[0]));
+            };
+            DodajPozycje(kasa, "Nowy dowód &KP...", delegate
+            {
+                Classes.BasicData.KasaPrzyjela kp = new Classes.BasicData.KasaPrzyjela();
+                kp.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KP: notariusz");
+                if (kp.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kp.Klient))
+                    return;
+                DataTable pozycje = new DataTable();
+                pozycje.Columns.Add("Id faktury", typeof(long));
+                pozycje.Columns.Add("Tytuł wpłaty");
+                pozycje.Columns.Add("Kwota", typeof(double));
+                if (!Pokaz("Opłacane pozycje faktur", pozycje))
+                    return;
+                foreach (DataRow r in pozycje.Rows)
+                    kp.Wpisy.Add(new WpisKP(0, 0, (long)r[0], r[1].ToString(), (double)r[2], r[0].ToString()));
+                zapisz(kp.Save);
+                pokazKP(kp.Dane.Id);
+            });
+            DodajPozycje(kasa, "&Otwórz KP...", otworzDowod("Otwórz KP", pokazKP));
+            DodajPozycje(kasa, "Nowy dowód K&W...", delegate
+            {
+                Classes.BasicData.KasaWydala kw = new Classes.BasicData.KasaWydala();
+                kw.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KW: notariusz");
+                if (kw.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kw.Klient) || !Edytuj("Nowy KW", kw.Dane))
+                    return;
+                zapisz(kw.Save);
+                otworzKW(kw.Dane.Id);
+            });
+            DodajPozycje(kasa, "Otwórz K&W...", otworzDowod("Otwórz KW", otworzKW));
+
+            // Faktury: nagłówek z kolejnym numerem roku, pozycje z opłat czynności i ich sumy, stawki VAT (Faktura, ListaUslugWPlatnosci, PodatekStawkiDBLista)
+            ToolStripMenuItem faktury = DodajMenu("&Faktury");
+            Func<ListaUslugWPlatnosci, string> pozycjeISumy = delegate(ListaUslugWPlatnosci pozycje)
+            {
+                string tekst = "";
+                foreach (UslugaWPlatnosci u in pozycje)
+                    tekst += u.Lp + ". " + u.Tytulem + "  " + u.Ilosc + " x " + u.CenaJednostkowa.ToString("0.00") + "  netto " + u.Netto.ToString("0.00") +
+                        "  VAT " + u.ProcentPodatku + "% " + u.KwotaVat.ToString("0.00") + "  brutto " + u.Brutto.ToString("0.00") + "\r\n";
+                return tekst + "\r\nRazem netto: " + pozycje.SumaNetto().ToString("0.00") + "\r\nRazem VAT: " + pozycje.SumaVat().ToString("0.00") +
+                    "\r\nRazem brutto: " + (pozycje.SumaNetto() + pozycje.SumaVat()).ToString("0.00");
+            };
+            DodajPozycje(faktury, "&Nowa faktura...", delegate
+            {
+                Faktura faktura = new Faktura();
+                faktura.IdUslugodawcy = WybierzNotariusza("Nowa faktura");
+                if (faktura.IdUslugodawcy == 0 || !Edytuj("Nowa faktura (id klienta, daty, forma zapłaty)", faktura))
+                    return;
+                zapisz(faktura.Save);
+                object id = DB.BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT MAX(id_faktury) FROM faktura WHERE numer_faktury=@numer_faktury")
+                    .Parametr("@numer_faktury", faktura.NumerFaktury))[0].Rows[0][0];
+                Pokaz("Faktura " + faktura.NumerFaktury, Faktura.Create(Convert.ToInt64(id)).ToString().Replace("\n", "\r\n"));
+            });
+            DodajPozycje(faktury, "&Otwórz fakturę...", delegate
+            {
+                string[] d = Zapytaj("Otwórz fakturę", new string[] { "Id faktury" }, new string[] { "" });
+                if (d == null)
+                    return;
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(Convert.ToInt64(d[0]));
+                Pokaz("Faktura o id " + d[0], (Faktura.Create(Convert.ToInt64(d[0])).ToString() + "\n\n").Replace("\n", "\r\n") + pozycjeISumy(pozycje));
+            });
+            DodajPozycje(faktury, "&Pozycje faktury...", delegate
+            {
+                string[] d = Zapytaj("Pozycje faktury", new string[] { "Id faktury", "Dodaj czynności (numery repertorium po przecinku)" }, new string[] { "", "" });
+                if (d == null)
+                    return;
+                long idFaktury = Convert.ToInt64(d[0]);
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(idFaktury);
+                Classes.Information.FakturaInfo oplaty = new Classes.Information.FakturaInfo();
+                foreach (string numer in d[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    UslugaWPlatnosci usluga = new UslugaWPlatnosci(numer.Trim(), oplaty);
+                    if (usluga.idCzynnosci == 0)
+                        throw new Exception("Brak czynności z opłatami o numerze " + numer.Trim());
+                    pozycje.Add(usluga);
+                }
+                // Ilość, cena i stawka VAT zmienione w tabeli liczą się od nowa przed zapisem.
+                if (!Pokaz("Pozycje faktury o id " + d[0], new BindingList<UslugaWPlatnosci>(pozycje)))
+                    return;
+                pozycje.Przelicz();
+                FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries(pozycje.DeleteOtherQuery(idFaktury));
+                foreach (UslugaWPlatnosci u in pozycje)
+                    zapytania.Add(u.idPowiazania > 0 ? u.UpdateQuery() : u.InsertQuery(idFaktury));
+                DB.BD.SExNonQuery(zapytania);
+                pozycje.Read(idFaktury);
+                Pokaz("Pozycje faktury o id " + d[0], pozycjeISumy(pozycje) + "\r\n\r\nOpłaty dodanych czynności:\r\nSądowa: " + oplaty.OplataSadowa.ToString("0.00") +
+                    "\r\nSkarbowa: " + oplaty.OplataSkarbowa.ToString("0.00") + "\r\nPodatek SD: " + oplaty.OplataSd.ToString("0.00") +
+                    "\r\nPodatek PCC: " + oplaty.OplataPcc.ToString("0.00") + "\r\nZa druk księgi wieczystej: " + oplaty.OplataZaKsiege.ToString("0.00"));
+            });
+            Func<bool, PodatekStawkiDBLista> stawkiVat = delegate(bool tylkoAktywne)
+            {
+                string[] d = Zapytaj(tylkoAktywne ? "Aktywne stawki VAT" : "Wszystkie stawki VAT", new string[] { "Od pozycji", "Liczba pozycji" }, new string[] { "0", "20" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(Convert.ToInt32(d[0]), Convert.ToInt32(d[1]), tylkoAktywne);
+                return stawki;
+            };
+            foreach (bool tylkoAktywne in new bool[] { true, false })
+            {
+                bool aktywne = tylkoAktywne;
+                DodajPozycje(faktury, aktywne ? "&Aktywne stawki VAT..." : "&Wszystkie stawki VAT...", delegate
+                {
+                    PodatekStawkiDBLista stawki = stawkiVat(aktywne);
+                    if (stawki != null && Pokaz("Stawki VAT", new BindingList<PodatekStawkiDane>(stawki.ConvertAll(s => s.Dane))))
+                        stawki.Save();
+                });
+            }
+            DodajPozycje(faktury, "&Dodaj stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Add(new PodatekStawkiDaneDB());
+                if (Edytuj("Nowa stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            Func<string, PodatekStawkiDBLista> stawka = delegate(string tytul)
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id stawki" }, new string[] { "" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(0, int.MaxValue, false);
+                stawki.RemoveAll(s => s.Dane.IdStawki != Convert.ToInt32(d[0]));
+                if (stawki.Count == 0)
+                    throw new Exception("Brak stawki o id " + d[0]);
+                return stawki;
+            };
+            DodajPozycje(faktury, "&Zmień stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Zmień stawkę VAT");
+                if (stawki != null && Edytuj("Stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            DodajPozycje(faktury, "&Usuń stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Usuń stawkę VAT");
+                if (stawki == null)
+                    return;
+                if (!stawki[0].CanDelete())
+                    throw new Exception("Stawka " + stawki[0].Dane.Nazwa + " jest w użyciu i nie zostanie usunięta");
+                stawki.Delete();
+            });
         }
 
         /// <summary>
