@@ -478,6 +478,166 @@ namespace FENLETEC
                     throw new Exception("Stawka " + stawki[0].Dane.Nazwa + " jest w użyciu i nie zostanie usunięta");
                 stawki.Delete();
             });
+
+            // Listy repertorium, grupy rodzin opłat, zestawienia miesięczne, szukanie GIIF, księga repertorium, usuwanie i klienci czynności (RepertoriumOperations, RepertoriumGroups, OperationClientBinding)
+            ToolStripMenuItem listy = DodajMenu("&Listy");
+            Action<string, object> lista = delegate(string tytul, object wynik) { Pokaz(tytul, wynik.ToString().Replace("\n", "\r\n")); };
+            Func<string, string[], string[]> pytaj = delegate(string tytul, string[] pola) { return Zapytaj(tytul, pola, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd") }); };
+            DodajPozycje(listy, "Czynności &dnia...", delegate
+            {
+                string[] d = pytaj("Czynności dnia", new string[] { "Dzień" });
+                if (d != null)
+                    lista("Czynności " + d[0], RepertoriumOperations.Create(DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "Czynności z &zakresu dat...", delegate
+            {
+                string[] d = pytaj("Czynności z zakresu dat", new string[] { "Od", "Do" });
+                if (d != null)
+                    lista("Czynności " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1])));
+            });
+            DodajPozycje(listy, "Czynności &notariusza...", delegate
+            {
+                long id = WybierzNotariusza("Czynności notariusza");
+                string[] d = id > 0 ? Zapytaj("Czynności notariusza", new string[] { "Od", "Do", "Id zastępcy (0: każdy)", "Id referenta (0: każdy)" },
+                    new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "0", "0" }) : null;
+                if (d != null)
+                    lista("Czynności notariusza " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]), id, Convert.ToInt64(d[2]), Convert.ToInt64(d[3])));
+            });
+            DodajPozycje(listy, "Czynność o n&umerze...", delegate
+            {
+                string[] d = Zapytaj("Czynność o numerze", new string[] { "Numer repertorium" }, null);
+                if (d != null)
+                    lista("Czynność " + d[0], RepertoriumOperations.Create(d[0]));
+            });
+            DodajPozycje(listy, "Czynności z zakresu nu&merów...", delegate
+            {
+                string[] d = Zapytaj("Czynności z zakresu numerów", new string[] { "Od numeru", "Do numeru" }, null);
+                if (d != null)
+                    lista("Czynności " + d[0] + " - " + d[1], RepertoriumOperations.Create(d[0], d[1]));
+            });
+            DodajPozycje(listy, "Czynność o &id...", delegate
+            {
+                string[] d = Zapytaj("Czynność o id", new string[] { "Id czynności" }, null);
+                if (d != null)
+                    lista("Czynność o id " + d[0], RepertoriumOperations.Create(Convert.ToInt64(d[0])));
+            });
+            DodajPozycje(listy, "Czynności z zakresu id...", delegate
+            {
+                string[] d = Zapytaj("Czynności z zakresu id", new string[] { "Od id", "Do id" }, null);
+                if (d != null)
+                    lista("Czynności o id " + d[0] + " - " + d[1], RepertoriumOperations.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
+            });
+            DodajPozycje(listy, "&Oczekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
+            DodajPozycje(listy, "Grupy dzisiejsze &rosnąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday()); });
+            DodajPozycje(listy, "Grupy dzisiejsze m&alejąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday(false)); });
+            DodajPozycje(listy, "Grupy dnia...", delegate
+            {
+                string[] d = pytaj("Grupy dnia", new string[] { "Dzień" });
+                if (d != null)
+                    lista("Grupy " + d[0], RepertoriumGroups.Create(DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "Grupy z zakresu dat...", delegate
+            {
+                string[] d = pytaj("Grupy z zakresu dat", new string[] { "Od", "Do" });
+                if (d != null)
+                    lista("Grupy " + d[0] + " - " + d[1], RepertoriumGroups.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1])));
+            });
+            DodajPozycje(listy, "Grupa czynności o numerze...", delegate
+            {
+                string[] d = Zapytaj("Grupa czynności o numerze", new string[] { "Numer repertorium" }, null);
+                if (d != null)
+                    lista("Grupa czynności " + d[0], RepertoriumGroups.Create(d[0]));
+            });
+            DodajPozycje(listy, "Grupy z zakresu numerów...", delegate
+            {
+                string[] d = Zapytaj("Grupy z zakresu numerów", new string[] { "Od numeru", "Do numeru" }, null);
+                if (d != null)
+                    lista("Grupy " + d[0] + " - " + d[1], RepertoriumGroups.Create(d[0], d[1]));
+            });
+            DodajPozycje(listy, "Grupa rodziny opłat...", delegate
+            {
+                string[] d = Zapytaj("Grupa rodziny opłat", new string[] { "Rodzina opłat" }, null);
+                if (d != null)
+                    lista("Grupa rodziny " + d[0], RepertoriumGroups.Create(Convert.ToInt64(d[0])));
+            });
+            DodajPozycje(listy, "Grupy z zakresu rodzin opłat...", delegate
+            {
+                string[] d = Zapytaj("Grupy z zakresu rodzin opłat", new string[] { "Od rodziny", "Do rodziny" }, null);
+                if (d != null)
+                    lista("Grupy rodzin " + d[0] + " - " + d[1], RepertoriumGroups.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
+            });
+            Action<string, bool, Func<DateTime, long, long, bool, RepertoriumOperations>> zestawienie = delegate(string nazwa, bool zKlientem, Func<DateTime, long, long, bool, RepertoriumOperations> utworz)
+            {
+                string[] d = Zapytaj("Zestawienie " + nazwa, zKlientem ? new string[] { "Miesiąc (rrrr-mm)", "Wszyscy notariusze (T/N)", "Id klienta (0: każdy)" }
+                    : new string[] { "Miesiąc (rrrr-mm)", "Wszyscy notariusze (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM"), "T", "0" });
+                if (d == null)
+                    return;
+                bool wszyscy = d[1].Trim().ToUpper() == "T";
+                long notariusz = wszyscy ? 0 : WybierzNotariusza("Zestawienie " + nazwa);
+                if (wszyscy || notariusz > 0)
+                    lista("Zestawienie " + nazwa + " " + d[0], utworz(DateTime.Parse(d[0] + "-01"), notariusz, zKlientem ? Convert.ToInt64(d[2]) : 0, wszyscy));
+            };
+            DodajPozycje(listy, "Zestawienie &SD...", delegate { zestawienie("SD", true, RepertoriumOperations.CreateSD); });
+            DodajPozycje(listy, "Zestawienie &PCC...", delegate { zestawienie("PCC", true, RepertoriumOperations.CreatePCC); });
+            DodajPozycje(listy, "Zestawienie SD i PCC...", delegate { zestawienie("SD i PCC", false, (m, n, k, w) => RepertoriumOperations.CreateSDPCC(m, n, w)); });
+            DodajPozycje(listy, "Zestawienie &UG...", delegate { zestawienie("UG", false, (m, n, k, w) => RepertoriumOperations.CreateUG(m, n, w)); });
+            DodajPozycje(listy, "Zestawienie O&S...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
+            DodajPozycje(listy, "Zestawienie OD&KW...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
+            DodajPozycje(listy, "&GIIF: czynności bez karty transakcji...", delegate
+            {
+                string[] d = Zapytaj("Czynności bez karty transakcji", new string[] { "Od dnia", "Suma opłat czynności (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "T" });
+                if (d != null)
+                    lista("Czynności bez karty transakcji od " + d[0], RepertoriumOperations.CreateGIIFOperations(d[1].Trim().ToUpper() == "T", DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "GIIF: czynności miesiąca...", delegate
+            {
+                string[] d = Zapytaj("Czynności GIIF miesiąca", new string[] { "Miesiąc (rrrr-mm)" }, new string[] { DateTime.Today.ToString("yyyy-MM") });
+                if (d != null)
+                    lista("Czynności GIIF " + d[0], RepertoriumOperations.CreateGIIF(DateTime.Parse(d[0] + "-01")));
+            });
+            DodajPozycje(listy, "GIIF: szukaj czynności...", delegate
+            {
+                string[] d = Zapytaj("Szukaj czynności GIIF", new string[] { "Od", "Do", "Wartość przedmiotu od", "Karta (0: jest, 1: brak, 2: obie)" },
+                    new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "15000", "2" });
+                if (d != null)
+                    lista("Czynności GIIF " + d[0] + " - " + d[1], RepertoriumOperations.CreateSpecific(DateTime.Parse(d[0]), DateTime.Parse(d[1]), d[2], Convert.ToInt32(d[3])));
+            });
+            DodajPozycje(listy, "&Księga repertorium...", delegate
+            {
+                string[] d = pytaj("Księga repertorium", new string[] { "Od", "Do" });
+                if (d == null)
+                    return;
+                RepertoriumGroups grupy = RepertoriumGroups.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]));
+                using (PrintPreviewDialog podglad = new PrintPreviewDialog() { Document = new RepertoriumPrintDocument(grupy, d[0] + " - " + d[1]) })
+                    podglad.ShowDialog(this);
+            });
+            DodajPozycje(listy, "Usuń grupę czynności o numerze...", delegate
+            {
+                string[] d = Zapytaj("Usuń grupę czynności", new string[] { "Numer repertorium" }, null);
+                RepertoriumGroups grupa = d != null ? RepertoriumGroups.Create(d[0]) : null;
+                if (grupa != null && MessageBox.Show(this, grupa.ToString(), "Usunąć grupę czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    BD.SExNonQuery(grupa.Delete());
+            });
+            DodajPozycje(listy, "Usuń czynności z zakresu numerów...", delegate
+            {
+                string[] d = Zapytaj("Usuń czynności", new string[] { "Od numeru", "Do numeru" }, null);
+                RepertoriumOperations czynnosci = d != null ? RepertoriumOperations.Create(d[0], d[1]) : null;
+                if (czynnosci != null && MessageBox.Show(this, czynnosci.ToString(), "Usunąć " + czynnosci.Count + " czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    BD.SExNonQuery(czynnosci.Delete());
+            });
+            DodajPozycje(listy, "Powiąż &klientów z czynnością...", delegate
+            {
+                string[] d = Zapytaj("Klienci czynności", new string[] { "Numer repertorium" }, null);
+                if (d == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertorium cz = Classes.BasicData.CzynnoscRepertorium.Create(d[0]);
+                if (!Pokaz("Klienci czynności " + d[0], new BindingList<KlientArchiwum>(cz.Klienci)))
+                    return;
+                ClientDataCollection klienci = new ClientDataCollection();
+                foreach (KlientArchiwum k in cz.Klienci)
+                    klienci.Add(new ClientData(k));
+                OperationClientBinding.SetOperationClients(klienci, cz.Dane.IdCzynnosci);
+            });
         }
 
         /// <summary>

@@ -278,8 +278,7 @@ namespace FENLETEC.Classes
 
                             // The table has UNIQUE(id_oplaty), so each fee row is inserted once.
                             // Convert.ToInt32 throws on an empty value or on an id above
-                            // Int32.MaxValue. The date fields are inserted as their
-                            // DataRow.ToString() text, which follows the current culture.
+                            // Int32.MaxValue. The date fields are inserted in the SQL form.
                             BD.SExNonQuery("INSERT INTO Czynnosc2 (" +
                             "id_oplaty, id_czynnosci, id_uslugodawcy, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, status, tytul, numer_aktu) " +
                             "VALUES(" + Convert.ToInt32(dt.Rows[i]["id_oplaty"].ToString()) + ", " +
@@ -287,8 +286,8 @@ namespace FENLETEC.Classes
                                         Convert.ToInt32(dt.Rows[i]["id_uslugodawcy"].ToString()) + ", '" +
                                         EscapeSql(dt.Rows[i]["numer_repertorium"].ToString()) + "', " +
                                         Convert.ToInt32(dt.Rows[i]["rodzina_oplat"].ToString()) + ", '" +
-                                        dt.Rows[i]["data"].ToString() + "', '" +
-                                        dt.Rows[i]["znacznik_czasu"].ToString()  + "', '" +
+                                        Convertions.DateRToM((DateTime)dt.Rows[i]["data"]) + "', '" +
+                                        ((DateTime)dt.Rows[i]["znacznik_czasu"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)  + "', '" +
                                         EscapeSql(znalezione_strony) + "', '" +
                                         EscapeSql(dt.Rows[i]["tresc"].ToString()) + "', '" +
                                         EscapeSql(dt.Rows[i]["potwierdzenie_odbioru"].ToString()) + "', '" +
