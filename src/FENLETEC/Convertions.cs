@@ -70,7 +70,7 @@ namespace FENLETEC
         /// <summary>
         /// Bajt jako osmiocyfrowy zapis dwojkowy.
         /// </summary>
-        public static string decToBin(byte liczba)
+        public static string decToBin(int liczba)
         {
             return Convert.ToString(liczba, 2).PadLeft(8, '0');
         }

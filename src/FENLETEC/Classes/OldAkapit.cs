@@ -38,7 +38,7 @@ namespace FENLETEC.Classes
     public class AkapitParagraf : OldAkapitBase
     {
         /// <summary>
-        /// ParseOld sets DoRep, not this field.
+        /// ParseOld sets it when the paragraph goes into the repertory.
         /// </summary>
         public Boolean DoRepertorium = false;
 

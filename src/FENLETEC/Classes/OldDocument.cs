@@ -296,7 +296,7 @@ namespace FENLETEC.Classes
                                     ki = br.ReadInt16();
                                     // Only the value 1 sets the flag; any other value leaves it
                                     // false.
-                                    if (ki == 1) ((AkapitParagraf)Ak).DoRep = true;
+                                    if (ki == 1) ((AkapitParagraf)Ak).DoRepertorium = true;
                                 }
                                 else if (Ak.Typ == RodzajAkapituEnum.Osoba)
                                 {

@@ -8,7 +8,7 @@ using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.DB;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using MySql.Data;
 
 namespace FENLETEC.Classes
