@@ -975,9 +975,15 @@ namespace FENLETEC.Classes
             // or malformed file propagates to the caller, which skips that document.
             FileStream fsm = File.OpenRead(filename);
             BinaryReader bReader = new BinaryReader(fsm);
-            // Only oplaty is cleared here. The other static lists are emptied by GetDocuments
-            // after it copies them, because the returned object holds these same lists.
+            // The static lists and values of the previous document are cleared here, also after
+            // a document that failed to parse, whose lists GetDocuments cannot reach.
             oplaty.Clear();
+            osoby.Clear();
+            paragrafy.Clear();
+            statystyka.Clear();
+            akt = 0;
+            tytul = null;
+            previousText = "";
 
             int c = 0, i=0, data=0, type=0, parCount=0;
             char znak = 's';
