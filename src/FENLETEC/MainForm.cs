@@ -478,6 +478,45 @@ namespace FENLETEC
                     throw new Exception("Stawka " + stawki[0].Dane.Nazwa + " jest w użyciu i nie zostanie usunięta");
                 stawki.Delete();
             });
+
+            // Import ze starego edytora (OldRepParser, OldDocument): dzień do oczekujących, lista dokumentów, odczyt pliku .akt
+            ToolStripMenuItem staryEdytor = DodajMenu("&Stary edytor");
+            DodajPozycje(staryEdytor, "&Importuj dzień...", delegate
+            {
+                string[] d = Zapytaj("Import dnia ze starego edytora", new string[] { "Dzień" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd") });
+                if (d == null)
+                    return;
+                OldRepParser.GetDocuments(DateTime.Parse(d[0]));
+                Pokaz("Czynności oczekujące " + d[0], BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_czynnosci, numer_repertorium, tytul, numer_aktu FROM czynnosc WHERE status='OCZEKUJACY' AND data=@data ORDER BY id_czynnosci")
+                    .Parametr("@data", DateTime.Parse(d[0]).Date))[0]);
+            });
+            DodajPozycje(staryEdytor, "&Lista dokumentów...", delegate
+            {
+                string[] d = Zapytaj("Dokumenty starego edytora", new string[] { "Folder" }, new string[] { RepertoriumConfiguration.OldEdytorPath });
+                if (d != null)
+                    Pokaz("Dokumenty starego edytora", OldRepParser.GetDocumentsList(d[0]));
+            });
+            DodajPozycje(staryEdytor, "&Odczytaj plik .akt...", delegate
+            {
+                string[] d = Zapytaj("Plik starego edytora", new string[] { "Plik .akt" }, new string[] { RepertoriumConfiguration.OldEdytorPath });
+                if (d == null)
+                    return;
+                OldRepData dane = OldRepParser.ParseOld(d[0]);
+                string tekst = "Dokument: " + dane.NazwaDokumentu + "\r\nTytuł: " + dane.Tytul + "\r\nUsługodawca: " + dane.IdUslugodawcy + " " + dane.NazwaUslugodawcy +
+                    "\r\nAkt: " + dane.Akt + "\r\nStatystyka: " + String.Join(", ", dane.Statystyka.ToArray()) + "\r\n";
+                foreach (Osoba osoba in dane.Osoby)
+                    tekst += "Osoba: " + osoba.Imie + "| " + osoba.Nazwisko + " | " + osoba.Info + "\r\n";
+                foreach (string paragraf in dane.Paragrafy)
+                    tekst += "Paragraf: " + paragraf.Replace("\n", "\r\n") + "\r\n";
+                foreach (FENLETEC.Classes.Oplata oplata in dane.Oplaty)
+                    tekst += "Opłata " + oplata.Nazwa + ": " + String.Join(", ", oplata.Wartosc.ToArray()) + (oplata.Vat == null ? "" : " stawki " + String.Join(", ", oplata.Vat.ToArray())) + "\r\n";
+                OldDocument dokument = new OldDocument();
+                dokument.ParseOld(d[0]);
+                tekst += "\r\nWersja " + dokument.wersja + ", data " + dokument.Data.ToString("yyyy-MM-dd") + ", akapity:\r\n";
+                foreach (OldAkapitBase akapit in dokument.Akapity)
+                    tekst += akapit.Typ + ": " + akapit.Text + (akapit is AkapitParagraf && ((AkapitParagraf)akapit).DoRepertorium ? " [do repertorium]" : "") + "\r\n";
+                Pokaz("Plik " + d[0], tekst);
+            });
         }
 
         /// <summary>
