@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
+using Terc = FENLETEC.Classes.FluNH.Entities.Terc;
+using Plik = FENLETEC.Classes.FluNH.Entities.Plik;
 
 namespace FENLETEC
 {
@@ -79,6 +81,65 @@ namespace FENLETEC
                     return;
                 Balance suma = Balance.Create(DateTime.Parse(d[0]));
                 Pokaz("Suma dnia " + d[0], "Kwota brutto: " + suma.KwotaBrutto.ToString("0.00") + "\r\nRazem: " + suma.Razem.ToString("0.00"));
+            });
+
+            // Słownik TERC, kody urzędów skarbowych (KodUS) i pliki w bazie (Plik)
+            ToolStripMenuItem slowniki = DodajMenu("S&łowniki");
+            DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
+            {
+                Terc.UpdateFromServer();
+                Pokaz("TERC", "Wpisów w słowniku TERC: " + Terc.GetAll().Count);
+            });
+            DodajPozycje(slowniki, "&Gminy aktywne...", delegate
+            {
+                string[] d = Zapytaj("Gminy aktywne", new string[] { "Na dzień", "Szukaj" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "" });
+                if (d != null)
+                    Pokaz("Gminy aktywne " + d[0], String.Join("\r\n", Terc.GetActiveGminy(DateTime.Parse(d[0]), d[1]).ConvertAll(t => t.NazwaId).ToArray()));
+            });
+            DodajPozycje(slowniki, "&Kod TERC...", delegate
+            {
+                string[] d = Zapytaj("Kod TERC", new string[] { "Kod" }, null);
+                if (d != null)
+                    Pokaz("Kod TERC " + d[0], String.Join("\r\n\r\n", Terc.GetByKod(d[0]).ConvertAll(t => t.NazwaId + "\r\nWojewództwo: " + t.Wojewodztwo() + "\r\nPowiat: " + t.Powiat() +
+                        "\r\nAktywne: " + t.AktywneOd.ToString("yyyy-MM-dd") + " - " + t.AktywneDo.ToString("yyyy-MM-dd")).ToArray()));
+            });
+            DodajPozycje(slowniki, "Pobierz kody &urzędów skarbowych", delegate
+            {
+                if (!KodUS.UpdateFromServer())
+                    throw new Exception("Serwer słowników nie odpowiada.");
+                Pokaz("Kody urzędów skarbowych", FENLETEC.DB.BD.SExQueryDT("SELECT kod, nazwa FROM kod_us ORDER BY kod"));
+            });
+            ToolStripMenuItem pliki = DodajMenu("&Pliki");
+            DodajPozycje(pliki, "&Dodaj z dysku...", delegate
+            {
+                string[] d = Zapytaj("Dodaj plik", new string[] { "Plik na dysku" }, null);
+                if (d == null)
+                    return;
+                Plik plik = new Plik();
+                if (!plik.LoadFile(d[0]))
+                    throw new Exception("Nie można wczytać pliku " + d[0]);
+                plik.Save();
+            });
+            DodajPozycje(pliki, "&Szukaj...", delegate
+            {
+                string[] d = Zapytaj("Szukaj plików", new string[] { "Nazwa" }, null);
+                if (d != null)
+                    Pokaz("Pliki", String.Join("\r\n", Plik.GetByName(d[0]).ConvertAll(p => p.IdPliku + "\t" + p.Nazwa + "\t" + p.Typ + "\t" + p.Dane.Length + " B").ToArray()));
+            });
+            DodajPozycje(pliki, "&Zapisz na dysk...", delegate
+            {
+                string[] d = Zapytaj("Zapisz plik na dysk", new string[] { "Id pliku", "Plik docelowy" }, null);
+                if (d == null)
+                    return;
+                Plik plik = Plik.GetById(Convert.ToInt64(d[0]));
+                if (plik == null || !plik.SaveFileToDysk(d[1]))
+                    throw new Exception("Nie zapisano pliku " + d[0]);
+            });
+            DodajPozycje(pliki, "&Usuń...", delegate
+            {
+                string[] d = Zapytaj("Usuń plik", new string[] { "Id pliku" }, null);
+                if (d != null && !Plik.Delete(Convert.ToInt64(d[0])))
+                    throw new Exception("Brak pliku " + d[0]);
             });
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
+using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DBQueries;
 using FENLETEC.DB;
@@ -24,6 +25,7 @@ namespace FENLETEC
                     "FENLETEC", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            FluDB.NotarisFDB = new FluDBo(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
             CreateDataBase.UtworzJesliPusta();
 
             Application.Run(new MainForm());

@@ -23,6 +23,21 @@ namespace FENLETEC.DB
 
         public BD(DBType typ, string serwer, string baza, string uzytkownik, string haslo)
         {
+            polaczenie = new MySqlConnection(ConnectionString(serwer, baza, uzytkownik, haslo));
+            try
+            {
+                polacz();
+            }
+            catch (MySqlException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Tekst polaczenia programu, wspolny z sesjami NHibernate (FluDBo).
+        /// </summary>
+        public static string ConnectionString(string serwer, string baza, string uzytkownik, string haslo)
+        {
             MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
             csb.Server = serwer;
             csb.Database = baza;
@@ -31,14 +46,7 @@ namespace FENLETEC.DB
             csb.CharacterSet = "utf8mb4";
             csb.AllowUserVariables = true;
             csb.SslMode = MySqlSslMode.None;
-            polaczenie = new MySqlConnection(csb.ConnectionString);
-            try
-            {
-                polacz();
-            }
-            catch (MySqlException)
-            {
-            }
+            return csb.ConnectionString;
         }
 
         public BD(string ip, string baza, string uzytkownik, string haslo)

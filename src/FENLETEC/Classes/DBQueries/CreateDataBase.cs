@@ -2,6 +2,7 @@ using System;
 using FENLETEC.DB;
 using FENLETEC.DataBase;
 using FENLETEC.Classes.DataBase;
+using FENLETEC.Classes.FluNH.Entities;
 
 namespace FENLETEC.Classes.DBQueries
 {
@@ -48,6 +49,9 @@ namespace FENLETEC.Classes.DBQueries
             queries.AddRange(CreateNaglowekTable.Create());
             queries.AddRange(CreateUstawieniaIniTable.Create());
             queries.AddRange(CreateTercTable.Create());
+            queries.Add(Plik.Query_CreateTeable());
+            queries.AddRange(CreateZestSD2Table.Create());
+            queries.AddRange(CreateKodUSTable.Create());
 
             // dane domyślne
             queries.AddRange(CreatePodatekStawkiTable.InsertDefault());

@@ -8,7 +8,7 @@ namespace FENLETEC.Classes.FluNH.Mappings
     /// Maps Oplata to the oplata table; the lengths, defaults and Not.Nullable settings only matter
     /// when NHibernate generates or validates the schema.
     /// </summary>
-    public class OplataMap : ClassMap<Oplata>
+    public class OplataMap : ClassMap<Entities.Oplata>
     {
         public OplataMap()
         {

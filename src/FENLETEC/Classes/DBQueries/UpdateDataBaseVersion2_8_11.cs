@@ -1,0 +1,13 @@
+namespace FENLETEC.Classes.DBQueries
+{
+    /// <summary>
+    /// Krok aktualizacji do wersji 2.8.11: bez zmian schematu.
+    /// </summary>
+    public sealed class UpdateDataBaseVersion2_8_11 : DataBaseQueries
+    {
+        public static FENLETEC.DataBase.Queries Create()
+        {
+            return new UpdateDataBaseVersion2_8_11().Queries;
+        }
+    }
+}

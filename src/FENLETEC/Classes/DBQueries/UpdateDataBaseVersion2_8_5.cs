@@ -1,0 +1,13 @@
+namespace FENLETEC.Classes.DBQueries
+{
+    /// <summary>
+    /// Krok aktualizacji do wersji 2.8.5: bez zmian schematu.
+    /// </summary>
+    public sealed class UpdateDataBaseVersion2_8_5 : DataBaseQueries
+    {
+        public static FENLETEC.DataBase.Queries Create()
+        {
+            return new UpdateDataBaseVersion2_8_5().Queries;
+        }
+    }
+}
