@@ -84,7 +84,7 @@ namespace FENLETEC
             });
 
             // Słownik TERC, kody urzędów skarbowych (KodUS) i pliki w bazie (Plik)
-            ToolStripMenuItem slowniki = DodajMenu("S&łowniki");
+            ToolStripMenuItem slowniki = DodajMenu("&Słowniki");
             DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
             {
                 Terc.UpdateFromServer();
