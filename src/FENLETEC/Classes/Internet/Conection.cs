@@ -1,13 +1,22 @@
-using System;
 using System.Net;
+using System.Net.NetworkInformation;
 
 namespace FENLETEC.Classes.Internet
 {
     /// <summary>
-    /// Sprawdzanie połączenia z serwerami w sieci.
+    /// Stan połączenia z siecią i sprawdzanie serwerów w sieci.
     /// </summary>
     public static class Conection
     {
+        /// <summary>
+        /// Sprawdza, czy komputer ma czynne połączenie sieciowe.
+        /// </summary>
+        /// <returns>true, gdy sieć jest dostępna</returns>
+        public static bool IsConnectedToInternet()
+        {
+            return NetworkInterface.GetIsNetworkAvailable();
+        }
+
         /// <summary>
         /// True, gdy serwer odpowiada na zapytanie HEAD o podany adres kodem 200.
         /// </summary>
