@@ -11,6 +11,7 @@ using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.ServiceData;
 using FENLETEC.DB;
+using FENLETEC.Classes.MaintenanceTools;
 using Terc = FENLETEC.Classes.FluNH.Entities.Terc;
 using Plik = FENLETEC.Classes.FluNH.Entities.Plik;
 
@@ -481,7 +482,27 @@ namespace FENLETEC
                 stawki.Delete();
             });
 
-            // Słownik TERC, kody urzędów skarbowych (KodUS) i pliki w bazie (Plik)
+            // Baza danych (DBTools: aktualizacja, liczniki, przenumerowanie klientów), słownik TERC, kody urzędów skarbowych (KodUS) i pliki w bazie (Plik)
+            ToolStripMenuItem baza = DodajMenu("Baza &danych");
+            DodajPozycje(baza, "&Aktualizuj do bieżącej wersji", delegate
+            {
+                DBTools.UpdateDataBaseToCurrent(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec", this);
+                Pokaz("Baza danych", "Wersja bazy danych: " + Informacja.CurrentDBVersion());
+            });
+            DodajPozycje(baza, "Ustaw &liczniki Ostatnie_id", delegate
+            {
+                BD.SExNonQuery(DBTools.UstawDaneOstatnichId());
+                Pokaz("Liczniki Ostatnie_id", OstatnieId.CurrentData().ToString().Replace("\n", "\r\n"));
+            });
+            DodajPozycje(baza, "&Przenumeruj klientów", delegate
+            {
+                if (MessageBox.Show(this, "Przenumerować klientów od 1?", "Baza danych", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    return;
+                OstatnieId ostatnie = new OstatnieId();
+                ostatnie.Load();
+                BD.SExNonQuery(DBTools.KlientTableReindexing(ostatnie));
+                ostatnie.Save();
+            });
             ToolStripMenuItem slowniki = DodajMenu("&Słowniki");
             DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
             {
@@ -507,7 +528,7 @@ namespace FENLETEC
                     throw new Exception("Serwer słowników nie odpowiada.");
                 Pokaz("Kody urzędów skarbowych", FENLETEC.DB.BD.SExQueryDT("SELECT kod, nazwa FROM kod_us ORDER BY kod"));
             });
-            ToolStripMenuItem pliki = DodajMenu("&Pliki");
+            ToolStripMenuItem pliki = DodajMenu("Pl&iki");
             DodajPozycje(pliki, "&Dodaj z dysku...", delegate
             {
                 string[] d = Zapytaj("Dodaj plik", new string[] { "Plik na dysku" }, null);

@@ -4,7 +4,9 @@ using System.Windows.Forms;
 
 using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.DBQueries;
+using FENLETEC.Classes.MaintenanceTools;
 using FENLETEC.DB;
 
 namespace FENLETEC
@@ -26,7 +28,9 @@ namespace FENLETEC
                 return;
             }
             FluDB.NotarisFDB = new FluDBo(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
-            CreateDataBase.UtworzJesliPusta();
+            Version wersja;
+            if (!CreateDataBase.UtworzJesliPusta() && Version.TryParse(Informacja.CurrentDBVersion(), out wersja) && wersja < new Version(AKTVersion.ActualVersion))
+                DBTools.UpdateDataBaseToCurrent(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec", null);
 
             Application.Run(new MainForm());
         }

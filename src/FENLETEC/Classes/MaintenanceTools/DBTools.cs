@@ -287,8 +287,8 @@ namespace FENLETEC.Classes.MaintenanceTools
 		}
 
 		/// <summary>
-		/// Only returns queries. The deletes come before the re-save, so the caller must run them
-		/// in this order.
+		/// Only returns queries. The delete comes before the re-save, so the caller must run them
+		/// in this order. The clients of the acts (Klient_archiwum) keep their links.
 		/// </summary>
 		public static Queries KlientTableReindexing(OstatnieId ostatnie)
 		{
@@ -316,7 +316,6 @@ namespace FENLETEC.Classes.MaintenanceTools
 				}
 
 				zapytania.Add("DELETE FROM KLIENT");
-				zapytania.Add("DELETE FROM Powiazanie_czynnosc_klient");
 
 				zapytania.AddRange(lkInd.Save(ostatnie));
 
