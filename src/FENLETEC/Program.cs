@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
+using FENLETEC.Classes;
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.DBQueries;
+using FENLETEC.Classes.MaintenanceTools;
 using FENLETEC.DB;
 
 namespace FENLETEC
@@ -24,7 +27,10 @@ namespace FENLETEC
                     "FENLETEC", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            CreateDataBase.UtworzJesliPusta();
+            FluDB.NotarisFDB = new FluDBo(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
+            Version wersja;
+            if (!CreateDataBase.UtworzJesliPusta() && Version.TryParse(Informacja.CurrentDBVersion(), out wersja) && wersja < new Version(AKTVersion.ActualVersion))
+                DBTools.UpdateDataBaseToCurrent(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec", null);
 
             Application.Run(new MainForm());
         }
