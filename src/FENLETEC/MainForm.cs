@@ -30,6 +30,8 @@ namespace FENLETEC
             Text = "FENLETEC - " + RepertoriumConfiguration.IP + " / " + RepertoriumConfiguration.Baza;
             Size = new Size(900, 600);
             MainMenuStrip = menu;
+            // Menu w kilku wierszach, gdy nie miesci sie w szerokosci okna.
+            menu.LayoutStyle = ToolStripLayoutStyle.Flow;
             Controls.Add(menu);
 
             ToolStripMenuItem program = DodajMenu("&Program");
