@@ -43,6 +43,7 @@ namespace FENLETEC.Classes.DBQueries
             queries.AddRange(CreateKWTable.Create());
             queries.AddRange(CreatePowiazanieKasaFakturaTable.Create());
             queries.AddRange(CreateKartaTransakcjiTable.Create());
+            queries.AddRange(CreatePowiazanieKartaKlientTable.Create());
             queries.AddRange(CreateKursEuroTable.Create());
             queries.AddRange(CreateZalacznikTable.Create());
             queries.AddRange(CreateNaglowekTable.Create());
