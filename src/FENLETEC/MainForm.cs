@@ -313,6 +313,70 @@ namespace FENLETEC
                 if (Edytuj("Nowy klient", klienci[0]))
                     zapisz(klienci.Save);
             });
+
+            // Karty transakcji GIIF (KartaTransakcji, KodyRodzaju2) i kontrole przed zamknięciem dnia i programu (DataIntegrity)
+            ToolStripMenuItem giif = DodajMenu("&GIIF");
+            // Wybór z listy w polu wyboru; null, gdy użytkownik anuluje.
+            Func<string, IList, object, string, object> wybierz = delegate(string tytul, IList pozycje, object wybrana, string opis)
+            {
+                Form okno = Okno(tytul, 620, 40);
+                ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600, DisplayMember = opis };
+                foreach (object o in pozycje)
+                    pole.Items.Add(o);
+                pole.SelectedItem = wybrana;
+                okno.Controls.Add(pole);
+                return Przyciski(okno, 40) ? pole.SelectedItem : null;
+            };
+            // Karta czynności z bazy albo nowa, z kopiami klientów czynności jako podmiotami.
+            Func<string, Classes.BasicData.KartaTransakcji> kartaCzynnosci = delegate(string tytul)
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz(tytul);
+                if (cz == null)
+                    return null;
+                DataTable id = BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_karty FROM karta_transakcji WHERE id_czynnosci=@id_czynnosci").Parametr("@id_czynnosci", cz.Dane.IdCzynnosci))[0];
+                Classes.BasicData.KartaTransakcji karta = Classes.BasicData.KartaTransakcji.Create(id.Rows.Count > 0 ? Convert.ToInt64(id.Rows[0][0]) : 0);
+                if (karta.Dane.IdKarty == 0)
+                {
+                    karta.Czynnosc = cz;
+                    karta.Dane.IdCzynnosci = cz.Dane.IdCzynnosci;
+                    karta.Podmioty = new ListaKlientowArchiwum(cz.Klienci);
+                }
+                return karta;
+            };
+            DodajPozycje(giif, "&Karta transakcji czynności...", delegate
+            {
+                Classes.BasicData.KartaTransakcji karta = kartaCzynnosci("Karta transakcji czynności");
+                if (karta == null)
+                    return;
+                KodyRodzaju2 kody = new KodyRodzaju2();
+                KodRodzaju kod = (KodRodzaju)wybierz("Rodzaj transakcji", kody, kody.Get(karta.Dane.IdKodTransakcji2), "Nazwa");
+                if (kod == null)
+                    return;
+                karta.Dane.IdKodTransakcji2 = kod.ID;
+                System.Collections.Generic.List<OsobaGIIF> osoby = new System.Collections.Generic.List<OsobaGIIF>() { new OsobaGIIF() };
+                foreach (DataRow r in BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_osoby FROM osoba_giif WHERE id_uslugodawcy=@id_uslugodawcy ORDER BY id_osoby").Parametr("@id_uslugodawcy", karta.Czynnosc.Dane.IdUslugodawcy))[0].Rows)
+                    osoby.Add(OsobaGIIF.Create(Convert.ToInt64(r[0])));
+                OsobaGIIF osoba = (OsobaGIIF)wybierz("Osoba do kontaktu z GIIF", osoby, osoby.Find(o => o.IdOsoby == karta.Osoba.IdOsoby), "Nazwisko");
+                if (osoba == null || !Edytuj("Karta transakcji", karta.Dane) || !Pokaz("Podmioty", new BindingList<KlientArchiwum>(karta.Podmioty))
+                    || !Pokaz("Działający w imieniu podmiotów", new BindingList<KlientArchiwum>(karta.PodmiotyWImieniu)) || !Pokaz("Beneficjenci", new BindingList<KlientArchiwum>(karta.Beneficjenci)))
+                    return;
+                karta.Osoba = osoba;
+                zapisz(karta.Save);
+                karta = Classes.BasicData.KartaTransakcji.Create(karta.Dane.IdKarty);
+                Pokaz("Karta transakcji", ("Karta nr " + karta.Dane.IdKarty + " czynności " + karta.Czynnosc.Dane.NumerRepertorium.ToString(true) + "\nRodzaj transakcji: " + kody.Get(karta.Dane.IdKodTransakcji2).Nazwa +
+                    "\nOsoba do kontaktu: " + karta.Osoba.Imie + " " + karta.Osoba.Nazwisko + "\n\nPodmioty - " + karta.Podmioty + "\nDziałający w imieniu podmiotów - " + karta.PodmiotyWImieniu +
+                    "\nBeneficjenci - " + karta.Beneficjenci).Replace("\n", "\r\n"));
+            });
+            DodajPozycje(giif, "&Usuń kartę transakcji czynności...", delegate
+            {
+                Classes.BasicData.KartaTransakcji karta = kartaCzynnosci("Usuń kartę transakcji czynności");
+                if (karta == null)
+                    return;
+                if (karta.Dane.IdKarty == 0)
+                    throw new Exception("Czynność nie ma karty transakcji.");
+                if (MessageBox.Show(this, "Usunąć kartę transakcji nr " + karta.Dane.IdKarty + "?", "Karta transakcji", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    zapisz(last => karta.Delete());
+            });
         }
 
         /// <summary>

@@ -124,6 +124,7 @@ namespace FENLETEC.Classes.BasicData
 			try
 			{
 				Queries l=new Queries();
+				Dane.IdOsoby=Osoba.IdOsoby;
 				// The id is re-read from the table. If no row matches, IdKarty becomes 0 and the
 				// card counts as not yet stored.
 				DataTable t=BD.SExQueryDT("SELECT id_karty FROM Karta_transakcji WHERE id_karty='"+Dane.IdKarty+"'");
@@ -151,8 +152,6 @@ namespace FENLETEC.Classes.BasicData
 				l.AddRange(podmioty.GIIFSave(last, Dane.IdKarty, 0));
 				l.AddRange(podmiotyWImieniu.GIIFSave(last, Dane.IdKarty, 1));
 				l.AddRange(beneficjenci.GIIFSave(last, Dane.IdKarty, 2));
-
-				Dane.IdOsoby=Osoba.IdOsoby;
 				return l;
 			}
 			catch (Exception e)

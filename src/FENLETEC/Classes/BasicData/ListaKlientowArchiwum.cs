@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.DataBase;
+using FENLETEC.DB;
 
 namespace FENLETEC.Classes.BasicData
 {
@@ -45,6 +46,41 @@ namespace FENLETEC.Classes.BasicData
                     new object[] { idCzynnosci, k.IdKlienta });
             }
             return queries;
+        }
+
+        /// <summary>
+        /// Zapisuje klientów karty transakcji w archiwum i wiąże ich z kartą od nowa; rodzaj: 0
+        /// podmioty, 1 działający w imieniu podmiotów, 2 beneficjenci.
+        /// </summary>
+        public Queries GIIFSave(OstatnieId last, long idKarty, int rodzaj)
+        {
+            string p = "@pkk" + idKarty + "_" + rodzaj;
+            Queries queries = new Queries("DELETE FROM powiazanie_karta_klient WHERE id_karty=" + p + "_k AND rodzaj_powiazania=" + p + "_r").Parametr(p + "_k", idKarty).Parametr(p + "_r", rodzaj);
+            foreach (KlientArchiwum k in this)
+            {
+                queries.AddRange(k.Save(last));
+                queries.Wiersz("INSERT", "powiazanie_karta_klient", p + "_" + k.IdKlienta + "_", new string[] { "id_karty", "id_klienta", "rodzaj_powiazania" },
+                    new object[] { idKarty, k.IdKlienta, rodzaj });
+            }
+            return queries;
+        }
+
+        /// <summary>
+        /// Usuwa powiązania klientów z kartą transakcji.
+        /// </summary>
+        public Queries GIIFDelete(long idKarty)
+        {
+            string p = "@pkk" + idKarty;
+            return new Queries("DELETE FROM powiazanie_karta_klient WHERE id_karty=" + p).Parametr(p, idKarty);
+        }
+
+        /// <summary>
+        /// Klienci danego rodzaju na karcie transakcji, w kolejności zapisu.
+        /// </summary>
+        public static ListaKlientowArchiwum GIIFCreate(long idKarty, int rodzaj)
+        {
+            return Create(BD.SExQueryDTs(new Queries("SELECT " + string.Join(", ", Klient.Kolumny) + " FROM Klient_archiwum INNER JOIN powiazanie_karta_klient USING(id_klienta) " +
+                "WHERE id_karty=@id_karty AND rodzaj_powiazania=@rodzaj ORDER BY id_powiazania").Parametr("@id_karty", idKarty).Parametr("@rodzaj", rodzaj))[0]);
         }
 
         public static ListaKlientowArchiwum Create(DataTable dt)
