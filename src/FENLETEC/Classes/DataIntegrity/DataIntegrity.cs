@@ -132,7 +132,7 @@ namespace FENLETEC.Classes.DataIntegrity
                             "DROP TABLE IF EXISTS giiftmp",
                             "DROP TABLE IF EXISTS giiftmp1",
                             "CREATE TABLE giiftmp1 SELECT czynnosc.id_czynnosci, numer_repertorium, czynnosc.data, wartosc, SUM(wartosc_przedmiotu) AS suma FROM czynnosc INNER JOIN oplata USING(id_czynnosci) " + "LEFT JOIN kurs_euro ON czynnosc.data = kurs_euro.data " +
-                            "WHERE czynnosc.data>='" + min.ToString("yyyy-MM-dd") + "' AND czynnosc.data<='" + "2009-12-01" + "'  AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
+                            "WHERE czynnosc.data>='" + min.ToString("yyyy-MM-dd") + "' AND czynnosc.data<='" + now.ToString("yyyy-MM-dd") + "'  AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
                             "GROUP BY czynnosc.id_czynnosci HAVING suma >= (" + Convertions.ToStringMySql(RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) + "*wartosc)",
                             "CREATE TABLE giiftmp SELECT giiftmp1.id_czynnosci FROM giiftmp1 LEFT JOIN karta_transakcji USING(id_czynnosci) WHERE karta_transakcji.id_czynnosci IS NULL",
                             "SELECT numer_repertorium, giiftmp1.data FROM giiftmp1 INNER JOIN giiftmp ON giiftmp1.id_czynnosci  = giiftmp.id_czynnosci " +
