@@ -314,6 +314,370 @@ namespace FENLETEC
                     zapisz(klienci.Save);
             });
 
+            // Kasa: dowody KP (wpłaty opłacające faktury) i KW (wypłaty) z klientem kasy (KasaPrzyjela, KasaWydala)
+            ToolStripMenuItem kasa = DodajMenu("K&asa");
+            Action<long> pokazKP = delegate(long id)
+            {
+                Classes.BasicData.KasaPrzyjela kp = Classes.BasicData.KasaPrzyjela.Create(id);
+                string tekst = kp.Dane + "\n\nKlient kasy: " + kp.Klient + "\n\nOpłacone pozycje faktur:";
+                foreach (WpisKP w in kp.Wpisy)
+                    tekst += "\nFaktura " + w.numerFaktury + ": " + w.tytul + ", " + w.wartosc.ToString("0.00");
+                Pokaz("KP " + kp.Dane.NumerDokumentu, tekst.Replace("\n", "\r\n"));
+            };
+            Action<long> otworzKW = delegate(long id)
+            {
+                Classes.BasicData.KasaWydala kw = Classes.BasicData.KasaWydala.Create(id);
+                if (Edytuj("KW " + kw.Dane.NumerDokumentu, kw.Dane) && Edytuj("Klient kasy KW " + kw.Dane.NumerDokumentu, kw.Klient))
+                    zapisz(kw.Save);
+            };
+            Func<string, Action<long>, EventHandler> otworzDowod = (tytul, otworz) => delegate
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id dowodu" }, new string[] { "" });
+                if (d != null)
+                    otworz(Convert.ToInt64(d[0]));
+            };
+            DodajPozycje(kasa, "Nowy dowód &KP...", delegate
+            {
+                Classes.BasicData.KasaPrzyjela kp = new Classes.BasicData.KasaPrzyjela();
+                kp.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KP: notariusz");
+                if (kp.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kp.Klient))
+                    return;
+                DataTable pozycje = new DataTable();
+                pozycje.Columns.Add("Id faktury", typeof(long));
+                pozycje.Columns.Add("Tytuł wpłaty");
+                pozycje.Columns.Add("Kwota", typeof(double));
+                if (!Pokaz("Opłacane pozycje faktur", pozycje))
+                    return;
+                foreach (DataRow r in pozycje.Rows)
+                    kp.Wpisy.Add(new WpisKP(0, 0, (long)r[0], r[1].ToString(), (double)r[2], r[0].ToString()));
+                zapisz(kp.Save);
+                pokazKP(kp.Dane.Id);
+            });
+            DodajPozycje(kasa, "&Otwórz KP...", otworzDowod("Otwórz KP", pokazKP));
+            DodajPozycje(kasa, "Nowy dowód K&W...", delegate
+            {
+                Classes.BasicData.KasaWydala kw = new Classes.BasicData.KasaWydala();
+                kw.Dane.IdUslugodawcy = WybierzNotariusza("Nowy KW: notariusz");
+                if (kw.Dane.IdUslugodawcy == 0 || !Edytuj("Klient kasy", kw.Klient) || !Edytuj("Nowy KW", kw.Dane))
+                    return;
+                zapisz(kw.Save);
+                otworzKW(kw.Dane.Id);
+            });
+            DodajPozycje(kasa, "Otwórz K&W...", otworzDowod("Otwórz KW", otworzKW));
+
+            // Faktury: nagłówek z kolejnym numerem roku, pozycje z opłat czynności i ich sumy, stawki VAT (Faktura, ListaUslugWPlatnosci, PodatekStawkiDBLista)
+            ToolStripMenuItem faktury = DodajMenu("&Faktury");
+            Func<ListaUslugWPlatnosci, string> pozycjeISumy = delegate(ListaUslugWPlatnosci pozycje)
+            {
+                string tekst = "";
+                foreach (UslugaWPlatnosci u in pozycje)
+                    tekst += u.Lp + ". " + u.Tytulem + "  " + u.Ilosc + " x " + u.CenaJednostkowa.ToString("0.00") + "  netto " + u.Netto.ToString("0.00") +
+                        "  VAT " + u.ProcentPodatku + "% " + u.KwotaVat.ToString("0.00") + "  brutto " + u.Brutto.ToString("0.00") + "\r\n";
+                return tekst + "\r\nRazem netto: " + pozycje.SumaNetto().ToString("0.00") + "\r\nRazem VAT: " + pozycje.SumaVat().ToString("0.00") +
+                    "\r\nRazem brutto: " + (pozycje.SumaNetto() + pozycje.SumaVat()).ToString("0.00");
+            };
+            DodajPozycje(faktury, "&Nowa faktura...", delegate
+            {
+                Faktura faktura = new Faktura();
+                faktura.IdUslugodawcy = WybierzNotariusza("Nowa faktura");
+                if (faktura.IdUslugodawcy == 0 || !Edytuj("Nowa faktura (id klienta, daty, forma zapłaty)", faktura))
+                    return;
+                zapisz(faktura.Save);
+                object id = DB.BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT MAX(id_faktury) FROM faktura WHERE numer_faktury=@numer_faktury")
+                    .Parametr("@numer_faktury", faktura.NumerFaktury))[0].Rows[0][0];
+                Pokaz("Faktura " + faktura.NumerFaktury, Faktura.Create(Convert.ToInt64(id)).ToString().Replace("\n", "\r\n"));
+            });
+            DodajPozycje(faktury, "&Otwórz fakturę...", delegate
+            {
+                string[] d = Zapytaj("Otwórz fakturę", new string[] { "Id faktury" }, new string[] { "" });
+                if (d == null)
+                    return;
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(Convert.ToInt64(d[0]));
+                Pokaz("Faktura o id " + d[0], (Faktura.Create(Convert.ToInt64(d[0])).ToString() + "\n\n").Replace("\n", "\r\n") + pozycjeISumy(pozycje));
+            });
+            DodajPozycje(faktury, "&Pozycje faktury...", delegate
+            {
+                string[] d = Zapytaj("Pozycje faktury", new string[] { "Id faktury", "Dodaj czynności (numery repertorium po przecinku)" }, new string[] { "", "" });
+                if (d == null)
+                    return;
+                long idFaktury = Convert.ToInt64(d[0]);
+                ListaUslugWPlatnosci pozycje = new ListaUslugWPlatnosci();
+                pozycje.Read(idFaktury);
+                Classes.Information.FakturaInfo oplaty = new Classes.Information.FakturaInfo();
+                foreach (string numer in d[1].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    UslugaWPlatnosci usluga = new UslugaWPlatnosci(numer.Trim(), oplaty);
+                    if (usluga.idCzynnosci == 0)
+                        throw new Exception("Brak czynności z opłatami o numerze " + numer.Trim());
+                    pozycje.Add(usluga);
+                }
+                // Ilość, cena i stawka VAT zmienione w tabeli liczą się od nowa przed zapisem.
+                if (!Pokaz("Pozycje faktury o id " + d[0], new BindingList<UslugaWPlatnosci>(pozycje)))
+                    return;
+                pozycje.Przelicz();
+                FENLETEC.DataBase.Queries zapytania = new FENLETEC.DataBase.Queries(pozycje.DeleteOtherQuery(idFaktury));
+                foreach (UslugaWPlatnosci u in pozycje)
+                    zapytania.Add(u.idPowiazania > 0 ? u.UpdateQuery() : u.InsertQuery(idFaktury));
+                DB.BD.SExNonQuery(zapytania);
+                pozycje.Read(idFaktury);
+                Pokaz("Pozycje faktury o id " + d[0], pozycjeISumy(pozycje) + "\r\n\r\nOpłaty dodanych czynności:\r\nSądowa: " + oplaty.OplataSadowa.ToString("0.00") +
+                    "\r\nSkarbowa: " + oplaty.OplataSkarbowa.ToString("0.00") + "\r\nPodatek SD: " + oplaty.OplataSd.ToString("0.00") +
+                    "\r\nPodatek PCC: " + oplaty.OplataPcc.ToString("0.00") + "\r\nZa druk księgi wieczystej: " + oplaty.OplataZaKsiege.ToString("0.00"));
+            });
+            Func<bool, PodatekStawkiDBLista> stawkiVat = delegate(bool tylkoAktywne)
+            {
+                string[] d = Zapytaj(tylkoAktywne ? "Aktywne stawki VAT" : "Wszystkie stawki VAT", new string[] { "Od pozycji", "Liczba pozycji" }, new string[] { "0", "20" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(Convert.ToInt32(d[0]), Convert.ToInt32(d[1]), tylkoAktywne);
+                return stawki;
+            };
+            foreach (bool tylkoAktywne in new bool[] { true, false })
+            {
+                bool aktywne = tylkoAktywne;
+                DodajPozycje(faktury, aktywne ? "&Aktywne stawki VAT..." : "&Wszystkie stawki VAT...", delegate
+                {
+                    PodatekStawkiDBLista stawki = stawkiVat(aktywne);
+                    if (stawki != null && Pokaz("Stawki VAT", new BindingList<PodatekStawkiDane>(stawki.ConvertAll(s => s.Dane))))
+                        stawki.Save();
+                });
+            }
+            DodajPozycje(faktury, "&Dodaj stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Add(new PodatekStawkiDaneDB());
+                if (Edytuj("Nowa stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            Func<string, PodatekStawkiDBLista> stawka = delegate(string tytul)
+            {
+                string[] d = Zapytaj(tytul, new string[] { "Id stawki" }, new string[] { "" });
+                if (d == null)
+                    return null;
+                PodatekStawkiDBLista stawki = new PodatekStawkiDBLista();
+                stawki.Read(0, int.MaxValue, false);
+                stawki.RemoveAll(s => s.Dane.IdStawki != Convert.ToInt32(d[0]));
+                if (stawki.Count == 0)
+                    throw new Exception("Brak stawki o id " + d[0]);
+                return stawki;
+            };
+            DodajPozycje(faktury, "&Zmień stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Zmień stawkę VAT");
+                if (stawki != null && Edytuj("Stawka VAT", stawki[0].Dane))
+                    stawki.Save();
+            });
+            DodajPozycje(faktury, "&Usuń stawkę VAT...", delegate
+            {
+                PodatekStawkiDBLista stawki = stawka("Usuń stawkę VAT");
+                if (stawki == null)
+                    return;
+                if (!stawki[0].CanDelete())
+                    throw new Exception("Stawka " + stawki[0].Dane.Nazwa + " jest w użyciu i nie zostanie usunięta");
+                stawki.Delete();
+            });
+
+            // Import ze starego edytora (OldRepParser, OldDocument): dzień do oczekujących, lista dokumentów, odczyt pliku .akt
+            ToolStripMenuItem staryEdytor = DodajMenu("&Stary edytor");
+            DodajPozycje(staryEdytor, "&Importuj dzień...", delegate
+            {
+                string[] d = Zapytaj("Import dnia ze starego edytora", new string[] { "Dzień" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd") });
+                if (d == null)
+                    return;
+                OldRepParser.GetDocuments(DateTime.Parse(d[0]));
+                Pokaz("Czynności oczekujące " + d[0], BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_czynnosci, numer_repertorium, tytul, numer_aktu FROM czynnosc WHERE status='OCZEKUJACY' AND data=@data ORDER BY id_czynnosci")
+                    .Parametr("@data", DateTime.Parse(d[0]).Date))[0]);
+            });
+            DodajPozycje(staryEdytor, "&Lista dokumentów...", delegate
+            {
+                string[] d = Zapytaj("Dokumenty starego edytora", new string[] { "Folder" }, new string[] { RepertoriumConfiguration.OldEdytorPath });
+                if (d != null)
+                    Pokaz("Dokumenty starego edytora", OldRepParser.GetDocumentsList(d[0]));
+            });
+            DodajPozycje(staryEdytor, "&Odczytaj plik .akt...", delegate
+            {
+                string[] d = Zapytaj("Plik starego edytora", new string[] { "Plik .akt" }, new string[] { RepertoriumConfiguration.OldEdytorPath });
+                if (d == null)
+                    return;
+                OldRepData dane = OldRepParser.ParseOld(d[0]);
+                string tekst = "Dokument: " + dane.NazwaDokumentu + "\r\nTytuł: " + dane.Tytul + "\r\nUsługodawca: " + dane.IdUslugodawcy + " " + dane.NazwaUslugodawcy +
+                    "\r\nAkt: " + dane.Akt + "\r\nStatystyka: " + String.Join(", ", dane.Statystyka.ToArray()) + "\r\n";
+                foreach (Osoba osoba in dane.Osoby)
+                    tekst += "Osoba: " + osoba.Imie + "| " + osoba.Nazwisko + " | " + osoba.Info + "\r\n";
+                foreach (string paragraf in dane.Paragrafy)
+                    tekst += "Paragraf: " + paragraf.Replace("\n", "\r\n") + "\r\n";
+                foreach (FENLETEC.Classes.Oplata oplata in dane.Oplaty)
+                    tekst += "Opłata " + oplata.Nazwa + ": " + String.Join(", ", oplata.Wartosc.ToArray()) + (oplata.Vat == null ? "" : " stawki " + String.Join(", ", oplata.Vat.ToArray())) + "\r\n";
+                OldDocument dokument = new OldDocument();
+                dokument.ParseOld(d[0]);
+                tekst += "\r\nWersja " + dokument.wersja + ", data " + dokument.Data.ToString("yyyy-MM-dd") + ", akapity:\r\n";
+                foreach (OldAkapitBase akapit in dokument.Akapity)
+                    tekst += akapit.Typ + ": " + akapit.Text + (akapit is AkapitParagraf && ((AkapitParagraf)akapit).DoRepertorium ? " [do repertorium]" : "") + "\r\n";
+                Pokaz("Plik " + d[0], tekst);
+            });
+
+            // Listy repertorium, grupy rodzin opłat, zestawienia miesięczne, szukanie GIIF, księga repertorium, usuwanie i klienci czynności (RepertoriumOperations, RepertoriumGroups, OperationClientBinding)
+            ToolStripMenuItem listy = DodajMenu("&Listy");
+            Action<string, object> lista = delegate(string tytul, object wynik) { Pokaz(tytul, wynik.ToString().Replace("\n", "\r\n")); };
+            Func<string, string[], string[]> pytaj = delegate(string tytul, string[] pola) { return Zapytaj(tytul, pola, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd") }); };
+            DodajPozycje(listy, "Czynności &dnia...", delegate
+            {
+                string[] d = pytaj("Czynności dnia", new string[] { "Dzień" });
+                if (d != null)
+                    lista("Czynności " + d[0], RepertoriumOperations.Create(DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "Czynności z &zakresu dat...", delegate
+            {
+                string[] d = pytaj("Czynności z zakresu dat", new string[] { "Od", "Do" });
+                if (d != null)
+                    lista("Czynności " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1])));
+            });
+            DodajPozycje(listy, "Czynności &notariusza...", delegate
+            {
+                long id = WybierzNotariusza("Czynności notariusza");
+                string[] d = id > 0 ? Zapytaj("Czynności notariusza", new string[] { "Od", "Do", "Id zastępcy (0: każdy)", "Id referenta (0: każdy)" },
+                    new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "0", "0" }) : null;
+                if (d != null)
+                    lista("Czynności notariusza " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]), id, Convert.ToInt64(d[2]), Convert.ToInt64(d[3])));
+            });
+            DodajPozycje(listy, "Czynność o n&umerze...", delegate
+            {
+                string[] d = Zapytaj("Czynność o numerze", new string[] { "Numer repertorium" }, null);
+                if (d != null)
+                    lista("Czynność " + d[0], RepertoriumOperations.Create(d[0]));
+            });
+            DodajPozycje(listy, "Czynności z zakresu nu&merów...", delegate
+            {
+                string[] d = Zapytaj("Czynności z zakresu numerów", new string[] { "Od numeru", "Do numeru" }, null);
+                if (d != null)
+                    lista("Czynności " + d[0] + " - " + d[1], RepertoriumOperations.Create(d[0], d[1]));
+            });
+            DodajPozycje(listy, "Czynność o &id...", delegate
+            {
+                string[] d = Zapytaj("Czynność o id", new string[] { "Id czynności" }, null);
+                if (d != null)
+                    lista("Czynność o id " + d[0], RepertoriumOperations.Create(Convert.ToInt64(d[0])));
+            });
+            DodajPozycje(listy, "Czynności z zakresu id...", delegate
+            {
+                string[] d = Zapytaj("Czynności z zakresu id", new string[] { "Od id", "Do id" }, null);
+                if (d != null)
+                    lista("Czynności o id " + d[0] + " - " + d[1], RepertoriumOperations.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
+            });
+            DodajPozycje(listy, "&Oczekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
+            DodajPozycje(listy, "Grupy dzisiejsze &rosnąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday()); });
+            DodajPozycje(listy, "Grupy dzisiejsze m&alejąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday(false)); });
+            DodajPozycje(listy, "Grupy dnia...", delegate
+            {
+                string[] d = pytaj("Grupy dnia", new string[] { "Dzień" });
+                if (d != null)
+                    lista("Grupy " + d[0], RepertoriumGroups.Create(DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "Grupy z zakresu dat...", delegate
+            {
+                string[] d = pytaj("Grupy z zakresu dat", new string[] { "Od", "Do" });
+                if (d != null)
+                    lista("Grupy " + d[0] + " - " + d[1], RepertoriumGroups.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1])));
+            });
+            DodajPozycje(listy, "Grupa czynności o numerze...", delegate
+            {
+                string[] d = Zapytaj("Grupa czynności o numerze", new string[] { "Numer repertorium" }, null);
+                if (d != null)
+                    lista("Grupa czynności " + d[0], RepertoriumGroups.Create(d[0]));
+            });
+            DodajPozycje(listy, "Grupy z zakresu numerów...", delegate
+            {
+                string[] d = Zapytaj("Grupy z zakresu numerów", new string[] { "Od numeru", "Do numeru" }, null);
+                if (d != null)
+                    lista("Grupy " + d[0] + " - " + d[1], RepertoriumGroups.Create(d[0], d[1]));
+            });
+            DodajPozycje(listy, "Grupa rodziny opłat...", delegate
+            {
+                string[] d = Zapytaj("Grupa rodziny opłat", new string[] { "Rodzina opłat" }, null);
+                if (d != null)
+                    lista("Grupa rodziny " + d[0], RepertoriumGroups.Create(Convert.ToInt64(d[0])));
+            });
+            DodajPozycje(listy, "Grupy z zakresu rodzin opłat...", delegate
+            {
+                string[] d = Zapytaj("Grupy z zakresu rodzin opłat", new string[] { "Od rodziny", "Do rodziny" }, null);
+                if (d != null)
+                    lista("Grupy rodzin " + d[0] + " - " + d[1], RepertoriumGroups.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
+            });
+            Action<string, bool, Func<DateTime, long, long, bool, RepertoriumOperations>> zestawienie = delegate(string nazwa, bool zKlientem, Func<DateTime, long, long, bool, RepertoriumOperations> utworz)
+            {
+                string[] d = Zapytaj("Zestawienie " + nazwa, zKlientem ? new string[] { "Miesiąc (rrrr-mm)", "Wszyscy notariusze (T/N)", "Id klienta (0: każdy)" }
+                    : new string[] { "Miesiąc (rrrr-mm)", "Wszyscy notariusze (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM"), "T", "0" });
+                if (d == null)
+                    return;
+                bool wszyscy = d[1].Trim().ToUpper() == "T";
+                long notariusz = wszyscy ? 0 : WybierzNotariusza("Zestawienie " + nazwa);
+                if (wszyscy || notariusz > 0)
+                    lista("Zestawienie " + nazwa + " " + d[0], utworz(DateTime.Parse(d[0] + "-01"), notariusz, zKlientem ? Convert.ToInt64(d[2]) : 0, wszyscy));
+            };
+            DodajPozycje(listy, "Zestawienie &SD...", delegate { zestawienie("SD", true, RepertoriumOperations.CreateSD); });
+            DodajPozycje(listy, "Zestawienie &PCC...", delegate { zestawienie("PCC", true, RepertoriumOperations.CreatePCC); });
+            DodajPozycje(listy, "Zestawienie SD i PCC...", delegate { zestawienie("SD i PCC", false, (m, n, k, w) => RepertoriumOperations.CreateSDPCC(m, n, w)); });
+            DodajPozycje(listy, "Zestawienie &UG...", delegate { zestawienie("UG", false, (m, n, k, w) => RepertoriumOperations.CreateUG(m, n, w)); });
+            DodajPozycje(listy, "Zestawienie O&S...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
+            DodajPozycje(listy, "Zestawienie OD&KW...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
+            DodajPozycje(listy, "&GIIF: czynności bez karty transakcji...", delegate
+            {
+                string[] d = Zapytaj("Czynności bez karty transakcji", new string[] { "Od dnia", "Suma opłat czynności (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "T" });
+                if (d != null)
+                    lista("Czynności bez karty transakcji od " + d[0], RepertoriumOperations.CreateGIIFOperations(d[1].Trim().ToUpper() == "T", DateTime.Parse(d[0])));
+            });
+            DodajPozycje(listy, "GIIF: czynności miesiąca...", delegate
+            {
+                string[] d = Zapytaj("Czynności GIIF miesiąca", new string[] { "Miesiąc (rrrr-mm)" }, new string[] { DateTime.Today.ToString("yyyy-MM") });
+                if (d != null)
+                    lista("Czynności GIIF " + d[0], RepertoriumOperations.CreateGIIF(DateTime.Parse(d[0] + "-01")));
+            });
+            DodajPozycje(listy, "GIIF: szukaj czynności...", delegate
+            {
+                string[] d = Zapytaj("Szukaj czynności GIIF", new string[] { "Od", "Do", "Wartość przedmiotu od", "Karta (0: jest, 1: brak, 2: obie)" },
+                    new string[] { DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "15000", "2" });
+                if (d != null)
+                    lista("Czynności GIIF " + d[0] + " - " + d[1], RepertoriumOperations.CreateSpecific(DateTime.Parse(d[0]), DateTime.Parse(d[1]), d[2], Convert.ToInt32(d[3])));
+            });
+            DodajPozycje(listy, "&Księga repertorium...", delegate
+            {
+                string[] d = pytaj("Księga repertorium", new string[] { "Od", "Do" });
+                if (d == null)
+                    return;
+                RepertoriumGroups grupy = RepertoriumGroups.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]));
+                using (PrintPreviewDialog podglad = new PrintPreviewDialog() { Document = new RepertoriumPrintDocument(grupy, d[0] + " - " + d[1]) })
+                    podglad.ShowDialog(this);
+            });
+            DodajPozycje(listy, "Usuń grupę czynności o numerze...", delegate
+            {
+                string[] d = Zapytaj("Usuń grupę czynności", new string[] { "Numer repertorium" }, null);
+                RepertoriumGroups grupa = d != null ? RepertoriumGroups.Create(d[0]) : null;
+                if (grupa != null && MessageBox.Show(this, grupa.ToString(), "Usunąć grupę czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    BD.SExNonQuery(grupa.Delete());
+            });
+            DodajPozycje(listy, "Usuń czynności z zakresu numerów...", delegate
+            {
+                string[] d = Zapytaj("Usuń czynności", new string[] { "Od numeru", "Do numeru" }, null);
+                RepertoriumOperations czynnosci = d != null ? RepertoriumOperations.Create(d[0], d[1]) : null;
+                if (czynnosci != null && MessageBox.Show(this, czynnosci.ToString(), "Usunąć " + czynnosci.Count + " czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    BD.SExNonQuery(czynnosci.Delete());
+            });
+            DodajPozycje(listy, "Powiąż &klientów z czynnością...", delegate
+            {
+                string[] d = Zapytaj("Klienci czynności", new string[] { "Numer repertorium" }, null);
+                if (d == null)
+                    return;
+                Classes.BasicData.CzynnoscRepertorium cz = Classes.BasicData.CzynnoscRepertorium.Create(d[0]);
+                if (!Pokaz("Klienci czynności " + d[0], new BindingList<KlientArchiwum>(cz.Klienci)))
+                    return;
+                ClientDataCollection klienci = new ClientDataCollection();
+                foreach (KlientArchiwum k in cz.Klienci)
+                    klienci.Add(new ClientData(k));
+                OperationClientBinding.SetOperationClients(klienci, cz.Dane.IdCzynnosci);
+            });
+
             // Karty transakcji GIIF (KartaTransakcji, KodyRodzaju2) i kontrole przed zamknięciem dnia i programu (DataIntegrity)
             ToolStripMenuItem giif = DodajMenu("&GIIF");
             // Wybór z listy w polu wyboru; null, gdy użytkownik anuluje.

@@ -278,8 +278,7 @@ namespace FENLETEC.Classes
 
                             // The table has UNIQUE(id_oplaty), so each fee row is inserted once.
                             // Convert.ToInt32 throws on an empty value or on an id above
-                            // Int32.MaxValue. The date fields are inserted as their
-                            // DataRow.ToString() text, which follows the current culture.
+                            // Int32.MaxValue. The date fields are inserted in the SQL form.
                             BD.SExNonQuery("INSERT INTO Czynnosc2 (" +
                             "id_oplaty, id_czynnosci, id_uslugodawcy, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, status, tytul, numer_aktu) " +
                             "VALUES(" + Convert.ToInt32(dt.Rows[i]["id_oplaty"].ToString()) + ", " +
@@ -287,8 +286,8 @@ namespace FENLETEC.Classes
                                         Convert.ToInt32(dt.Rows[i]["id_uslugodawcy"].ToString()) + ", '" +
                                         EscapeSql(dt.Rows[i]["numer_repertorium"].ToString()) + "', " +
                                         Convert.ToInt32(dt.Rows[i]["rodzina_oplat"].ToString()) + ", '" +
-                                        dt.Rows[i]["data"].ToString() + "', '" +
-                                        dt.Rows[i]["znacznik_czasu"].ToString()  + "', '" +
+                                        Convertions.DateRToM((DateTime)dt.Rows[i]["data"]) + "', '" +
+                                        ((DateTime)dt.Rows[i]["znacznik_czasu"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)  + "', '" +
                                         EscapeSql(znalezione_strony) + "', '" +
                                         EscapeSql(dt.Rows[i]["tresc"].ToString()) + "', '" +
                                         EscapeSql(dt.Rows[i]["potwierdzenie_odbioru"].ToString()) + "', '" +
@@ -442,7 +441,7 @@ namespace FENLETEC.Classes
 
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, Czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, Czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM Czynnosc INNER JOIN Oplata ON Czynnosc.id_czynnosci=Oplata.id_czynnosci WHERE (Czynnosc.status='DZISIEJSZY' OR Czynnosc.status='ARCHIWUM') " +
                     "AND MONTH(data)='" + month.Month.ToString() + "' " +
-                    "AND Oplata.wartosc_przedmiotu>='" + DB.Convertions.DoubleMToR(wp.ToString("F")) + "' " +
+                    "AND Oplata.wartosc_przedmiotu>='" + Convertions.ToStringMySql(wp.ToString("F")) + "' " +
                     "ORDER BY Czynnosc.id_czynnosci");
                 return RepertoriumOperations.Create(dt);
             }
