@@ -741,6 +741,34 @@ namespace FENLETEC
                 if (MessageBox.Show(this, "Usunąć kartę transakcji nr " + karta.Dane.IdKarty + "?", "Karta transakcji", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     zapisz(last => karta.Delete());
             });
+            DodajPozycje(giif, "&Zamknij dzień repertorium...", delegate
+            {
+                string komunikat;
+                DateTime dzien = OstatnieId.CurrentData().DataRepertorium;
+                if (Classes.DataIntegrity.DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat))
+                    komunikat = "Zamknąć dzień repertorium " + dzien.ToString("yyyy-MM-dd") + "?";
+                if (MessageBox.Show(this, komunikat, "Zamknięcie dnia", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    return;
+                ZamknijDzien();
+                Pokaz("Zamknięcie dnia", "Zamknięto dzień " + dzien.ToString("yyyy-MM-dd") + ". Dzień repertorium: " + OstatnieId.CurrentData().DataRepertorium.ToString("yyyy-MM-dd"));
+            });
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                string komunikat;
+                if (!Classes.DataIntegrity.DataIntegrity.RepertoriumCloseApplicationIntegrityCheck(out komunikat)
+                    && MessageBox.Show(this, "Czynności bez karty transakcji:\n\n" + komunikat + "\nCzy mimo to zamknąć program?", "Karty transakcji", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    e.Cancel = true;
+            };
+        }
+
+        /// <summary>
+        /// Zamyka dzień repertorium: dzisiejsze czynności przechodzą do archiwum, a data w
+        /// Ostatnie_id na następny dzień (w nowym roku numery liczą się od 1).
+        /// </summary>
+        public static void ZamknijDzien()
+        {
+            BD.SExNonQuery("UPDATE Czynnosc SET status='ARCHIWUM' WHERE status='DZISIEJSZY'");
+            OstatnieId.GetUpdatedData(false, false, false, false, false, false, false, false, true);
         }
 
         /// <summary>

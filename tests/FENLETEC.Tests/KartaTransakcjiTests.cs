@@ -3,6 +3,8 @@ using System.Linq;
 using NUnit.Framework;
 
 using FENLETEC.Classes.BasicData;
+using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataIntegrity;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.DBQueries;
 using FENLETEC.DataBase;
@@ -19,6 +21,7 @@ namespace FENLETEC.Tests
         {
             BazaTestowa.Nowa();
             BD.SExNonQuery(CreateDataBase.Create());
+            RepertoriumConfiguration2.Repertorium = new FENLETEC.Classes.Configuration.Repertorium.Repertorium();
         }
 
         /// <summary>
@@ -34,8 +37,17 @@ namespace FENLETEC.Tests
 
         private static CzynnoscRepertorium Czynnosc(double wartoscPrzedmiotu)
         {
+            return Czynnosc(wartoscPrzedmiotu, OstatnieId.CurrentData().DataRepertorium);
+        }
+
+        /// <summary>
+        /// Czynność z jedną opłatą i kursem euro jej dnia (próg karty to 15000 euro po kursie dnia).
+        /// </summary>
+        private static CzynnoscRepertorium Czynnosc(double wartoscPrzedmiotu, DateTime data)
+        {
+            BD.SExNonQuery("REPLACE INTO kurs_euro (nr_tabeli, data, wartosc, usd) VALUES (1, '" + data.ToString("yyyy-MM-dd") + "', 4.5, 4.1)");
             CzynnoscRepertorium cz = new CzynnoscRepertorium();
-            cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+            cz.Dane.Data = data;
             cz.Dane.Tytul = "Umowa sprzedaży";
             cz.Oplaty.Add(new Oplata() { WartoscPrzedmiotu = wartoscPrzedmiotu });
             Zapisz(cz.Save);
@@ -80,6 +92,60 @@ namespace FENLETEC.Tests
             Zapisz(last => poRejestracji.Delete());
             Assert.AreEqual("0", BD.SExQueryS("SELECT COUNT(*) FROM karta_transakcji"));
             Assert.AreEqual("0", BD.SExQueryS("SELECT COUNT(*) FROM powiazanie_karta_klient"));
+        }
+
+        [Test]
+        public void ZamkniecieDniaWymieniaCzynnoscPowyzejProguBezKartyIBezNumerowStatystycznych()
+        {
+            CzynnoscRepertorium duza = Czynnosc(300000);
+            CzynnoscRepertorium mala = Czynnosc(1000);
+            string duzaNr = duza.Dane.NumerRepertorium.ToString(), malaNr = mala.Dane.NumerRepertorium.ToString();
+            string komunikat;
+
+            Assert.IsFalse(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
+            StringAssert.Contains("nie mają przypisanych kart transakcji:\n\n" + duzaNr + "\n\n", komunikat);
+            StringAssert.Contains("nie mają nadanych numerów statystycznych:\n\n" + duzaNr + ", " + malaNr + "\n\n", komunikat);
+
+            KartaTransakcji karta = new KartaTransakcji();
+            karta.Czynnosc = duza;
+            karta.Dane.IdCzynnosci = duza.Dane.IdCzynnosci;
+            Zapisz(karta.Save);
+            Assert.IsFalse(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
+            StringAssert.DoesNotContain("kart transakcji", komunikat);
+
+            ListaDostepnychRodzajow dostepne = ListaDostepnychRodzajow.Create();
+            duza.Rodzaje.Add(new Rodzaj(dostepne.Get(153)));
+            mala.Rodzaje.Add(new Rodzaj(dostepne.Get(152)));
+            Zapisz(duza.Save);
+            Zapisz(mala.Save);
+            Assert.IsTrue(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
+            Assert.AreEqual("", komunikat);
+        }
+
+        [Test]
+        public void ZamkniecieProgramuWymieniaCzynnoscZPrzeterminowanaKarta()
+        {
+            CzynnoscRepertorium cz = Czynnosc(300000, DateTime.Today.AddDays(-20));
+            string komunikat;
+
+            Assert.IsFalse(DataIntegrity.RepertoriumCloseApplicationIntegrityCheck(out komunikat));
+            Assert.AreEqual(cz.Dane.NumerRepertorium.ToString(true) + " - karta transakcji powinna być wystawiona 6 dni temu\n", komunikat);
+        }
+
+        [Test]
+        public void ZamkniecieOstatniegoDniaRokuArchiwizujeCzynnosciINumerujeOdJednego()
+        {
+            BD.SExNonQuery("UPDATE Ostatnie_id SET numer_repertorium=58, numer_aktu=12, numer_faktury=7, data_repertorium='2024-12-31'");
+            CzynnoscRepertorium cz = Czynnosc(1000);
+            Assert.AreEqual("58/2024", cz.Dane.NumerRepertorium.ToString(true));
+
+            MainForm.ZamknijDzien();
+
+            OstatnieId po = OstatnieId.CurrentData();
+            Assert.AreEqual(new DateTime(2025, 1, 1), po.DataRepertorium);
+            Assert.AreEqual(new long[] { 1, 1, 1 }, new long[] { po.NumerRepertorium, po.NumerAktu, po.NumerFaktury });
+            Assert.AreEqual(cz.Dane.IdCzynnosci + 1, po.IdCzynnosci);
+            Assert.AreEqual(StatusCzynnosci.Typ.ARCHIWUM, CzynnoscRepertorium.Create(cz.Dane.IdCzynnosci).Dane.Status);
         }
     }
 }

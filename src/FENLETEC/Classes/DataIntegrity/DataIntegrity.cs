@@ -41,7 +41,7 @@ namespace FENLETEC.Classes.DataIntegrity
                         // Only operations dated exactly on the register day are listed. The
                         // equality compares the full DateTime, so a time part on either side
                         // excludes the entry.
-                        if (oper.Data.DataCzynnosci == removedata)
+                        if (oper.Data.Data == removedata)
                         {
                             // The first hit adds the heading and later hits are joined with ", ".
                             // For example, three hits produce the heading, then "A, B, C".
