@@ -761,6 +761,98 @@ namespace FENLETEC
                 if (d != null && !Plik.Delete(Convert.ToInt64(d[0])))
                     throw new Exception("Brak pliku " + d[0]);
             });
+
+            // Karty transakcji GIIF (KartaTransakcji, KodyRodzaju2) i kontrole przed zamknięciem dnia i programu (DataIntegrity)
+            ToolStripMenuItem giif = DodajMenu("&GIIF");
+            // Wybór z listy w polu wyboru; null, gdy użytkownik anuluje.
+            Func<string, IList, object, string, object> wybierz = delegate(string tytul, IList pozycje, object wybrana, string opis)
+            {
+                Form okno = Okno(tytul, 620, 40);
+                ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600, DisplayMember = opis };
+                foreach (object o in pozycje)
+                    pole.Items.Add(o);
+                pole.SelectedItem = wybrana;
+                okno.Controls.Add(pole);
+                return Przyciski(okno, 40) ? pole.SelectedItem : null;
+            };
+            // Karta czynności z bazy albo nowa, z kopiami klientów czynności jako podmiotami.
+            Func<string, Classes.BasicData.KartaTransakcji> kartaCzynnosci = delegate(string tytul)
+            {
+                Classes.BasicData.CzynnoscRepertorium cz = otworz(tytul);
+                if (cz == null)
+                    return null;
+                DataTable id = BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_karty FROM karta_transakcji WHERE id_czynnosci=@id_czynnosci").Parametr("@id_czynnosci", cz.Dane.IdCzynnosci))[0];
+                Classes.BasicData.KartaTransakcji karta = Classes.BasicData.KartaTransakcji.Create(id.Rows.Count > 0 ? Convert.ToInt64(id.Rows[0][0]) : 0);
+                if (karta.Dane.IdKarty == 0)
+                {
+                    karta.Czynnosc = cz;
+                    karta.Dane.IdCzynnosci = cz.Dane.IdCzynnosci;
+                    karta.Podmioty = new ListaKlientowArchiwum(cz.Klienci);
+                }
+                return karta;
+            };
+            DodajPozycje(giif, "&Karta transakcji czynności...", delegate
+            {
+                Classes.BasicData.KartaTransakcji karta = kartaCzynnosci("Karta transakcji czynności");
+                if (karta == null)
+                    return;
+                KodyRodzaju2 kody = new KodyRodzaju2();
+                KodRodzaju kod = (KodRodzaju)wybierz("Rodzaj transakcji", kody, kody.Get(karta.Dane.IdKodTransakcji2), "Nazwa");
+                if (kod == null)
+                    return;
+                karta.Dane.IdKodTransakcji2 = kod.ID;
+                System.Collections.Generic.List<OsobaGIIF> osoby = new System.Collections.Generic.List<OsobaGIIF>() { new OsobaGIIF() };
+                foreach (DataRow r in BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_osoby FROM osoba_giif WHERE id_uslugodawcy=@id_uslugodawcy ORDER BY id_osoby").Parametr("@id_uslugodawcy", karta.Czynnosc.Dane.IdUslugodawcy))[0].Rows)
+                    osoby.Add(OsobaGIIF.Create(Convert.ToInt64(r[0])));
+                OsobaGIIF osoba = (OsobaGIIF)wybierz("Osoba do kontaktu z GIIF", osoby, osoby.Find(o => o.IdOsoby == karta.Osoba.IdOsoby), "Nazwisko");
+                if (osoba == null || !Edytuj("Karta transakcji", karta.Dane) || !Pokaz("Podmioty", new BindingList<KlientArchiwum>(karta.Podmioty))
+                    || !Pokaz("Działający w imieniu podmiotów", new BindingList<KlientArchiwum>(karta.PodmiotyWImieniu)) || !Pokaz("Beneficjenci", new BindingList<KlientArchiwum>(karta.Beneficjenci)))
+                    return;
+                karta.Osoba = osoba;
+                zapisz(karta.Save);
+                karta = Classes.BasicData.KartaTransakcji.Create(karta.Dane.IdKarty);
+                Pokaz("Karta transakcji", ("Karta nr " + karta.Dane.IdKarty + " czynności " + karta.Czynnosc.Dane.NumerRepertorium.ToString(true) + "\nRodzaj transakcji: " + kody.Get(karta.Dane.IdKodTransakcji2).Nazwa +
+                    "\nOsoba do kontaktu: " + karta.Osoba.Imie + " " + karta.Osoba.Nazwisko + "\n\nPodmioty - " + karta.Podmioty + "\nDziałający w imieniu podmiotów - " + karta.PodmiotyWImieniu +
+                    "\nBeneficjenci - " + karta.Beneficjenci).Replace("\n", "\r\n"));
+            });
+            DodajPozycje(giif, "&Usuń kartę transakcji czynności...", delegate
+            {
+                Classes.BasicData.KartaTransakcji karta = kartaCzynnosci("Usuń kartę transakcji czynności");
+                if (karta == null)
+                    return;
+                if (karta.Dane.IdKarty == 0)
+                    throw new Exception("Czynność nie ma karty transakcji.");
+                if (MessageBox.Show(this, "Usunąć kartę transakcji nr " + karta.Dane.IdKarty + "?", "Karta transakcji", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    zapisz(last => karta.Delete());
+            });
+            DodajPozycje(giif, "&Zamknij dzień repertorium...", delegate
+            {
+                string komunikat;
+                DateTime dzien = OstatnieId.CurrentData().DataRepertorium;
+                if (Classes.DataIntegrity.DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat))
+                    komunikat = "Zamknąć dzień repertorium " + dzien.ToString("yyyy-MM-dd") + "?";
+                if (MessageBox.Show(this, komunikat, "Zamknięcie dnia", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    return;
+                ZamknijDzien();
+                Pokaz("Zamknięcie dnia", "Zamknięto dzień " + dzien.ToString("yyyy-MM-dd") + ". Dzień repertorium: " + OstatnieId.CurrentData().DataRepertorium.ToString("yyyy-MM-dd"));
+            });
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                string komunikat;
+                if (!Classes.DataIntegrity.DataIntegrity.RepertoriumCloseApplicationIntegrityCheck(out komunikat)
+                    && MessageBox.Show(this, "Czynności bez karty transakcji:\n\n" + komunikat + "\nCzy mimo to zamknąć program?", "Karty transakcji", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    e.Cancel = true;
+            };
+        }
+
+        /// <summary>
+        /// Zamyka dzień repertorium: dzisiejsze czynności przechodzą do archiwum, a data w
+        /// Ostatnie_id na następny dzień (w nowym roku numery liczą się od 1).
+        /// </summary>
+        public static void ZamknijDzien()
+        {
+            BD.SExNonQuery("UPDATE Czynnosc SET status='ARCHIWUM' WHERE status='DZISIEJSZY'");
+            OstatnieId.GetUpdatedData(false, false, false, false, false, false, false, false, true);
         }
 
         /// <summary>
