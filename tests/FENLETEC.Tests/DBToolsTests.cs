@@ -59,7 +59,7 @@ namespace FENLETEC.Tests
         public void Baza2_8_11PoAktualizacjiMaSchematNowejBazyWersje3_0_0ISlowniki()
         {
             string nowa = Schemat();
-            BD.SExNonQuery("DROP TABLE terc, pow_klient_terc, plik, zestsd2, kod_us");
+            BD.SExNonQuery("DROP TABLE terc, pow_klient_terc, plik, zestsd2, kod_us, powiazanie_karta_klient");
             BD.SExNonQuery("ALTER TABLE oplata DROP COLUMN pcc_od_s_kap, DROP COLUMN do_zestawienia_os, DROP COLUMN do_zestawienia_odkw, DROP COLUMN id_klienta_do_sd, DROP COLUMN id_klienta_do_pcc, " +
                 "DROP COLUMN id_klienta_do_ug, DROP COLUMN id_klienta_do_os, DROP COLUMN id_klienta_do_odkw, DROP COLUMN id_klienta_pl_os, DROP COLUMN id_terc_sd, DROP COLUMN id_terc_pcc");
             BD.SExNonQuery("ALTER TABLE uslugodawca DROP COLUMN user_kars, DROP COLUMN pass_kars");

@@ -5,8 +5,8 @@ namespace FENLETEC.Classes.DBQueries
 {
     /// <summary>
     /// Krok aktualizacji do wersji 3.0.0: słownik TERC z powiązaniami klientów i opłat, kolumny
-    /// opłat z OplataMap, pliki w bazie, zestawienia SD-2, kody urzędów skarbowych i konto KARS
-    /// usługodawcy. DBTools wczytuje potem słowniki z serwera.
+    /// opłat z OplataMap, pliki w bazie, zestawienia SD-2, kody urzędów skarbowych, klienci kart
+    /// transakcji i konto KARS usługodawcy. DBTools wczytuje potem słowniki z serwera.
     /// </summary>
     public sealed class UpdateDataBaseVersion3_0_0 : DataBaseQueries
     {
@@ -34,6 +34,7 @@ namespace FENLETEC.Classes.DBQueries
             queries.Add(Plik.Query_CreateTeable());
             queries.AddRange(CreateZestSD2Table.Create());
             queries.AddRange(CreateKodUSTable.Create());
+            queries.AddRange(CreatePowiazanieKartaKlientTable.Create());
         }
 
         public static Queries Create()
