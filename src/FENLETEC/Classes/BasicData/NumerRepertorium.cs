@@ -191,8 +191,8 @@ namespace FENLETEC.Classes.BasicData
                     poprawkaTmp += caly[i];
                 i++;
             }
-            // Skips the closing bracket or the space before the initials, so "12/2020 AB" and
-            // "12/2020[3] AB" both yield "AB".
+            // Skips the space before the initials, so "12/2020 AB" and "12/2020[3] AB" both yield
+            // "AB".
             i++;
             for (; i < caly.Length; i++)
                 inicjaly += caly[i];
