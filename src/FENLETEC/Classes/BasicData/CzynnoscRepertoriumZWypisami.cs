@@ -30,7 +30,7 @@ namespace FENLETEC.Classes.BasicData
 
         /// <summary>
         /// The flags record which parts are already loaded. The copy list has no flag, and the
-        /// service provider is left unset here.
+        /// service provider stays the empty one of the base constructor.
         /// </summary>
         public CzynnoscRepertoriumZWypisami(Czynnosc dane, bool daneInitialized, ListaOplat oplaty, bool oplatyInitialized, ListaKlientowArchiwum klienci, bool klienciInitialized, ListaRodzajow rodzaje, bool rodzajeInitialized, ListaCzynnosciRepertorium wypisy)
         {
