@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using NUnit.Framework;
 
 using FENLETEC.Classes.DataBase;

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using FENLETEC.DataBase;
 using FENLETEC.DB;
