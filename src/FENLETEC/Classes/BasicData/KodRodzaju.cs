@@ -30,10 +30,5 @@ namespace FENLETEC.Classes.BasicData
         {
             get { return nazwa; }
         }
-
-        public override string ToString()
-        {
-            return nazwa;
-        }
     }
 }
