@@ -114,7 +114,7 @@ namespace FENLETEC
             });
 
             // Kancelaria i notariusze (Uslugodawca, ListaUslugodawcow, UslugodawcaDaneDB z osobami GIIF)
-            ToolStripMenuItem kancelaria = DodajMenu("&Kancelaria");
+            ToolStripMenuItem kancelaria = DodajMenu("Ka&ncelaria");
             DodajPozycje(kancelaria, "&Dane kancelarii...", delegate
             {
                 Uslugodawca dane = Uslugodawca.Create();
@@ -368,7 +368,7 @@ namespace FENLETEC
                 zapisz(kw.Save);
                 otworzKW(kw.Dane.Id);
             });
-            DodajPozycje(kasa, "Otwórz K&W...", otworzDowod("Otwórz KW", otworzKW));
+            DodajPozycje(kasa, "O&twórz KW...", otworzDowod("Otwórz KW", otworzKW));
 
             // Faktury: nagłówek z kolejnym numerem roku, pozycje z opłat czynności i ich sumy, stawki VAT (Faktura, ListaUslugWPlatnosci, PodatekStawkiDBLista)
             ToolStripMenuItem faktury = DodajMenu("&Faktury");
@@ -547,7 +547,7 @@ namespace FENLETEC
                 if (d != null)
                     lista("Czynności notariusza " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]), id, Convert.ToInt64(d[2]), Convert.ToInt64(d[3])));
             });
-            DodajPozycje(listy, "Czynność o n&umerze...", delegate
+            DodajPozycje(listy, "Czynność o num&erze...", delegate
             {
                 string[] d = Zapytaj("Czynność o numerze", new string[] { "Numer repertorium" }, null);
                 if (d != null)
@@ -571,7 +571,7 @@ namespace FENLETEC
                 if (d != null)
                     lista("Czynności o id " + d[0] + " - " + d[1], RepertoriumOperations.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
             });
-            DodajPozycje(listy, "&Oczekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
+            DodajPozycje(listy, "O&czekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
             DodajPozycje(listy, "Grupy dzisiejsze &rosnąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday()); });
             DodajPozycje(listy, "Grupy dzisiejsze m&alejąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday(false)); });
             DodajPozycje(listy, "Grupy dnia...", delegate
@@ -625,8 +625,8 @@ namespace FENLETEC
             DodajPozycje(listy, "Zestawienie &PCC...", delegate { zestawienie("PCC", true, RepertoriumOperations.CreatePCC); });
             DodajPozycje(listy, "Zestawienie SD i PCC...", delegate { zestawienie("SD i PCC", false, (m, n, k, w) => RepertoriumOperations.CreateSDPCC(m, n, w)); });
             DodajPozycje(listy, "Zestawienie &UG...", delegate { zestawienie("UG", false, (m, n, k, w) => RepertoriumOperations.CreateUG(m, n, w)); });
-            DodajPozycje(listy, "Zestawienie O&S...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
-            DodajPozycje(listy, "Zestawienie OD&KW...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
+            DodajPozycje(listy, "Zestawienie &OS...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
+            DodajPozycje(listy, "Zestawienie ODK&W...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
             DodajPozycje(listy, "&GIIF: czynności bez karty transakcji...", delegate
             {
                 string[] d = Zapytaj("Czynności bez karty transakcji", new string[] { "Od dnia", "Suma opłat czynności (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "T" });
@@ -669,7 +669,7 @@ namespace FENLETEC
                 if (czynnosci != null && MessageBox.Show(this, czynnosci.ToString(), "Usunąć " + czynnosci.Count + " czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     BD.SExNonQuery(czynnosci.Delete());
             });
-            DodajPozycje(listy, "Powiąż &klientów z czynnością...", delegate
+            DodajPozycje(listy, "Powiąż k&lientów z czynnością...", delegate
             {
                 string[] d = Zapytaj("Klienci czynności", new string[] { "Numer repertorium" }, null);
                 if (d == null)
