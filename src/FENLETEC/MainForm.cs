@@ -699,10 +699,7 @@ namespace FENLETEC
             {
                 if (MessageBox.Show(this, "Przenumerować klientów od 1?", "Baza danych", MessageBoxButtons.YesNo) != DialogResult.Yes)
                     return;
-                OstatnieId ostatnie = new OstatnieId();
-                ostatnie.Load();
-                BD.SExNonQuery(DBTools.KlientTableReindexing(ostatnie));
-                ostatnie.Save();
+                zapisz(DBTools.KlientTableReindexing);
             });
             ToolStripMenuItem slowniki = DodajMenu("Sło&wniki");
             DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
