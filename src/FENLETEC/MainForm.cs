@@ -764,13 +764,14 @@ namespace FENLETEC
             // Wybór z listy w polu wyboru; null, gdy użytkownik anuluje.
             Func<string, IList, object, string, object> wybierz = delegate(string tytul, IList pozycje, object wybrana, string opis)
             {
-                Form okno = Okno(tytul, 620, 40);
-                ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600, DisplayMember = opis };
-                foreach (object o in pozycje)
-                    pole.Items.Add(o);
-                pole.SelectedItem = wybrana;
-                okno.Controls.Add(pole);
-                return Przyciski(okno, 40) ? pole.SelectedItem : null;
+                ComboBox pole = Wybierz(tytul, delegate(ComboBox p)
+                {
+                    p.DisplayMember = opis;
+                    foreach (object o in pozycje)
+                        p.Items.Add(o);
+                    p.SelectedItem = wybrana;
+                });
+                return pole == null ? null : pole.SelectedItem;
             };
             // Karta czynności z bazy albo nowa, z kopiami klientów czynności jako podmiotami.
             Func<string, Classes.BasicData.KartaTransakcji> kartaCzynnosci = delegate(string tytul)
@@ -915,13 +916,23 @@ namespace FENLETEC
         {
             UslugodawcaListLite lista = new UslugodawcaListLite();
             lista.Read();
-            Form okno = Okno(tytul, 420, 40);
-            ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 400 };
-            okno.Controls.Add(pole);
-            lista.Populate(pole, true);
-            if (!Przyciski(okno, 40) || pole.SelectedValue == null)
+            ComboBox pole = Wybierz(tytul, delegate(ComboBox p) { lista.Populate(p, true); });
+            if (pole == null || pole.SelectedValue == null)
                 return 0;
             return (long)pole.SelectedValue;
+        }
+
+        /// <summary>
+        /// Wspolne okno wyboru: pole wyboru, ktore wypelnij zapelnia pozycjami. Zwraca pole po OK
+        /// albo null, gdy uzytkownik anuluje.
+        /// </summary>
+        private static ComboBox Wybierz(string tytul, Action<ComboBox> wypelnij)
+        {
+            Form okno = Okno(tytul, 620, 40);
+            ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600 };
+            okno.Controls.Add(pole);
+            wypelnij(pole);
+            return Przyciski(okno, 40) ? pole : null;
         }
 
         /// <summary>
