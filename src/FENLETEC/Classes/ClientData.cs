@@ -11,11 +11,6 @@ namespace FENLETEC.Classes
     {
         private KlientArchiwum klient;
 
-        public KlientArchiwum Klient
-        {
-            get { return klient; }
-        }
-
         public ClientData(KlientArchiwum klient)
         {
             this.klient = klient;
