@@ -114,7 +114,7 @@ namespace FENLETEC
             });
 
             // Kancelaria i notariusze (Uslugodawca, ListaUslugodawcow, UslugodawcaDaneDB z osobami GIIF)
-            ToolStripMenuItem kancelaria = DodajMenu("&Kancelaria");
+            ToolStripMenuItem kancelaria = DodajMenu("Ka&ncelaria");
             DodajPozycje(kancelaria, "&Dane kancelarii...", delegate
             {
                 Uslugodawca dane = Uslugodawca.Create();
@@ -368,7 +368,7 @@ namespace FENLETEC
                 zapisz(kw.Save);
                 otworzKW(kw.Dane.Id);
             });
-            DodajPozycje(kasa, "Otwórz K&W...", otworzDowod("Otwórz KW", otworzKW));
+            DodajPozycje(kasa, "O&twórz KW...", otworzDowod("Otwórz KW", otworzKW));
 
             // Faktury: nagłówek z kolejnym numerem roku, pozycje z opłat czynności i ich sumy, stawki VAT (Faktura, ListaUslugWPlatnosci, PodatekStawkiDBLista)
             ToolStripMenuItem faktury = DodajMenu("&Faktury");
@@ -547,7 +547,7 @@ namespace FENLETEC
                 if (d != null)
                     lista("Czynności notariusza " + d[0] + " - " + d[1], RepertoriumOperations.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]), id, Convert.ToInt64(d[2]), Convert.ToInt64(d[3])));
             });
-            DodajPozycje(listy, "Czynność o n&umerze...", delegate
+            DodajPozycje(listy, "Czynność o num&erze...", delegate
             {
                 string[] d = Zapytaj("Czynność o numerze", new string[] { "Numer repertorium" }, null);
                 if (d != null)
@@ -571,7 +571,7 @@ namespace FENLETEC
                 if (d != null)
                     lista("Czynności o id " + d[0] + " - " + d[1], RepertoriumOperations.Create(Convert.ToInt64(d[0]), Convert.ToInt64(d[1])));
             });
-            DodajPozycje(listy, "&Oczekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
+            DodajPozycje(listy, "O&czekujące", delegate { lista("Czynności oczekujące", RepertoriumOperations.CreateWaiting()); });
             DodajPozycje(listy, "Grupy dzisiejsze &rosnąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday()); });
             DodajPozycje(listy, "Grupy dzisiejsze m&alejąco", delegate { lista("Grupy dzisiejsze", RepertoriumGroups.CreateToday(false)); });
             DodajPozycje(listy, "Grupy dnia...", delegate
@@ -625,8 +625,8 @@ namespace FENLETEC
             DodajPozycje(listy, "Zestawienie &PCC...", delegate { zestawienie("PCC", true, RepertoriumOperations.CreatePCC); });
             DodajPozycje(listy, "Zestawienie SD i PCC...", delegate { zestawienie("SD i PCC", false, (m, n, k, w) => RepertoriumOperations.CreateSDPCC(m, n, w)); });
             DodajPozycje(listy, "Zestawienie &UG...", delegate { zestawienie("UG", false, (m, n, k, w) => RepertoriumOperations.CreateUG(m, n, w)); });
-            DodajPozycje(listy, "Zestawienie O&S...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
-            DodajPozycje(listy, "Zestawienie OD&KW...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
+            DodajPozycje(listy, "Zestawienie &OS...", delegate { zestawienie("OS", true, RepertoriumOperations.CreateOS); });
+            DodajPozycje(listy, "Zestawienie ODK&W...", delegate { zestawienie("ODKW", true, RepertoriumOperations.CreateODKW); });
             DodajPozycje(listy, "&GIIF: czynności bez karty transakcji...", delegate
             {
                 string[] d = Zapytaj("Czynności bez karty transakcji", new string[] { "Od dnia", "Suma opłat czynności (T/N)" }, new string[] { DateTime.Today.ToString("yyyy-MM-dd"), "T" });
@@ -669,7 +669,7 @@ namespace FENLETEC
                 if (czynnosci != null && MessageBox.Show(this, czynnosci.ToString(), "Usunąć " + czynnosci.Count + " czynności?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     BD.SExNonQuery(czynnosci.Delete());
             });
-            DodajPozycje(listy, "Powiąż &klientów z czynnością...", delegate
+            DodajPozycje(listy, "Powiąż k&lientów z czynnością...", delegate
             {
                 string[] d = Zapytaj("Klienci czynności", new string[] { "Numer repertorium" }, null);
                 if (d == null)
@@ -699,10 +699,7 @@ namespace FENLETEC
             {
                 if (MessageBox.Show(this, "Przenumerować klientów od 1?", "Baza danych", MessageBoxButtons.YesNo) != DialogResult.Yes)
                     return;
-                OstatnieId ostatnie = new OstatnieId();
-                ostatnie.Load();
-                BD.SExNonQuery(DBTools.KlientTableReindexing(ostatnie));
-                ostatnie.Save();
+                zapisz(DBTools.KlientTableReindexing);
             });
             ToolStripMenuItem slowniki = DodajMenu("Sło&wniki");
             DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
@@ -767,13 +764,14 @@ namespace FENLETEC
             // Wybór z listy w polu wyboru; null, gdy użytkownik anuluje.
             Func<string, IList, object, string, object> wybierz = delegate(string tytul, IList pozycje, object wybrana, string opis)
             {
-                Form okno = Okno(tytul, 620, 40);
-                ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600, DisplayMember = opis };
-                foreach (object o in pozycje)
-                    pole.Items.Add(o);
-                pole.SelectedItem = wybrana;
-                okno.Controls.Add(pole);
-                return Przyciski(okno, 40) ? pole.SelectedItem : null;
+                ComboBox pole = Wybierz(tytul, delegate(ComboBox p)
+                {
+                    p.DisplayMember = opis;
+                    foreach (object o in pozycje)
+                        p.Items.Add(o);
+                    p.SelectedItem = wybrana;
+                });
+                return pole == null ? null : pole.SelectedItem;
             };
             // Karta czynności z bazy albo nowa, z kopiami klientów czynności jako podmiotami.
             Func<string, Classes.BasicData.KartaTransakcji> kartaCzynnosci = delegate(string tytul)
@@ -918,13 +916,23 @@ namespace FENLETEC
         {
             UslugodawcaListLite lista = new UslugodawcaListLite();
             lista.Read();
-            Form okno = Okno(tytul, 420, 40);
-            ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 400 };
-            okno.Controls.Add(pole);
-            lista.Populate(pole, true);
-            if (!Przyciski(okno, 40) || pole.SelectedValue == null)
+            ComboBox pole = Wybierz(tytul, delegate(ComboBox p) { lista.Populate(p, true); });
+            if (pole == null || pole.SelectedValue == null)
                 return 0;
             return (long)pole.SelectedValue;
+        }
+
+        /// <summary>
+        /// Wspolne okno wyboru: pole wyboru, ktore wypelnij zapelnia pozycjami. Zwraca pole po OK
+        /// albo null, gdy uzytkownik anuluje.
+        /// </summary>
+        private static ComboBox Wybierz(string tytul, Action<ComboBox> wypelnij)
+        {
+            Form okno = Okno(tytul, 620, 40);
+            ComboBox pole = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 600 };
+            okno.Controls.Add(pole);
+            wypelnij(pole);
+            return Przyciski(okno, 40) ? pole : null;
         }
 
         /// <summary>
