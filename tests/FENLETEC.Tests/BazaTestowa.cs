@@ -1,5 +1,7 @@
 using System;
 
+using FENLETEC.Classes.DataBase;
+using FENLETEC.DataBase;
 using FENLETEC.DB;
 
 namespace FENLETEC.Tests
@@ -20,6 +22,18 @@ namespace FENLETEC.Tests
             serwer.Dispose();
             BD.SBD = new BD(DBType.MySql, Serwer, Nazwa, "fenletec", "fenletec");
             return BD.SBD;
+        }
+
+        /// <summary>
+        /// Zapis tak jak w menu programu: liczniki Ostatnie_id wczytane, zapytania wykonane,
+        /// liczniki zapisane.
+        /// </summary>
+        public static void Zapisz(Func<OstatnieId, Queries> zapytania)
+        {
+            OstatnieId last = new OstatnieId();
+            last.Load();
+            BD.SExNonQuery(zapytania(last));
+            last.Save();
         }
     }
 }

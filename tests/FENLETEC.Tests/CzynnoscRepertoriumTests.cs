@@ -28,10 +28,7 @@ namespace FENLETEC.Tests
         /// </summary>
         private static void Zapisz(CzynnoscRepertorium cz)
         {
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(cz.Save(last));
-            last.Save();
+            BazaTestowa.Zapisz(cz.Save);
         }
 
         private static CzynnoscRepertorium Nowa(string tytul)
@@ -178,16 +175,11 @@ namespace FENLETEC.Tests
             ListaKlientow lista = new ListaKlientow();
             lista.Add(new Klient() { Imie = "Jan", Nazwisko = "Kowalski" });
             lista.Add(new Klient() { Nazwa = "Nowak Sp. z o.o." });
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(lista.Save(last));
-            last.Save();
+            BazaTestowa.Zapisz(lista.Save);
 
             ListaKlientow wczytana = ListaKlientow.Create();
             wczytana[1].Nazwa = "Nowak S.A.";
-            last.Load();
-            BD.SExNonQuery(wczytana.Save(last));
-            last.Save();
+            BazaTestowa.Zapisz(wczytana.Save);
 
             ListaKlientow po = ListaKlientow.Create();
             Assert.AreEqual(new long[] { 1, 2 }, po.Select(k => k.IdKlienta));

@@ -30,14 +30,6 @@ namespace FENLETEC.Tests
         /// <summary>
         /// Zapis jak w menu: liczniki z OstatnieId, zapytania, liczniki z powrotem.
         /// </summary>
-        private static void Zapisz(Func<OstatnieId, Queries> zapytania)
-        {
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(zapytania(last));
-            last.Save();
-        }
-
         /// <summary>
         /// Czynność z dwiema opłatami o tej samej stawce VAT.
         /// </summary>
@@ -51,7 +43,7 @@ namespace FENLETEC.Tests
                 o.ProcentPodatku = procent;
                 cz.Oplaty.Add(o);
             }
-            Zapisz(cz.Save);
+            BazaTestowa.Zapisz(cz.Save);
         }
 
         [Test]
@@ -86,8 +78,8 @@ namespace FENLETEC.Tests
             Assert.AreEqual(92, pozycje[1].KwotaVat, 1e-9);
 
             Faktura faktura = new Faktura();
-            Zapisz(faktura.Save);
-            Zapisz(new Faktura().Save);
+            BazaTestowa.Zapisz(faktura.Save);
+            BazaTestowa.Zapisz(new Faktura().Save);
             Queries zapytania = new Queries(pozycje.DeleteOtherQuery(1));
             foreach (UslugaWPlatnosci u in pozycje)
                 zapytania.Add(u.idPowiazania > 0 ? u.UpdateQuery() : u.InsertQuery(1));
@@ -128,9 +120,9 @@ namespace FENLETEC.Tests
             pierwsza.IdKlienta = 4;
             pierwsza.FormaZaplaty = "przelew";
             pierwsza.ZnacznikCzasu = new DateTime(rok, 3, 15);
-            Zapisz(pierwsza.Save);
+            BazaTestowa.Zapisz(pierwsza.Save);
             Faktura druga = new Faktura();
-            Zapisz(druga.Save);
+            BazaTestowa.Zapisz(druga.Save);
             Assert.AreEqual("1/" + rok, pierwsza.NumerFaktury);
             Assert.AreEqual("2/" + rok, druga.NumerFaktury);
 
@@ -141,7 +133,7 @@ namespace FENLETEC.Tests
             Assert.AreEqual(new DateTime(rok, 3, 15), wczytana.ZnacznikCzasu);
 
             wczytana.FormaZaplaty = "gotówka";
-            Zapisz(wczytana.Save);
+            BazaTestowa.Zapisz(wczytana.Save);
             Assert.AreEqual("gotówka", Faktura.Create(1).FormaZaplaty);
             Assert.AreEqual("1/" + rok, Faktura.Create(1).NumerFaktury);
             Assert.AreEqual(3, OstatnieId.CurrentData().NumerFaktury);

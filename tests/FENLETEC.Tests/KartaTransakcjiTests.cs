@@ -7,7 +7,6 @@ using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataIntegrity;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.DBQueries;
-using FENLETEC.DataBase;
 using FENLETEC.DB;
 using KartaTransakcji = FENLETEC.Classes.BasicData.KartaTransakcji;
 
@@ -27,14 +26,6 @@ namespace FENLETEC.Tests
         /// <summary>
         /// Zapis jak w menu: liczniki z OstatnieId, zapytania, liczniki z powrotem.
         /// </summary>
-        private static void Zapisz(Func<OstatnieId, Queries> zapytania)
-        {
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(zapytania(last));
-            last.Save();
-        }
-
         private static CzynnoscRepertorium Czynnosc(double wartoscPrzedmiotu)
         {
             return Czynnosc(wartoscPrzedmiotu, OstatnieId.CurrentData().DataRepertorium);
@@ -50,7 +41,7 @@ namespace FENLETEC.Tests
             cz.Dane.Data = data;
             cz.Dane.Tytul = "Umowa sprzedaży";
             cz.Oplaty.Add(new Oplata() { WartoscPrzedmiotu = wartoscPrzedmiotu });
-            Zapisz(cz.Save);
+            BazaTestowa.Zapisz(cz.Save);
             return cz;
         }
 
@@ -68,7 +59,7 @@ namespace FENLETEC.Tests
             karta.Podmioty.Add(new KlientArchiwum() { Nazwa = "Nowak Sp. z o.o." });
             karta.PodmiotyWImieniu.Add(new KlientArchiwum() { Imie = "Adam", Nazwisko = "Lis" });
             karta.Beneficjenci.Add(new KlientArchiwum() { Imie = "Olga", Nazwisko = "Zając" });
-            Zapisz(karta.Save);
+            BazaTestowa.Zapisz(karta.Save);
 
             KartaTransakcji wczytana = KartaTransakcji.Create(karta.Dane.IdKarty);
             Assert.AreEqual(cz.Dane.IdCzynnosci, wczytana.Czynnosc.Dane.IdCzynnosci);
@@ -82,14 +73,14 @@ namespace FENLETEC.Tests
             // Karta zarejestrowana (status inny niż 0) idzie przez dane notariusza i dostaje datę.
             wczytana.Dane.Status = 1;
             wczytana.Beneficjenci.Clear();
-            Zapisz(wczytana.Save);
+            BazaTestowa.Zapisz(wczytana.Save);
             KartaTransakcji poRejestracji = KartaTransakcji.Create(karta.Dane.IdKarty);
             Assert.AreEqual(DateTime.Today, poRejestracji.Dane.DataRejestracjiTransakcji);
             Assert.AreEqual(0, poRejestracji.Beneficjenci.Count);
             Assert.AreEqual(2, poRejestracji.Podmioty.Count);
             Assert.AreEqual("1", BD.SExQueryS("SELECT COUNT(*) FROM karta_transakcji"));
 
-            Zapisz(last => poRejestracji.Delete());
+            BazaTestowa.Zapisz(last => poRejestracji.Delete());
             Assert.AreEqual("0", BD.SExQueryS("SELECT COUNT(*) FROM karta_transakcji"));
             Assert.AreEqual("0", BD.SExQueryS("SELECT COUNT(*) FROM powiazanie_karta_klient"));
         }
@@ -109,15 +100,15 @@ namespace FENLETEC.Tests
             KartaTransakcji karta = new KartaTransakcji();
             karta.Czynnosc = duza;
             karta.Dane.IdCzynnosci = duza.Dane.IdCzynnosci;
-            Zapisz(karta.Save);
+            BazaTestowa.Zapisz(karta.Save);
             Assert.IsFalse(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
             StringAssert.DoesNotContain("kart transakcji", komunikat);
 
             ListaDostepnychRodzajow dostepne = ListaDostepnychRodzajow.Create();
             duza.Rodzaje.Add(new Rodzaj(dostepne.Get(153)));
             mala.Rodzaje.Add(new Rodzaj(dostepne.Get(152)));
-            Zapisz(duza.Save);
-            Zapisz(mala.Save);
+            BazaTestowa.Zapisz(duza.Save);
+            BazaTestowa.Zapisz(mala.Save);
             Assert.IsTrue(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
             Assert.AreEqual("", komunikat);
         }

@@ -28,14 +28,6 @@ namespace FENLETEC.Tests
         /// <summary>
         /// Zapis jak w menu: liczniki z OstatnieId, zapytania dowodu, liczniki z powrotem.
         /// </summary>
-        private static void Zapisz(Func<OstatnieId, FENLETEC.DataBase.Queries> zapytania)
-        {
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(zapytania(last));
-            last.Save();
-        }
-
         private static KasaPrzyjela NowyKP(string nazwisko, params object[] pozycje)
         {
             KasaPrzyjela kp = new KasaPrzyjela();
@@ -43,7 +35,7 @@ namespace FENLETEC.Tests
             kp.Klient.Nazwisko = nazwisko;
             for (int i = 0; i < pozycje.Length; i += 3)
                 kp.Wpisy.Add(Activator.CreateInstance(WpisKP, 0L, 0L, pozycje[i], pozycje[i + 1], pozycje[i + 2], ""));
-            Zapisz(kp.Save);
+            BazaTestowa.Zapisz(kp.Save);
             return kp;
         }
 
@@ -75,7 +67,7 @@ namespace FENLETEC.Tests
 
             // Ponowny zapis otwartego KP poprawia go, a nie dodaje nowego.
             kp1.Dane.Uwagi = "Poprawiony";
-            Zapisz(kp1.Save);
+            BazaTestowa.Zapisz(kp1.Save);
             Assert.AreEqual("2", BD.SExQueryS("SELECT COUNT(*) FROM kp"));
             Assert.AreEqual("2", BD.SExQueryS("SELECT COUNT(*) FROM klient_kasa"));
             Assert.AreEqual("1/" + rok + " Poprawiony", KasaPrzyjela.Create(id1).Dane.NumerDokumentu + " " + KasaPrzyjela.Create(id1).Dane.Uwagi);
@@ -92,7 +84,7 @@ namespace FENLETEC.Tests
             kw.Dane.Uwagi = "Zwrot nadpłaty";
             kw.Klient.Imie = "Anna";
             kw.Klient.Nazwisko = "Nowak";
-            Zapisz(kw.Save);
+            BazaTestowa.Zapisz(kw.Save);
 
             KasaWydala otwarty = KasaWydala.Create(kw.Dane.Id);
             Assert.AreEqual("10/" + rok, otwarty.Dane.NumerDokumentu);
@@ -102,7 +94,7 @@ namespace FENLETEC.Tests
 
             otwarty.Klient.Nazwisko = "Nowak-Kowalska";
             otwarty.Dane.Uwagi = "Zwrot";
-            Zapisz(otwarty.Save);
+            BazaTestowa.Zapisz(otwarty.Save);
             KasaWydala poprawiony = KasaWydala.Create(kw.Dane.Id);
             Assert.AreEqual("10/" + rok + " Zwrot Nowak-Kowalska", poprawiony.Dane.NumerDokumentu + " " + poprawiony.Dane.Uwagi + " " + poprawiony.Klient.Nazwisko);
             Assert.AreEqual("2", BD.SExQueryS("SELECT COUNT(*) FROM kw"));

@@ -41,10 +41,7 @@ namespace FENLETEC.Tests
             cz.Dane.Status = status;
             cz.Oplaty.Add(new FENLETEC.Classes.DataBase.Oplata() { WartoscPrzedmiotu = 100000, PodatekOdCzynnosciCywilnoprawnych = 2000, WynagrodzenieNotariusza = wynagrodzenie, PodatekVAT = 230 });
             cz.Oplaty.Add(new FENLETEC.Classes.DataBase.Oplata() { WynagrodzenieNotariusza = 100, PodatekVAT = 23 });
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(rodzina > 0 ? cz.Save(last, rodzina) : cz.Save(last));
-            last.Save();
+            BazaTestowa.Zapisz(last => rodzina > 0 ? cz.Save(last, rodzina) : cz.Save(last));
             return cz;
         }
 
@@ -179,10 +176,7 @@ namespace FENLETEC.Tests
             cz.Dane.Data = Dzien;
             cz.Klienci.Add(new KlientArchiwum() { Imie = "Jan", Nazwisko = "Kowalski" });
             cz.Klienci.Add(new KlientArchiwum() { Imie = "Anna", Nazwisko = "Nowak" });
-            OstatnieId last = new OstatnieId();
-            last.Load();
-            BD.SExNonQuery(cz.Save(last));
-            last.Save();
+            BazaTestowa.Zapisz(cz.Save);
 
             ClientDataCollection klienci = new ClientDataCollection();
             klienci.Add(new ClientData(CzynnoscRepertorium.Create(cz.Dane.IdCzynnosci).Klienci[1]));
