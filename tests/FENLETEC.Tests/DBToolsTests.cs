@@ -56,14 +56,18 @@ namespace FENLETEC.Tests
         }
 
         [Test]
-        public void Baza2_8_11PoAktualizacjiMaSchematNowejBazyWersje3_0_0ISlowniki()
+        public void BazaSprzed2_8_8PoAktualizacjiMaSchematIRodzajeNowejBazyWersje3_0_0ISlowniki()
         {
             string nowa = Schemat();
+            string zakresy = "SELECT GROUP_CONCAT(id_rodzaju, ' ', aktywna_od, ' ', aktywna_do ORDER BY id_rodzaju) FROM rodzaj";
+            string nowe = BD.SExQueryS(zakresy);
+            BD.SExNonQuery("ALTER TABLE rodzaj DROP COLUMN aktywna_od, DROP COLUMN aktywna_do, DROP COLUMN nowy_numer_id");
+            BD.SExNonQuery("DELETE FROM rodzaj WHERE id_rodzaju > 58");
             BD.SExNonQuery("DROP TABLE terc, pow_klient_terc, plik, zestsd2, kod_us, powiazanie_karta_klient");
             BD.SExNonQuery("ALTER TABLE oplata DROP COLUMN pcc_od_s_kap, DROP COLUMN do_zestawienia_os, DROP COLUMN do_zestawienia_odkw, DROP COLUMN id_klienta_do_sd, DROP COLUMN id_klienta_do_pcc, " +
                 "DROP COLUMN id_klienta_do_ug, DROP COLUMN id_klienta_do_os, DROP COLUMN id_klienta_do_odkw, DROP COLUMN id_klienta_pl_os, DROP COLUMN id_terc_sd, DROP COLUMN id_terc_pcc");
             BD.SExNonQuery("ALTER TABLE uslugodawca DROP COLUMN user_kars, DROP COLUMN pass_kars");
-            BD.SExNonQuery(new Informacja(DateTime.Now, "2.8.11", "Aktualizacja bazy danych do wersji 2.8.11", "System", "Aktualizacja Bazy").Save());
+            BD.SExNonQuery(new Informacja(DateTime.Now, "2.8.7", "Aktualizacja bazy danych do wersji 2.8.7", "System", "Aktualizacja Bazy").Save());
             BD.SExNonQuery("INSERT INTO klient (id_klienta, nazwa, rodzaj) VALUES (31, 'Urząd Gminy Miejskiej Bolesławiec, Teryt 0201011 gm', 5)");
             BD.SExNonQuery("INSERT INTO czynnosc (id_czynnosci, numer_repertorium, status) VALUES (8, '3/2024', 'ARCHIWUM')");
             Assert.AreNotEqual(nowa, Schemat());
@@ -74,6 +78,8 @@ namespace FENLETEC.Tests
 
             Assert.AreEqual(nowa, Schemat());
             Assert.AreEqual("3.0.0", Informacja.CurrentDBVersion());
+            Assert.AreEqual(nowe, BD.SExQueryS(zakresy));
+            Assert.AreEqual(60, ListaDostepnychRodzajow.Create().Get(103).IdRodzaju);
             Assert.AreEqual("11", BD.SExQueryS("SELECT COUNT(*) FROM terc"));
             Assert.AreEqual("3", BD.SExQueryS("SELECT COUNT(*) FROM kod_us"));
             Assert.AreEqual(BD.SExQueryS("SELECT id_terc FROM terc WHERE kod = '0201011'"), BD.SExQueryS("SELECT id_terc FROM pow_klient_terc WHERE id_klienta = 31"));
