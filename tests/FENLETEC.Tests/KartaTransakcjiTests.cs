@@ -9,6 +9,8 @@ using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.DBQueries;
 using FENLETEC.DB;
 using KartaTransakcji = FENLETEC.Classes.BasicData.KartaTransakcji;
+using RepertoriumOperationData = FENLETEC.Classes.RepertoriumOperationData;
+using RepertoriumOperations = FENLETEC.Classes.RepertoriumOperations;
 
 namespace FENLETEC.Tests
 {
@@ -111,6 +113,25 @@ namespace FENLETEC.Tests
             BazaTestowa.Zapisz(mala.Save);
             Assert.IsTrue(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat));
             Assert.AreEqual("", komunikat);
+        }
+
+        [Test]
+        public void SzukanieGIIFDajeCzynnoscPowyzejProguBezKarty()
+        {
+            CzynnoscRepertorium duza = Czynnosc(300000);
+            Czynnosc(1000);
+            DateTime dzien = duza.Dane.Data;
+            Func<RepertoriumOperations, long[]> id = l => l.Cast<RepertoriumOperationData>().Select(o => o.Data.IdCzynnosci).ToArray();
+
+            Assert.AreEqual(new[] { duza.Dane.IdCzynnosci }, id(RepertoriumOperations.CreateGIIFOperations(false, dzien)));
+            Assert.AreEqual(new[] { duza.Dane.IdCzynnosci }, id(RepertoriumOperations.CreateSpecific(dzien, dzien, "15000", 1)));
+
+            KartaTransakcji karta = new KartaTransakcji();
+            karta.Czynnosc = duza;
+            karta.Dane.IdCzynnosci = duza.Dane.IdCzynnosci;
+            BazaTestowa.Zapisz(karta.Save);
+            Assert.AreEqual(0, RepertoriumOperations.CreateGIIFOperations(false, dzien).Count);
+            Assert.AreEqual(new[] { duza.Dane.IdCzynnosci }, id(RepertoriumOperations.CreateSpecific(dzien, dzien, "15000", 0)));
         }
 
         [Test]

@@ -115,6 +115,21 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void ZestawienieSDDajeCzynnoscZOplataOznaczonaDoSDZeSkarbowa()
+        {
+            CzynnoscRepertorium sd = Zapisz(Dzien, "Jan Kowalski", "", 1000);
+            Zapisz(Dzien, "Anna Nowak", "", 500);
+            sd.Oplaty[0].DoZestawieniaSD = "Y";
+            sd.Oplaty[0].OplataSkarbowa = 36;
+            BazaTestowa.Zapisz(sd.Save);
+
+            RepertoriumOperations lista = RepertoriumOperations.CreateSD(Dzien, 0, 0, true);
+            Assert.AreEqual(new[] { "Jan Kowalski" }, lista.Cast<RepertoriumOperationData>().Select(o => o.Data.Strony));
+            StringAssert.Contains("opłata skarbowa: " + 36.ToString("F"), lista.ToString());
+            Assert.AreEqual(0, RepertoriumOperations.CreateSD(Dzien.AddMonths(1), 0, 0, true).Count);
+        }
+
+        [Test]
         public void ZestawienieUGZastepujeJakWyzej()
         {
             FENLETEC.Classes.Configuration.Repertorium.UstawieniaZestawien ustawienia = RepertoriumConfiguration2.Repertorium.Zestawienia;

@@ -57,7 +57,9 @@ namespace FENLETEC.Classes
         public override string ToString()
         {
             return "Wartość przedmiotu: " + WartoscPrzedmiotu.ToString("F") + ", wynagrodzenie: " + WynagrodzenieNotariusza.ToString("F") + ", VAT: " +
-                PodatekVat.ToString("F") + ", PCC: " + PodatekOdCzynnosciCywilnoPrawnych.ToString("F") + ", SD: " + PodatekOdSpadkowIDarowizn.ToString("F");
+                PodatekVat.ToString("F") + ", PCC: " + PodatekOdCzynnosciCywilnoPrawnych.ToString("F") + ", SD: " + PodatekOdSpadkowIDarowizn.ToString("F") +
+                ", opłata skarbowa: " + OplataSkarbowa.ToString("F") + ", sądowa: " + OplataSadowa.ToString("F") + ", druk KW: " +
+                OplataZaDrukKsiegiWieczystej.ToString("F") + ", wpłaty na rachunki: " + WplatyNaRachunkiDysponentow.ToString("F");
         }
     }
 
