@@ -646,14 +646,26 @@ namespace FENLETEC
                 if (d != null)
                     lista("Czynności GIIF " + d[0] + " - " + d[1], RepertoriumOperations.CreateSpecific(DateTime.Parse(d[0]), DateTime.Parse(d[1]), d[2], Convert.ToInt32(d[3])));
             });
-            DodajPozycje(listy, "&Księga repertorium...", delegate
+            Func<RepertoriumPrintDocument> ksiega = delegate
             {
                 string[] d = pytaj("Księga repertorium", new string[] { "Od", "Do" });
                 if (d == null)
-                    return;
+                    return null;
                 RepertoriumGroups grupy = RepertoriumGroups.Create(DateTime.Parse(d[0]), DateTime.Parse(d[1]));
-                using (PrintPreviewDialog podglad = new PrintPreviewDialog() { Document = new RepertoriumPrintDocument(grupy, d[0] + " - " + d[1]) })
-                    podglad.ShowDialog(this);
+                return new RepertoriumPrintDocument(grupy, d[0] + " - " + d[1]);
+            };
+            DodajPozycje(listy, "&Księga repertorium...", delegate
+            {
+                RepertoriumPrintDocument dokument = ksiega();
+                if (dokument != null)
+                    using (PrintPreviewDialog podglad = new PrintPreviewDialog() { Document = dokument })
+                        podglad.ShowDialog(this);
+            });
+            DodajPozycje(listy, "Drukuj księgę repertorium...", delegate
+            {
+                RepertoriumPrintDocument dokument = ksiega();
+                if (dokument != null)
+                    dokument.Print();
             });
             DodajPozycje(listy, "Usuń grupę czynności o numerze...", delegate
             {

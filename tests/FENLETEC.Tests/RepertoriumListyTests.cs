@@ -167,6 +167,11 @@ namespace FENLETEC.Tests
                 Assert.IsTrue(lewaCala(2));
                 Assert.IsFalse(ksiega.PrintPage(g, obszar, PaperKind.A4));
             }
+
+            PreviewPrintController podglad = new PreviewPrintController();
+            ksiega.PrintController = podglad;
+            ksiega.Print();
+            Assert.IsTrue(podglad.GetPreviewPageInfo().All(s => s.PhysicalSize.Width > s.PhysicalSize.Height));
         }
 
         [Test]

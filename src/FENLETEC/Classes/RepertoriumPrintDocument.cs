@@ -24,7 +24,8 @@ namespace FENLETEC.Classes
         {
             this.groups = groups;
             DocumentName = "Repertorium A " + okres;
-            DefaultPageSettings.Landscape = true;
+            // Arkusz A4 poziomo jako rozmiar papieru: pod Mono Landscape obraca tylko marginesy, nie stronę.
+            DefaultPageSettings.PaperSize = new PaperSize("A4 poziomo", 1169, 827);
             strona = new PageSettingsEx(30, 10, 20, 10, "Repertorium A   " + okres + "   strona #", "- # -");
 
             kolumny.Add(Kolumna("Numer repertorium", true, 80, 80));
