@@ -170,6 +170,20 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void TekstCzynnosciIJejWypisowPodajeNotariuszaCzynnosci()
+        {
+            BD.SExNonQuery(new Uslugodawca() { Imie = "Anna", Nazwisko = "Kowalska", Nazwa = "Kancelaria Notarialna" }.Save());
+            CzynnoscRepertoriumZWypisami cz = ZWypisami();
+            cz.Dane.IdUslugodawcy = Uslugodawca.Create().IdUslugodawcy;
+            Zapisz(cz);
+
+            CzynnoscRepertoriumZWypisami wczytana = CzynnoscRepertoriumZWypisami.Create(cz.Dane.IdCzynnosci);
+            wczytana.InitWypisy();
+            foreach (CzynnoscRepertorium c in wczytana.Wypisy.Prepend(wczytana))
+                StringAssert.Contains("\n\nNotariusz: Anna Kowalska, kancelaria: Kancelaria Notarialna\n\n", c.ToString());
+        }
+
+        [Test]
         public void ListaKlientowZapisujeIWczytujeKlientow()
         {
             ListaKlientow lista = new ListaKlientow();

@@ -114,6 +114,27 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void DzienZCzynnosciaIJejWypisamiZMenuPrzechodziZamkniecieDnia()
+        {
+            CzynnoscRepertoriumZWypisami cz = new CzynnoscRepertoriumZWypisami();
+            cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+            cz.Rodzaje.Add(new Rodzaj(ListaDostepnychRodzajow.Create().Get(103)));
+            foreach (string dla in new[] { "STRON", "SR" })
+            {
+                // Wypis tak jak w menu Repertorium: data i tytuł czynności, odbiorca.
+                CzynnoscRepertorium wypis = new CzynnoscRepertorium();
+                wypis.Dane.Data = cz.Dane.Data;
+                wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
+                wypis.Dane.PotwierdzenieOdbioru = dla;
+                cz.Wypisy.Add(wypis);
+            }
+            BazaTestowa.Zapisz(cz.Save);
+
+            string komunikat;
+            Assert.IsTrue(DataIntegrity.RepertoriumCloseDayIntegrityCheck(out komunikat), komunikat);
+        }
+
+        [Test]
         public void ZamkniecieProgramuWymieniaCzynnoscZPrzeterminowanaKarta()
         {
             CzynnoscRepertorium cz = Czynnosc(300000, DateTime.Today.AddDays(-20));

@@ -122,6 +122,12 @@ namespace FENLETEC.Classes.BasicData
                         tempRodzina = last.RodzinaOplat;
                         last.UpdateRodzinaOplat();
                     }
+                    // A copy without its own notary or kinds takes the deed's notary and the
+                    // special kind 2 "Wypis", by which DataIntegrity knows a copy.
+                    if (wypis.Dane.IdUslugodawcy == 0L)
+                        wypis.Dane.IdUslugodawcy = dane.IdUslugodawcy;
+                    if (wypis.Rodzaje.Count == 0)
+                        wypis.Rodzaje.Add(new Rodzaj(2, 0, "Wypis", StatusRodzaju.Typ.SPECJALNY, true));
                     zbiorFW.AddRange(wypis.Save(last, tempRodzina));
                     zbiorFW.Wiersz("INSERT", "Powiazanie_czynnosc_wypis", p + "_" + wypis.Dane.IdCzynnosci + "_", new string[] { "id_czynnosci", "id_wypisu" },
                         new object[] { dane.IdCzynnosci, wypis.Dane.IdCzynnosci });

@@ -331,6 +331,14 @@ namespace FENLETEC.Classes.DataBase
             }
         }
 
+        /// <summary>
+        /// Notariusz i kancelaria; tak usługodawca stoi w tekście czynności.
+        /// </summary>
+        public override string ToString()
+        {
+            return "Notariusz: " + (imie + " " + nazwisko).Trim() + ", kancelaria: " + nazwa;
+        }
+
 
         public String Ulica
         {
