@@ -308,7 +308,8 @@ namespace FENLETEC
             DodajPozycje(repertorium, "&Lista klientów", delegate
             {
                 Classes.BasicData.ListaKlientow klienci = Classes.BasicData.ListaKlientow.Create();
-                if (Pokaz("Lista klientów", klienci))
+                // Bez nowego wiersza tabeli, który w Mono psuje listę (zob. Powiąż klientów z czynnością).
+                if (Pokaz("Lista klientów", new BindingList<Klient>(klienci) { AllowNew = false }))
                     zapisz(klienci.Save);
             });
             DodajPozycje(repertorium, "Nowy kli&ent...", delegate
@@ -675,11 +676,15 @@ namespace FENLETEC
                 if (d == null)
                     return;
                 Classes.BasicData.CzynnoscRepertorium cz = Classes.BasicData.CzynnoscRepertorium.Create(d[0]);
-                if (!Pokaz("Klienci czynności " + d[0], new BindingList<KlientArchiwum>(cz.Klienci)))
+                // Nowy klient idzie w pusty wiersz na końcu. Tabela nie ma własnego nowego wiersza: w nim
+                // DataGridView Mono dodaje przez AddNew dwa elementy naraz, gubi bieżącą komórkę i wywraca program.
+                cz.Klienci.Add(new KlientArchiwum());
+                if (!Pokaz("Klienci czynności " + d[0], new BindingList<KlientArchiwum>(cz.Klienci) { AllowNew = false }))
                     return;
                 ClientDataCollection klienci = new ClientDataCollection();
                 foreach (KlientArchiwum k in cz.Klienci)
-                    klienci.Add(new ClientData(k));
+                    if ((k.Imie + k.Nazwisko + k.Nazwa).Trim().Length > 0)
+                        klienci.Add(new ClientData(k));
                 OperationClientBinding.SetOperationClients(klienci, cz.Dane.IdCzynnosci);
             });
 
