@@ -124,7 +124,10 @@ namespace FENLETEC.Tests
             Assert.AreEqual("2/" + rok, nastepna.Dane.NumerRepertorium.ToString(true));
         }
 
-        private static CzynnoscRepertoriumZWypisami ZWypisami()
+        /// <summary>
+        /// Czynność z dwoma wypisami tak jak z menu Repertorium: odbiorca każdego wypisu.
+        /// </summary>
+        internal static CzynnoscRepertoriumZWypisami ZWypisami()
         {
             CzynnoscRepertoriumZWypisami cz = new CzynnoscRepertoriumZWypisami();
             cz.Dane.Tytul = "Umowa sprzedaży";

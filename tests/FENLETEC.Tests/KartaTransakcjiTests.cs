@@ -137,18 +137,8 @@ namespace FENLETEC.Tests
         [Test]
         public void DzienZCzynnosciaIJejWypisamiZMenuPrzechodziZamkniecieDnia()
         {
-            CzynnoscRepertoriumZWypisami cz = new CzynnoscRepertoriumZWypisami();
-            cz.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+            CzynnoscRepertoriumZWypisami cz = CzynnoscRepertoriumTests.ZWypisami();
             cz.Rodzaje.Add(new Rodzaj(ListaDostepnychRodzajow.Create().Get(103)));
-            foreach (string dla in new[] { "STRON", "SR" })
-            {
-                // Wypis tak jak w menu Repertorium: data i tytuł czynności, odbiorca.
-                CzynnoscRepertorium wypis = new CzynnoscRepertorium();
-                wypis.Dane.Data = cz.Dane.Data;
-                wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
-                wypis.Dane.PotwierdzenieOdbioru = dla;
-                cz.Wypisy.Add(wypis);
-            }
             BazaTestowa.Zapisz(cz.Save);
 
             string komunikat;
