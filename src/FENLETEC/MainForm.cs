@@ -124,7 +124,8 @@ namespace FENLETEC
             DodajPozycje(kancelaria, "&Lista notariuszy...", delegate
             {
                 ListaUslugodawcow lista = ListaUslugodawcow.Create();
-                if (Pokaz("Lista notariuszy", new BindingList<Uslugodawca>(lista)))
+                // Pusty nowy notariusz nie jest zapisywany; zapisany zostaje na liście i bez nazwy, bo Save usuwa z bazy tych spoza listy.
+                if (PokazZPustymWierszem("Lista notariuszy", lista, u => u.IdUslugodawcy == 0 && (u.Imie + u.Nazwisko + u.Nazwa).Trim().Length == 0))
                     BD.SExNonQuery(lista.Save());
             });
             DodajPozycje(kancelaria, "&Notariusz z listy...", delegate
@@ -820,8 +821,9 @@ namespace FENLETEC
                 foreach (DataRow r in BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_osoby FROM osoba_giif WHERE id_uslugodawcy=@id_uslugodawcy ORDER BY id_osoby").Parametr("@id_uslugodawcy", karta.Czynnosc.Dane.IdUslugodawcy))[0].Rows)
                     osoby.Add(OsobaGIIF.Create(Convert.ToInt64(r[0])));
                 OsobaGIIF osoba = (OsobaGIIF)wybierz("Osoba do kontaktu z GIIF", osoby, osoby.Find(o => o.IdOsoby == karta.Osoba.IdOsoby), "Nazwisko");
-                if (osoba == null || !Edytuj("Karta transakcji", karta.Dane) || !Pokaz("Podmioty", new BindingList<KlientArchiwum>(karta.Podmioty))
-                    || !Pokaz("Działający w imieniu podmiotów", new BindingList<KlientArchiwum>(karta.PodmiotyWImieniu)) || !Pokaz("Beneficjenci", new BindingList<KlientArchiwum>(karta.Beneficjenci)))
+                Predicate<KlientArchiwum> bezNazwy = k => (k.Imie + k.Nazwisko + k.Nazwa).Trim().Length == 0;
+                if (osoba == null || !Edytuj("Karta transakcji", karta.Dane) || !PokazZPustymWierszem("Podmioty", karta.Podmioty, bezNazwy)
+                    || !PokazZPustymWierszem("Działający w imieniu podmiotów", karta.PodmiotyWImieniu, bezNazwy) || !PokazZPustymWierszem("Beneficjenci", karta.Beneficjenci, bezNazwy))
                     return;
                 karta.Osoba = osoba;
                 zapisz(karta.Save);
@@ -1001,6 +1003,18 @@ namespace FENLETEC
             widok.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             okno.Controls.Add(widok);
             return Przyciski(okno, 425);
+        }
+
+        /// <summary>
+        /// Lista w tabeli bez jej własnego nowego wiersza (zob. Powiąż klientów z czynnością): nowa pozycja
+        /// idzie w pusty wiersz na końcu, a pozycje, które pusta uznaje za puste, wypadają z listy. Zwraca true po OK.
+        /// </summary>
+        private static bool PokazZPustymWierszem<T>(string tytul, System.Collections.Generic.List<T> lista, Predicate<T> pusta) where T : new()
+        {
+            lista.Add(new T());
+            bool ok = Pokaz(tytul, new BindingList<T>(lista) { AllowNew = false });
+            lista.RemoveAll(pusta);
+            return ok;
         }
 
         private static Form Okno(string tytul, int szerokosc, int wysokosc)
