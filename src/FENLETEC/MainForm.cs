@@ -309,7 +309,7 @@ namespace FENLETEC
             DodajPozycje(repertorium, "&Lista klientów", delegate
             {
                 Classes.BasicData.ListaKlientow klienci = Classes.BasicData.ListaKlientow.Create();
-                // Bez nowego wiersza tabeli, który w Mono psuje listę (zob. Powiąż klientów z czynnością).
+                // Bez nowego wiersza tabeli, który w Mono psuje listę (zob. PokazZPustymWierszem).
                 if (Pokaz("Lista klientów", new BindingList<Klient>(klienci) { AllowNew = false }))
                     zapisz(klienci.Save);
             });
@@ -689,15 +689,11 @@ namespace FENLETEC
                 if (d == null)
                     return;
                 Classes.BasicData.CzynnoscRepertorium cz = Classes.BasicData.CzynnoscRepertorium.Create(d[0]);
-                // Nowy klient idzie w pusty wiersz na końcu. Tabela nie ma własnego nowego wiersza: w nim
-                // DataGridView Mono dodaje przez AddNew dwa elementy naraz, gubi bieżącą komórkę i wywraca program.
-                cz.Klienci.Add(new KlientArchiwum());
-                if (!Pokaz("Klienci czynności " + d[0], new BindingList<KlientArchiwum>(cz.Klienci) { AllowNew = false }))
+                if (!PokazZPustymWierszem("Klienci czynności " + d[0], cz.Klienci, bezNazwy))
                     return;
                 ClientDataCollection klienci = new ClientDataCollection();
                 foreach (KlientArchiwum k in cz.Klienci)
-                    if ((k.Imie + k.Nazwisko + k.Nazwa).Trim().Length > 0)
-                        klienci.Add(new ClientData(k));
+                    klienci.Add(new ClientData(k));
                 OperationClientBinding.SetOperationClients(klienci, cz.Dane.IdCzynnosci);
             });
 
@@ -821,7 +817,6 @@ namespace FENLETEC
                 foreach (DataRow r in BD.SExQueryDTs(new FENLETEC.DataBase.Queries("SELECT id_osoby FROM osoba_giif WHERE id_uslugodawcy=@id_uslugodawcy ORDER BY id_osoby").Parametr("@id_uslugodawcy", karta.Czynnosc.Dane.IdUslugodawcy))[0].Rows)
                     osoby.Add(OsobaGIIF.Create(Convert.ToInt64(r[0])));
                 OsobaGIIF osoba = (OsobaGIIF)wybierz("Osoba do kontaktu z GIIF", osoby, osoby.Find(o => o.IdOsoby == karta.Osoba.IdOsoby), "Nazwisko");
-                Predicate<KlientArchiwum> bezNazwy = k => (k.Imie + k.Nazwisko + k.Nazwa).Trim().Length == 0;
                 if (osoba == null || !Edytuj("Karta transakcji", karta.Dane) || !PokazZPustymWierszem("Podmioty", karta.Podmioty, bezNazwy)
                     || !PokazZPustymWierszem("Działający w imieniu podmiotów", karta.PodmiotyWImieniu, bezNazwy) || !PokazZPustymWierszem("Beneficjenci", karta.Beneficjenci, bezNazwy))
                     return;
@@ -1005,9 +1000,12 @@ namespace FENLETEC
             return Przyciski(okno, 425);
         }
 
+        private static readonly Predicate<KlientArchiwum> bezNazwy = k => (k.Imie + k.Nazwisko + k.Nazwa).Trim().Length == 0;
+
         /// <summary>
-        /// Lista w tabeli bez jej własnego nowego wiersza (zob. Powiąż klientów z czynnością): nowa pozycja
-        /// idzie w pusty wiersz na końcu, a pozycje, które pusta uznaje za puste, wypadają z listy. Zwraca true po OK.
+        /// Lista w tabeli bez jej własnego nowego wiersza: w nim DataGridView Mono dodaje przez AddNew dwa elementy
+        /// naraz, gubi bieżącą komórkę i wywraca program. Nowa pozycja idzie w pusty wiersz na końcu, a pozycje,
+        /// które pusta uznaje za puste, wypadają z listy. Zwraca true po OK.
         /// </summary>
         private static bool PokazZPustymWierszem<T>(string tytul, System.Collections.Generic.List<T> lista, Predicate<T> pusta) where T : new()
         {
