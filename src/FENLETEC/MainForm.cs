@@ -232,16 +232,13 @@ namespace FENLETEC
             };
             Action<Classes.BasicData.CzynnoscRepertoriumZWypisami, bool> wypisy = delegate(Classes.BasicData.CzynnoscRepertoriumZWypisami cz, bool zawsze)
             {
-                string[] d = Zapytaj("Nowe wypisy", new string[] { "Wypisy dla (po przecinku)" }, new string[] { "" });
+                string[] d = Zapytaj("Nowe wypisy", new string[] { "Wypisy dla (po przecinku)", "Liczba stron wypisu" }, new string[] { "", "1" });
                 if (d == null)
                     return;
                 foreach (string dla in d[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    Classes.BasicData.CzynnoscRepertorium wypis = new Classes.BasicData.CzynnoscRepertorium();
-                    wypis.Dane.Data = cz.Dane.Data;
-                    wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
-                    wypis.Dane.PotwierdzenieOdbioru = dla.Trim();
-                    if (!Edytuj("Wypis dla " + dla.Trim(), wypis.Dane))
+                    Classes.BasicData.CzynnoscRepertorium wypis = NowyWypis(cz, dla.Trim(), Convert.ToInt32(d[1]));
+                    if (!Edytuj("Wypis dla " + dla.Trim(), wypis.Dane) || !Edytuj("Opłaty i klienci czynności", wypis))
                         return;
                     cz.Wypisy.Add(wypis);
                     zawsze = true;
@@ -865,6 +862,22 @@ namespace FENLETEC
         {
             BD.SExNonQuery("UPDATE Czynnosc SET status='ARCHIWUM' WHERE status='DZISIEJSZY'");
             OstatnieId.GetUpdatedData(false, false, false, false, false, false, false, false, true);
+        }
+
+        /// <summary>
+        /// Nowy wypis czynności na bieżący dzień repertorium, z jedną opłatą: liczba stron razy opłata za stronę
+        /// z ustawień wypisów, a dla urzędu skarbowego 0, gdy jego wypis nie jest płatny (OplataUS).
+        /// </summary>
+        public static Classes.BasicData.CzynnoscRepertorium NowyWypis(Classes.BasicData.CzynnoscRepertorium cz, string dla, int strony)
+        {
+            Classes.Configuration.Repertorium.Wypisy ustawienia = Classes.Configuration.RepertoriumConfiguration2.Repertorium.Wypisy;
+            Classes.BasicData.CzynnoscRepertorium wypis = new Classes.BasicData.CzynnoscRepertorium();
+            wypis.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+            wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;
+            wypis.Dane.PotwierdzenieOdbioru = dla;
+            bool bezOplaty = dla == ustawienia.PotwierdzenieSkarbowy && !ustawienia.OplataUS;
+            wypis.Oplaty.Add(new Classes.DataBase.Oplata() { WynagrodzenieNotariusza = bezOplaty ? 0 : strony * ustawienia.Oplata });
+            return wypis;
         }
 
         /// <summary>

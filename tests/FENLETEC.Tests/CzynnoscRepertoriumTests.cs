@@ -187,6 +187,41 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void WypisZMenuMaOplateZaStronyIDzienRepertoriumIJestWGrupieCzynnosci()
+        {
+            FENLETEC.Classes.Configuration.Repertorium.Wypisy ustawienia = RepertoriumConfiguration2.Repertorium.Wypisy;
+            bool oplataUS = ustawienia.OplataUS;
+            try
+            {
+                ustawienia.OplataUS = false;
+                CzynnoscRepertorium akt = new CzynnoscRepertorium();
+                akt.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
+                akt.Dane.Tytul = "Umowa sprzedaży";
+                akt.Oplaty.Add(new Oplata() { WynagrodzenieNotariusza = 1000 });
+                Zapisz(akt);
+                FENLETEC.MainForm.ZamknijDzien();
+                DateTime dzien = OstatnieId.CurrentData().DataRepertorium;
+
+                // Jak Repertorium > Wypisy czynności: czynność wczytana po zamknięciu dnia.
+                CzynnoscRepertoriumZWypisami cz = CzynnoscRepertoriumZWypisami.Create(akt.Dane.IdCzynnosci);
+                cz.InitWypisy();
+                foreach (string dla in new[] { "STRON", "US" })
+                    cz.Wypisy.Add(FENLETEC.MainForm.NowyWypis(cz, dla, 2));
+                Zapisz(cz);
+
+                Assert.AreEqual(new[] { dzien, dzien }, cz.Wypisy.Select(w => CzynnoscRepertorium.Create(w.Dane.IdCzynnosci).Dane.Data));
+                FENLETEC.Classes.RepertoriumGroups grupy = FENLETEC.Classes.RepertoriumGroups.Create(akt.Dane.Data, dzien);
+                Assert.AreEqual(1, grupy.Count);
+                Assert.AreEqual(new[] { 1000.0, 12, 0 }, grupy[0].Operations.Cast<FENLETEC.Classes.RepertoriumOperationData>().SelectMany(o => o.Prices.Select(p => p.WynagrodzenieNotariusza)));
+                Assert.AreEqual(1012.0.ToString("F"), grupy[0].GetKwota());
+            }
+            finally
+            {
+                ustawienia.OplataUS = oplataUS;
+            }
+        }
+
+        [Test]
         public void ListaKlientowZapisujeIWczytujeKlientow()
         {
             ListaKlientow lista = new ListaKlientow();
