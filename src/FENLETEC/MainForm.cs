@@ -715,7 +715,8 @@ namespace FENLETEC
             ToolStripMenuItem slowniki = DodajMenu("Sło&wniki");
             DodajPozycje(slowniki, "Pobierz &TERC z serwera", delegate
             {
-                Terc.UpdateFromServer();
+                if (!Terc.UpdateFromServer())
+                    throw new Exception("Serwer słowników nie odpowiada.");
                 Pokaz("TERC", "Wpisów w słowniku TERC: " + Terc.GetAll().Count);
             });
             DodajPozycje(slowniki, "&Gminy aktywne...", delegate

@@ -68,6 +68,9 @@ namespace FENLETEC.Tests
             Assert.AreEqual(new[] { "", "Nowak Sp. z o.o." }, wczytana.Klienci.Select(k => k.Nazwa));
             CollectionAssert.AreEquivalent(new[] { 152, 153 }, wczytana.Rodzaje.Select(r => r.Numer));
             Assert.AreEqual(153, wczytana.Rodzaje.Glowny.Numer);
+            Czynnosc brak = null;
+            Assert.IsTrue(brak == null);
+            Assert.IsTrue(wczytana.Dane != brak && !wczytana.Dane.Equals(brak));
 
             CzynnoscRepertorium nastepna = Nowa("Pełnomocnictwo");
             Zapisz(nastepna);
@@ -259,6 +262,7 @@ namespace FENLETEC.Tests
             NumerRepertorium szablon = NumerRepertorium.Create("Szablon4");
             Assert.AreEqual(0, szablon.Numer);
             Assert.AreEqual("Szablon4", szablon.ToString(true));
+            Assert.AreEqual("Akt/wzor", NumerRepertorium.Create("Akt/wzor").ToString(true));
         }
     }
 }

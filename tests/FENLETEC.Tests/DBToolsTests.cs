@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
@@ -38,21 +39,29 @@ namespace FENLETEC.Tests
         }
 
         /// <summary>
-        /// Odpowiada "Tak" na najbliższe pytanie programu (MessageBox).
+        /// Odpowiada "Tak" na najbliższe okna programu (MessageBox), aż do podanej liczby;
+        /// zwraca ich tytuły.
         /// </summary>
-        private static void OdpowiedzTak()
+        private static List<string> OdpowiedzTak(int ile)
         {
+            List<Form> okna = new List<Form>();
+            List<string> tytuly = new List<string>();
             EventHandler odpowiedz = null;
             odpowiedz = delegate
             {
                 foreach (Form okno in Application.OpenForms)
-                {
-                    Application.Idle -= odpowiedz;
-                    okno.DialogResult = DialogResult.Yes;
-                    return;
-                }
+                    if (!okna.Contains(okno))
+                    {
+                        okna.Add(okno);
+                        tytuly.Add(okno.Text);
+                        if (okna.Count == ile)
+                            Application.Idle -= odpowiedz;
+                        okno.DialogResult = DialogResult.Yes;
+                        return;
+                    }
             };
             Application.Idle += odpowiedz;
+            return tytuly;
         }
 
         [Test]
@@ -72,7 +81,7 @@ namespace FENLETEC.Tests
             BD.SExNonQuery("INSERT INTO czynnosc (id_czynnosci, numer_repertorium, status) VALUES (8, '3/2024', 'ARCHIWUM')");
             Assert.AreNotEqual(nowa, Schemat());
 
-            OdpowiedzTak();
+            OdpowiedzTak(1);
             DBTools.UpdateDataBaseToCurrent(BazaTestowa.Serwer, BazaTestowa.Nazwa, "fenletec", "fenletec", null);
             BD.SExNonQuery("INSERT INTO oplata (id_czynnosci, id_klienta_do_sd) VALUES (8, 31)");
 
@@ -84,6 +93,18 @@ namespace FENLETEC.Tests
             Assert.AreEqual("3", BD.SExQueryS("SELECT COUNT(*) FROM kod_us"));
             Assert.AreEqual(BD.SExQueryS("SELECT id_terc FROM terc WHERE kod = '0201011'"), BD.SExQueryS("SELECT id_terc FROM pow_klient_terc WHERE id_klienta = 31"));
             Assert.AreEqual(9, OstatnieId.CurrentData().IdCzynnosci);
+        }
+
+        [Test]
+        public void NieudanaAktualizacjaPokazujeBladINieZapisujeWersji()
+        {
+            BD.SExNonQuery(new Informacja(DateTime.Now, "2.8.7", "Aktualizacja bazy danych do wersji 2.8.7", "System", "Aktualizacja Bazy").Save());
+
+            List<string> okna = OdpowiedzTak(2);
+            DBTools.UpdateDataBaseToCurrent(BazaTestowa.Serwer, BazaTestowa.Nazwa, "fenletec", "fenletec", null);
+
+            Assert.AreEqual(new[] { "UWAGA OPERACJA NIEODWRACALNA!!!", "Aktualizacja bazy danych" }, okna);
+            Assert.AreEqual("2.8.7", Informacja.CurrentDBVersion());
         }
 
         [Test]

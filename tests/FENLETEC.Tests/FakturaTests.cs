@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using NUnit.Framework;
 
 using FENLETEC.Classes.BasicData;
@@ -138,6 +140,30 @@ namespace FENLETEC.Tests
             Assert.AreEqual("1/" + rok, Faktura.Create(1).NumerFaktury);
             Assert.AreEqual(3, OstatnieId.CurrentData().NumerFaktury);
             Assert.AreEqual("2/" + rok, Faktura.Create(2).NumerFaktury);
+            Faktura brak = null;
+            Assert.IsTrue(brak == null);
+            Assert.IsTrue(wczytana != brak && !wczytana.Equals(brak));
+        }
+
+        [Test]
+        public void PrzepisanieOplatDoFakturySumujeJejCzynnosciTakzeZPrzecinkiemDziesietnym()
+        {
+            BD.SExNonQuery("INSERT INTO faktura (id_faktury) VALUES (7)");
+            BD.SExNonQuery("INSERT INTO powiazanie_czynnosc_faktura (id_czynnosci, id_faktury) VALUES (1, 7), (2, 7)");
+            BD.SExNonQuery("INSERT INTO oplata (id_czynnosci, wynagrodzenie_notariusza, podatek_vat, oplata_sadowa) VALUES (1, 200, 15, 200), (2, 100.5, 0, 150.5)");
+            CultureInfo kultura = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
+                UpdateDataBaseVersion2_2_0.fillNewFaktura();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = kultura;
+            }
+
+            Assert.AreEqual("350.5", BD.SExQueryS("SELECT CONCAT(oplata_sadowa) FROM faktura WHERE id_faktury=7"));
+            Assert.AreEqual("200 7.5,100.5 0", BD.SExQueryS("SELECT GROUP_CONCAT(wynagrodzenie_netto, ' ', procent_podatku ORDER BY id_czynnosci) FROM powiazanie_czynnosc_faktura"));
         }
 
         [Test]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading.Tasks;
 using NUnit.Framework;
 
 using FENLETEC.Classes.DataBase;
@@ -70,6 +71,22 @@ namespace FENLETEC.Tests
             Assert.AreEqual(4, ostatnie.IdKarty);
             Assert.AreEqual(3, ostatnie.IdZalacznika);
             Assert.AreEqual(2, ostatnie.IdKlientaKasy);
+        }
+
+        [Test]
+        public void LicznikiCzekajaNaZapisInnegoStanowiska()
+        {
+            BD.SExNonQuery(CreateDataBase.Create());
+            BD inne = new BD(DBType.MySql, BazaTestowa.Serwer, BazaTestowa.Nazwa, "fenletec", "fenletec");
+            Assert.AreEqual("1", inne.ExQueryScalar("SELECT GET_LOCK(CONCAT(DATABASE(), '.Ostatnie_id'), 0)").ToString());
+
+            Task<OstatnieId> liczniki = Task.Run(() => OstatnieId.GetUpdatedData(false, false, false, false, true, false, false, false, false));
+            Assert.IsFalse(liczniki.Wait(1000));
+            inne.ExNonQuery("UPDATE Ostatnie_id SET numer_repertorium=5");
+            inne.ExQueryScalar("SELECT RELEASE_LOCK(CONCAT(DATABASE(), '.Ostatnie_id'))");
+
+            Assert.AreEqual(5, liczniki.Result.NumerRepertorium);
+            Assert.AreEqual(6, OstatnieId.CurrentData().NumerRepertorium);
         }
     }
 }

@@ -126,6 +126,10 @@ namespace FENLETEC.Tests
             Assert.AreEqual("Lisowski", BD.SExQueryS("SELECT nazwisko FROM osoba_giif WHERE imie='Piotr'"));
             Assert.AreEqual("Ewa", OsobaGIIF.Create(idEwy).Imie);
             Assert.AreEqual("Gdańsk", BD.SExQueryS("SELECT miejscowosc FROM uslugodawca"));
+            kancelaria.Dane.OsobaGiiF1 = null;
+            Assert.Throws<NullReferenceException>(() => kancelaria.Save());
+            BD.SExNonQuery("SET SESSION lock_wait_timeout=5");
+            Assert.AreEqual("Gdańsk", BD.SExQueryS("SELECT miejscowosc FROM uslugodawca"));
 
             UslugodawcaDaneDB.Delete(id);
             Assert.AreEqual("0", BD.SExQueryS("SELECT COUNT(*) FROM uslugodawca"));

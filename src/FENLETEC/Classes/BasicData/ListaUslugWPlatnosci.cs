@@ -132,11 +132,11 @@ namespace FENLETEC.Classes.BasicData
         //wczytanie listy łuśług
         public void Read(long id_faktury)
         {
-            BD dtb = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "<db-user>", "<db-password>");
-            System.Data.DataTable dtUslugi = dtb.ExQueryDT("SELECT id_powiazania, id_czynnosci, id_faktury, wynagrodzenie_netto, ilosc, " +
-            "id_stawki, procent_podatku, tytul_oplaty " +
-            "FROM powiazanie_czynnosc_faktura WHERE id_faktury=" + id_faktury + " ORDER BY id_powiazania;");
-            dtb.Dispose();
+            System.Data.DataTable dtUslugi;
+            using (BD dtb = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "<db-user>", "<db-password>"))
+                dtUslugi = dtb.ExQueryDT("SELECT id_powiazania, id_czynnosci, id_faktury, wynagrodzenie_netto, ilosc, " +
+                "id_stawki, procent_podatku, tytul_oplaty " +
+                "FROM powiazanie_czynnosc_faktura WHERE id_faktury=" + id_faktury + " ORDER BY id_powiazania;");
 
             // Cleared only after the query returns, so a failed query leaves the list as it was.
             Clear();

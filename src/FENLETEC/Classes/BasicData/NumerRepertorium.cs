@@ -147,11 +147,11 @@ namespace FENLETEC.Classes.BasicData
         }
 
         /// <summary>
-        /// Copies field by field, so the new object shares only the immutable initials string with
-        /// the source.
+        /// Copies field by field, so the new object shares only the immutable initials and whole
+        /// number strings with the source.
         /// </summary>
         public NumerRepertorium(NumerRepertorium numerRepertorium) :
-            this(numerRepertorium.typ, numerRepertorium.numer, numerRepertorium.rok, numerRepertorium.poprawka, numerRepertorium.inicjaly) { }
+            this(numerRepertorium.typ, numerRepertorium.numer, numerRepertorium.rok, numerRepertorium.poprawka, numerRepertorium.inicjaly) { calyNumer = numerRepertorium.calyNumer; }
 
         /// <summary>
         /// Metoda służąca do dekompozycji całego numeru repertorium na składowe
@@ -161,11 +161,12 @@ namespace FENLETEC.Classes.BasicData
         {
             numer = 0;
             // A slash five characters from the end marks a trailing four-digit year, as in
-            // "12/2020"; otherwise the current year is assumed until the year loop below overrides
-            // it.
+            // "12/2020"; otherwise, or when those four characters are not a number, the current
+            // year is assumed until the year loop below overrides it.
             if (caly.Length > 4 && caly[caly.Length - 5] == '/')
             {
-                rok = Convert.ToInt64(caly.Substring(caly.Length - 4));
+                if (!long.TryParse(caly.Substring(caly.Length - 4), out rok))
+                    rok = DateTime.Now.Year;
             }
             else
             {

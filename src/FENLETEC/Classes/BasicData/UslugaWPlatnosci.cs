@@ -173,7 +173,7 @@ namespace FENLETEC.Classes.BasicData
                 ilosc = 1;
                 cenaJednostkowa = Convertions.DoubleMToR(dt_powiazania.Rows[0]["sum(oplata.wynagrodzenie_notariusza)"].ToString());
                 tytulem = "Za Rep. A nr " + numer_repertorium + " - " + dt_powiazania.Rows[0]["tytul"].ToString();
-                if (tytulem == "") tytulem = dt_powiazania.Rows[0]["tresc"].ToString();
+                if (dt_powiazania.Rows[0]["tytul"].ToString() == "") tytulem = dt_powiazania.Rows[0]["tresc"].ToString();
                 numerCzynnosci = numer_repertorium;
                 //zwiększamy wartości opłat na fakturze
                 faktura.OplataSadowa += Convertions.DoubleMToR(dt_powiazania.Rows[0]["sum(oplata_sadowa)"].ToString());

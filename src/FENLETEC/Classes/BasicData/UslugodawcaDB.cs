@@ -266,43 +266,50 @@ namespace FENLETEC.Classes.BasicData
 			int state = -1;
 			BD bd = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "fenletec");
 
-			if (Dane.IdUslugodawcy > 0)
+			try
 			{
-				// Both tables stay locked while the row and its contacts are rewritten, so other
-				// connections see either the old set or the new one.
-				bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
-				bd.ExNonQuery(UpdateQuery());
-				// OsobaGiiF1 must not be null here, or a NullReferenceException is thrown while
-				// the tables are still locked.
-				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
-				// OsobaGiiF1.DeleteQuery removes every contact of the provider, the second one's
-				// old row included.
-				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
-				if(Dane.OsobaGiiF2 != null)
-				bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
-				bd.ExNonQuery("UNLOCK TABLES;");
-				state = 0;
-			}
-			else
-			{
-				bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
-				bd.ExNonQuery(InsertQuery());
-				// MAX is read under the write lock, so it returns the row just inserted rather
-				// than one added by another client.
-				Dane.IdUslugodawcy = (Int64)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
-				Dane.OsobaGiiF1.IdUslugodawcy = Dane.IdUslugodawcy;
-				if (Dane.OsobaGiiF2 != null)
-					Dane.OsobaGiiF2.IdUslugodawcy = Dane.IdUslugodawcy;
-
-				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
-				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
-				if (Dane.OsobaGiiF2 != null)
+				if (Dane.IdUslugodawcy > 0)
+				{
+					// Both tables stay locked while the row and its contacts are rewritten, so other
+					// connections see either the old set or the new one.
+					bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
+					bd.ExNonQuery(UpdateQuery());
+					// OsobaGiiF1 must not be null here, or a NullReferenceException is thrown; the
+					// finally below then unlocks the tables.
+					bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
+					// OsobaGiiF1.DeleteQuery removes every contact of the provider, the second one's
+					// old row included.
+					bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
+					if(Dane.OsobaGiiF2 != null)
 					bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
-				bd.ExNonQuery("UNLOCK TABLES;");
-				state = 1;
-			}
+					bd.ExNonQuery("UNLOCK TABLES;");
+					state = 0;
+				}
+				else
+				{
+					bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
+					bd.ExNonQuery(InsertQuery());
+					// MAX is read under the write lock, so it returns the row just inserted rather
+					// than one added by another client.
+					Dane.IdUslugodawcy = (Int64)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
+					Dane.OsobaGiiF1.IdUslugodawcy = Dane.IdUslugodawcy;
+					if (Dane.OsobaGiiF2 != null)
+						Dane.OsobaGiiF2.IdUslugodawcy = Dane.IdUslugodawcy;
 
-			bd.Dispose();
+					bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
+					bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
+					if (Dane.OsobaGiiF2 != null)
+						bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
+					bd.ExNonQuery("UNLOCK TABLES;");
+					state = 1;
+				}
+			}
+			finally
+			{
+				// A failed statement must not leave the tables locked or the connection open.
+				bd.ExNonQuery("UNLOCK TABLES;");
+				bd.Dispose();
+			}
 			return state;
 		}
 

@@ -105,9 +105,13 @@ namespace FENLETEC.Classes.DBQueries
                 DataTable oplaty = FENLETEC.DB.BD.SExQueryDT(query);
                 if (oplaty.Rows.Count > 0)
                 {
-                    // Only the first grouped row's sums are written to the invoice, so when an
-                    // invoice links several activities, the fees of the others are not added in.
-                    query = "UPDATE faktura set oplata_sadowa=" + Convertions.ToStringMySql(oplaty.Rows[0][3].ToString()) + ", oplata_skarbowa =" + Convertions.ToStringMySql(oplaty.Rows[0][4].ToString()) + ", oplata_pcc = " + Convertions.ToStringMySql(oplaty.Rows[0][5].ToString()) + ", oplata_sd = " + Convertions.ToStringMySql(oplaty.Rows[0][6].ToString()) + " WHERE id_faktury LIKE '" + dr["id_faktury"].ToString() + "'";
+                    // The grouped rows' sums are added up, so the invoice gets the fees of every
+                    // activity it links.
+                    double[] sumy = new double[4];
+                    foreach (DataRow o in oplaty.Rows)
+                        for (int k = 0; k < sumy.Length; k++)
+                            sumy[k] += Convertions.DoubleMToR(o[k + 3].ToString());
+                    query = "UPDATE faktura set oplata_sadowa=" + Convertions.ToStringMySql(sumy[0]) + ", oplata_skarbowa =" + Convertions.ToStringMySql(sumy[1]) + ", oplata_pcc = " + Convertions.ToStringMySql(sumy[2]) + ", oplata_sd = " + Convertions.ToStringMySql(sumy[3]) + " WHERE id_faktury LIKE '" + dr["id_faktury"].ToString() + "'";
                     FENLETEC.DB.BD.SExNonQuery(query);
 
                     // The rate falls back to 23 only when the first row has a zero fee; later rows
@@ -121,7 +125,7 @@ namespace FENLETEC.Classes.DBQueries
 
                         // The line is matched by activity alone, so every invoice line for this
                         // activity gets these values, whichever invoice it sits on.
-                        query = "UPDATE powiazanie_czynnosc_faktura set wynagrodzenie_netto =" + o["wynagrodzenie_notariusza"] + ", procent_podatku ='" + procent + "' WHERE id_czynnosci LIKE '" + o["id_czynnosci"].ToString() + "'";
+                        query = "UPDATE powiazanie_czynnosc_faktura set wynagrodzenie_netto =" + Convertions.ToStringMySql(Convertions.DoubleMToR(o["wynagrodzenie_notariusza"].ToString())) + ", procent_podatku ='" + Convertions.ToStringMySql(procent) + "' WHERE id_czynnosci LIKE '" + o["id_czynnosci"].ToString() + "'";
                         FENLETEC.DB.BD.SExNonQuery(query);
                     }
                 }

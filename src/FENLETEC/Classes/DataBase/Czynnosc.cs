@@ -352,8 +352,8 @@ namespace FENLETEC.Classes.DataBase
         /// <returns>true - (ten sam niezerowy identyfikator), false - (w innym przeciwadku)</returns>
         public override bool Equals(object obj)
         {
-            if (obj == null) throw new Exception("Czynnosc: Nie zainicjowana zmienna 'obj'");
-            if (!(obj is Czynnosc)) throw new Exception("Czynnosc: Zmienna 'obj' nie jest typu 'Czynnosc'");
+            if (obj == null) return false;
+            if (!(obj is Czynnosc)) return false;
 
             Czynnosc aObj = (Czynnosc)obj;
             if (this.id == aObj.id && this.id != 0) return true;
@@ -379,7 +379,7 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// nadpisanie operatora == (wykorzystuje Equals(...))
+        /// nadpisanie operatora == (wykorzystuje Equals(...)); dwa null sa sobie rowne
         /// </summary>
         /// <param name="a">obiekt na lewo od operatora</param>
         /// <param name="b">obiekt na prawo od operatora</param>
@@ -388,6 +388,7 @@ namespace FENLETEC.Classes.DataBase
         {
             try
             {
+                if ((object)a == null) return (object)b == null;
                 return a.Equals(b);
             }
             catch

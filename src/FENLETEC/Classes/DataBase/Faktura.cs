@@ -211,8 +211,8 @@ namespace FENLETEC.Classes.DataBase
         /// <returns>true - (ten sam niezerowy identyfikator), false - (w innym przeciwadku)</returns>
         public override bool Equals(object obj)
         {
-            if (obj == null) throw new Exception("Faktura: Nie zainicjowana zmienna 'obj'");
-            if (!(obj is Faktura)) throw new Exception("Faktura: Zmienna 'obj' nie jest typu 'Faktura'");
+            if (obj == null) return false;
+            if (!(obj is Faktura)) return false;
 
             Faktura aObj = (Faktura)obj;
             if (this.id == aObj.id && this.id != 0) return true;
@@ -238,7 +238,7 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// nadpisanie operatora == (wykorzystuje Equals(...))
+        /// nadpisanie operatora == (wykorzystuje Equals(...)); dwa null sa sobie rowne
         /// </summary>
         /// <param name="a">obiekt na lewo od operatora</param>
         /// <param name="b">obiekt na prawo od operatora</param>
@@ -247,6 +247,7 @@ namespace FENLETEC.Classes.DataBase
         {
             try
             {
+                if ((object)a == null) return (object)b == null;
                 return a.Equals(b);
             }
             catch

@@ -484,7 +484,8 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// Blokuje tabelę Ostatnie_id
+        /// Blokuje tabelę Ostatnie_id: blokada nazwana serwera, więc inne stanowisko czeka z
+        /// odczytem liczników, aż ten obiekt je zapisze albo przerwie (Save, Abort)
         /// </summary>
         private void LockTable()
         {
@@ -492,6 +493,8 @@ namespace FENLETEC.Classes.DataBase
             {
                 if (!this.locked)
                 {
+                    if (BD.SExQueryS("SELECT GET_LOCK(CONCAT(DATABASE(), '.Ostatnie_id'), 60)") != "1")
+                        throw new Exception("Tabela Ostatnie_id jest zablokowana przez inne stanowisko");
                     this.locked = true;
                 }
             }
@@ -510,6 +513,7 @@ namespace FENLETEC.Classes.DataBase
             {
                 if (this.locked)
                 {
+                    BD.SExQueryS("SELECT RELEASE_LOCK(CONCAT(DATABASE(), '.Ostatnie_id'))");
                     this.locked = false;
                 }
             }

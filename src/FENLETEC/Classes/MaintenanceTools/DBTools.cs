@@ -169,8 +169,9 @@ namespace FENLETEC.Classes.MaintenanceTools
 
 				BD.SExNonQuery(new Informacja(System.DateTime.Now, AKTVersion.ActualVersion, "Aktualizacja bazy danych do wersji " + AKTVersion.ActualVersion, "System", "Aktualizacja Bazy").Save());
 			}
-			catch (Exception)	//w trakcie update bazy do wcze¶niejszych wersji mo¿e nie byæ zainicjowane procedury sk³adowane do u¿ywania w zapytaniach
+			catch (Exception e)	//błąd zatrzymuje aktualizację przed zapisem wersji, więc użytkownik musi go zobaczyć
 			{
+				MessageBox.Show("Aktualizacja bazy danych nie powiodła się: " + e.Message, "Aktualizacja bazy danych", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			finally
 			{

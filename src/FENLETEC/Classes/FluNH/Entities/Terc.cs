@@ -327,8 +327,8 @@ namespace FENLETEC.Classes.FluNH.Entities
                                 }
                             }
                         }
-                        // Rows without any code columns are skipped.
-                        if (terc.Kod.Length > 0)
+                        // Rows without any code columns are skipped; their Kod stays null.
+                        if (terc.Kod != null && terc.Kod.Length > 0)
                         {
                             // A new row becomes active from the file's StanNa date and stays open
                             // until it is closed by a later import.
@@ -338,15 +338,14 @@ namespace FENLETEC.Classes.FluNH.Entities
                         }
                     }
                 }
+                return true;
             }
-            // Returns true even when the site is offline and nothing was imported.
-            return true;
+            return false;
         }
 
         public static bool UpdateFromServer()
         {
-            UpdateFromServer(@"http://dictionaries.example/slowniki/TERC/TERC_01012016.xml");
-            return true;
+            return UpdateFromServer(@"http://dictionaries.example/slowniki/TERC/TERC_01012016.xml");
         }
 
         /// <summary>
