@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -147,6 +148,39 @@ namespace FENLETEC.Tests
             CollectionAssert.Contains(Teksty(para.Childrens[1]), "Str. 1B");
             Assert.Greater(Numery(para.Childrens[0]).Count, 0);
             CollectionAssert.AreEqual(Numery(para.Childrens[0]), Numery(para.Childrens[1]));
+        }
+
+        private class KontrolerNaBitmapie : PrintController
+        {
+            public Bitmap Kartka = new Bitmap(827, 1169);
+            public int Stron, PrzerwijNa;
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                e.Cancel = ++Stron == PrzerwijNa;
+                return Graphics.FromImage(Kartka);
+            }
+        }
+
+        [Test]
+        public void NoweZadanieABPoPrzerwanymZaczynaSieOdStronyA()
+        {
+            ABPagePS ab = new ABPagePS();
+            ab.PageA = Bilans();
+            ab.PageB = (OnePagePS)ab.PageA.Clone();
+            ab.PageB.BindTab(Tabela(120), "Tab1");
+            PrintDoc doc = new PrintDoc();
+            doc.Szablon = ab;
+            doc.BindTable(Tabela(120), "Tab1");
+            KontrolerNaBitmapie k = new KontrolerNaBitmapie { PrzerwijNa = 2 };
+            doc.Document.PrintController = k;
+            doc.Print();
+
+            k.Stron = k.PrzerwijNa = 0;
+            int para = doc.CurrPage;
+            doc.Print();
+
+            Assert.Greater(doc.CurrPage, para);
+            Assert.AreEqual(2 * (doc.CurrPage - para), k.Stron);
         }
 
         [Test]

@@ -90,6 +90,7 @@ namespace ELNEDOR.PrintLib
 
             PrintSettings = new PrintSettings();
             pDoc.PrintPage += new PrintPageEventHandler(pDoc_PrintPage);
+            pDoc.EndPrint += delegate { Initialized = false; };
         }
 
         /// <summary>
@@ -417,12 +418,13 @@ namespace ELNEDOR.PrintLib
         #region wewnetrzne
         /// <summary>
         /// CurrPage and EmptyPagePrinted are not reset here, so page numbers continue across jobs
-        /// unless the caller resets them.
+        /// unless the caller resets them. A B page left pending by a cancelled job is dropped.
         /// </summary>
         public virtual void Init()
         {
             Initialized = true;
             lastBoage = false;
+            psBTemp = null;
             everyPagePS = null;
             everyPageBPS = null;
         }
