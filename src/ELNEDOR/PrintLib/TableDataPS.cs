@@ -128,7 +128,7 @@ namespace ELNEDOR.PrintLib
 
                     if ((PrintPosition & PrintingPositionType.Begining) == 0)
                     {
-                        widthSum = widthSum - remainingHeight + insertableText;
+                        widthSum = widthSum - rowsHeight + insertableText;
                     }
 
                     /* Funkcja zwraca juz rozbity wydruk wiec wszystko w ifie wykonywane pelni do. */
@@ -142,10 +142,11 @@ namespace ELNEDOR.PrintLib
                     // The clone becomes the continuation row on the next page; the original keeps
                     // only what fits here.
                     printArray.Insert(i + 1, (PrintSquare)row.Clone());
+                    row.Height = insertableText;
 
                     for (int c = 0; c < row.Childrens.Count; c++)
                     {
-                        row.Childrens[c].Height = remainingHeight;
+                        row.Childrens[c].Height = insertableText;
 
                         // Text is cut to 32766 characters before measuring, so longer cell text is
                         // measured only on that prefix.
@@ -169,8 +170,8 @@ namespace ELNEDOR.PrintLib
                     break;
                 }
             }
-            // Page shrinks to the content when rows end before the page does; otherwise it keeps
-            // this table's full height.
+            // Page shrinks to the rows and split lines on it; it keeps this table's full height
+            // when the next row has no line here or a split has the Begining flag.
             if (widthSum < retVal.Height)
             {
                 retVal.Height = widthSum;
