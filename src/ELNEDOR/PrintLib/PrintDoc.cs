@@ -200,9 +200,9 @@ namespace ELNEDOR.PrintLib
 						CurrPage=PrintSettings.FirstPageNumber; 
 					else if (CurrPage != 1)     
 					{ 
-						// From page 2 on, the margin shift alternates. Example with a template
-						// left margin of 50 plus 30 for binding, giving 80: page 2 gets left 50
-						// and right +30, page 3 gets left 110 and right -30, and page 1 keeps 80.
+						// From page 2 on, the binding moves to the right on even pages. Example
+						// with a template left margin of 50 plus 30 for binding, giving 80: even
+						// pages get left 50 and right +30, odd pages keep 80 like page 1.
 						if(CurrPage % 2 == 0)
 						{ 
 							//right   
@@ -211,9 +211,7 @@ namespace ELNEDOR.PrintLib
 						}
 						else if(CurrPage % 2 == 1)
 						{
-							//left
-							((OnePagePS)temp_ps).PageMargins.Left += 30;
-							((OnePagePS)temp_ps).PageMargins.Right -= 30;
+							//left: everyPagePS already has the binding on the left
 						}
 					}
                 }
@@ -365,6 +363,7 @@ namespace ELNEDOR.PrintLib
             pr.Document = pDoc;
             pr.Text = "Repertorium A (" + pDoc.DefaultPageSettings.PrinterSettings.Duplex.ToString() + " " + pDoc.DefaultPageSettings.PaperSize.Kind.ToString() + " " + (pDoc.DefaultPageSettings.Landscape ? "Poziomo" : "Pionowo") + " LandscapeAngle " + pDoc.DefaultPageSettings.PrinterSettings.LandscapeAngle.ToString() +")";
             pr.ShowDialog();
+            pr.Dispose();
         }
 
         public void PrintToPdf()
@@ -381,6 +380,7 @@ namespace ELNEDOR.PrintLib
             {
 
             }
+            psf.Dispose();
         }
         #region Dane do Tabel i Tekstu
 
