@@ -41,15 +41,15 @@ namespace ELNEDOR.PrintLib
 					printSquare.Frame.Bottom==0)
 				printSquare.FrameColor = Color.Red;
 			}
-			// Sizes and positions are recomputed before the root square is pinned to the control's
+			// Sizes and positions are recomputed after the root square is pinned to the control's
 			// origin and client size, on every paint, so resizing the control in the designer
 			// resizes the layout too.
-			printSquare.ResetSizes();
-			printSquare.ResetPositions();
 			printSquare.HeightSizeType  = SizeType.Absolute ;
 			printSquare.WidthSizeType = SizeType.Absolute  ;
 			printSquare.Poz	 = new PointF(0f,0f)  ;
 			printSquare.Size = new SizeF(this.Size.Width,this.Size.Height);
+			printSquare.ResetSizes();
+			printSquare.ResetPositions();
 		
 			e.Graphics.Clear(Color.White);
 			printSquare.Paint(e.Graphics);
@@ -400,6 +400,7 @@ namespace ELNEDOR.PrintLib
 			printSquare.Childrens.Add(onePage);
 			printSquare.ResetSizes();
 			printSquare.ResetPositions();
+			brush.Dispose();
 		}
 		#endregion
 
