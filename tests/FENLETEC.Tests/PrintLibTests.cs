@@ -184,6 +184,20 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void KartkaBaneraBezBaneraJestPusta()
+        {
+            PrintDoc doc = new PrintDoc();
+            doc.Szablon = Bilans();
+            doc.BindTable(Tabela(10), "Tab1");
+            doc.PrintSettings.FirstEmpty = doc.PrintSettings.Banner = true;
+            KontrolerNaBitmapie k = new KontrolerNaBitmapie();
+            doc.Document.PrintController = k;
+            doc.Print();
+
+            Assert.AreEqual(2, k.Stron);
+        }
+
+        [Test]
         public void GetUniqueNamePomijaZajeteNazwy()
         {
             VisualDesignSquare vds = new VisualDesignSquare();

@@ -96,8 +96,8 @@ namespace ELNEDOR.PrintLib
         /// <summary>
         /// Each callback prints exactly one physical sheet. EmptyPagePrinted is never reset here,
         /// so the leading blank or banner sheet appears once per PrintDoc unless the caller clears
-        /// it. Initialized is dropped when the job ends or is cancelled, so the next job rebuilds
-        /// the cached layouts.
+        /// it; with no Banner set the sheet stays blank. Initialized is dropped when the job ends
+        /// or is cancelled, so the next job rebuilds the cached layouts.
         /// </summary>
         private void pDoc_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -108,7 +108,7 @@ namespace ELNEDOR.PrintLib
             if (PrintSettings.FirstEmpty && !EmptyPagePrinted)
             {
                 EmptyPagePrinted = true;
-                if (PrintSettings.Banner)
+                if (PrintSettings.Banner && Banner != null)
                 {
                     Banner.Width = e.PageBounds.Width;
                     Banner.Height = e.PageBounds.Height;
