@@ -90,13 +90,14 @@ namespace ELNEDOR.PrintLib
 
             PrintSettings = new PrintSettings();
             pDoc.PrintPage += new PrintPageEventHandler(pDoc_PrintPage);
+            pDoc.EndPrint += delegate { Initialized = false; };
         }
 
         /// <summary>
         /// Each callback prints exactly one physical sheet. EmptyPagePrinted is never reset here,
         /// so the leading blank or banner sheet appears once per PrintDoc unless the caller clears
-        /// it. Initialized is dropped when the job ends or is cancelled, so the next job rebuilds
-        /// the cached layouts.
+        /// it; with no Banner set the sheet stays blank. Initialized is dropped when the job ends
+        /// or is cancelled, so the next job rebuilds the cached layouts.
         /// </summary>
         private void pDoc_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -107,7 +108,7 @@ namespace ELNEDOR.PrintLib
             if (PrintSettings.FirstEmpty && !EmptyPagePrinted)
             {
                 EmptyPagePrinted = true;
-                if (PrintSettings.Banner)
+                if (PrintSettings.Banner && Banner != null)
                 {
                     Banner.Width = e.PageBounds.Width;
                     Banner.Height = e.PageBounds.Height;
@@ -199,9 +200,9 @@ namespace ELNEDOR.PrintLib
 						CurrPage=PrintSettings.FirstPageNumber; 
 					else if (CurrPage != 1)     
 					{ 
-						// From page 2 on, the margin shift alternates. Example with a template
-						// left margin of 50 plus 30 for binding, giving 80: page 2 gets left 50
-						// and right +30, page 3 gets left 110 and right -30, and page 1 keeps 80.
+						// From page 2 on, the binding moves to the right on even pages. Example
+						// with a template left margin of 50 plus 30 for binding, giving 80: even
+						// pages get left 50 and right +30, odd pages keep 80 like page 1.
 						if(CurrPage % 2 == 0)
 						{ 
 							//right   
@@ -210,9 +211,7 @@ namespace ELNEDOR.PrintLib
 						}
 						else if(CurrPage % 2 == 1)
 						{
-							//left
-							((OnePagePS)temp_ps).PageMargins.Left += 30;
-							((OnePagePS)temp_ps).PageMargins.Right -= 30;
+							//left: everyPagePS already has the binding on the left
 						}
 					}
                 }
@@ -364,6 +363,7 @@ namespace ELNEDOR.PrintLib
             pr.Document = pDoc;
             pr.Text = "Repertorium A (" + pDoc.DefaultPageSettings.PrinterSettings.Duplex.ToString() + " " + pDoc.DefaultPageSettings.PaperSize.Kind.ToString() + " " + (pDoc.DefaultPageSettings.Landscape ? "Poziomo" : "Pionowo") + " LandscapeAngle " + pDoc.DefaultPageSettings.PrinterSettings.LandscapeAngle.ToString() +")";
             pr.ShowDialog();
+            pr.Dispose();
         }
 
         public void PrintToPdf()
@@ -380,6 +380,7 @@ namespace ELNEDOR.PrintLib
             {
 
             }
+            psf.Dispose();
         }
         #region Dane do Tabel i Tekstu
 
@@ -417,12 +418,13 @@ namespace ELNEDOR.PrintLib
         #region wewnetrzne
         /// <summary>
         /// CurrPage and EmptyPagePrinted are not reset here, so page numbers continue across jobs
-        /// unless the caller resets them.
+        /// unless the caller resets them. A B page left pending by a cancelled job is dropped.
         /// </summary>
         public virtual void Init()
         {
             Initialized = true;
             lastBoage = false;
+            psBTemp = null;
             everyPagePS = null;
             everyPageBPS = null;
         }
