@@ -360,8 +360,9 @@ namespace FENLETEC.Classes
                         // run in one batch before the new rows are saved, so a re-import replaces
                         // the earlier copy.
                         q.Add("SET @a=0");
-                        // Here '_' in the pattern is the LIKE single-character wildcard.
-                        q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(saveName) + "_%'");
+                        // The underscore is escaped as \_ so it matches a literal '_' after the
+                        // name, as in the folder import below.
+                        q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(saveName) + @"\_%'");
                         q.Add("DELETE FROM Czynnosc WHERE id_czynnosci=@a");
                         q.Add("DELETE FROM Oplata WHERE id_czynnosci=@a");
                         q.Add("DELETE FROM Powiazanie_czynnosc_wypis WHERE id_czynnosci=@a OR id_wypisu=@a");
@@ -755,13 +756,14 @@ namespace FENLETEC.Classes
 
         /// <summary>
         /// One backslash becomes four, because the SQL string literal and the LIKE pattern each
-        /// remove one level of escaping. Quotes are doubled. Null is returned unchanged.
+        /// remove one level of escaping. The LIKE wildcards '_' and '%' are escaped, so the name
+        /// matches only itself. Quotes are doubled. Null is returned unchanged.
         /// </summary>
         private static string escapeSql(string lancuch)
         {
             if (lancuch == null)
                 return lancuch;
-            return lancuch.Replace("\\", "\\\\\\\\").Replace("'", "''");
+            return lancuch.Replace("\\", "\\\\\\\\").Replace("_", "\\_").Replace("%", "\\%").Replace("'", "''");
         }
 
         /// <summary>
