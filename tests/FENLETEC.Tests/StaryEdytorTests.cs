@@ -86,6 +86,23 @@ namespace FENLETEC.Tests
             Assert.AreEqual(23, pelnomocnictwo.Oplaty[0].PodatekVAT);
         }
 
+        [Test]
+        public void PlikiUkladu7ZFolderuZapisujaSiePodNazwamiPlikowINieUsuwajaSieNawzajem()
+        {
+            BazaTestowa.Nowa();
+            BD.SExNonQuery(CreateDataBase.Create());
+            RepertoriumConfiguration.OldEdytorPath = Folder;
+            RepertoriumConfiguration.NoOldBDImport = "1";
+
+            // Plik układu 7 nie zapisuje nazwy dokumentu, więc numer zaczyna się nazwą pliku.
+            OldRepParser.GetDocuments(new DateTime(2010, 3, 8));
+
+            DataTable wiersze = BD.SExQueryDT("SELECT numer_repertorium FROM czynnosc WHERE status='OCZEKUJACY' ORDER BY tytul");
+            Assert.AreEqual(2, wiersze.Rows.Count);
+            StringAssert.StartsWith("oswiadczenie.akt_", wiersze.Rows[0][0].ToString());
+            StringAssert.StartsWith("zlecenie.akt_", wiersze.Rows[1][0].ToString());
+        }
+
         static IEnumerable<Form> ListaOkien()
         {
             foreach (Form okno in Application.OpenForms)

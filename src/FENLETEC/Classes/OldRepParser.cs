@@ -428,8 +428,8 @@ namespace FENLETEC.Classes
                             numAkt.Add((object)readData.NazwaDokumentu);
 
 
-                            // The file name is only truncated here. The stored number is built
-                            // from readData.NazwaDokumentu.
+                            // The file name stands in for the document name, which a layout 7
+                            // file does not hold.
                             string saveName = file.Name;
 
                             czynnoscRepertorium.Dane.Data = date;
@@ -689,13 +689,13 @@ namespace FENLETEC.Classes
                             if (saveName.Length > maxDlugosc)
                                 saveName = saveName.Substring(0, maxDlugosc);
 
-                            wygenerowanyNumer = readData.NazwaDokumentu;
+                            wygenerowanyNumer = readData.NazwaDokumentu != "" ? readData.NazwaDokumentu : saveName;
 
                             Queries q = new Queries();
                             q.Add("SET @a=0");
                             // Here the underscore is escaped as \_ so it matches a literal '_'
                             // after the document name.
-                            q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(readData.NazwaDokumentu) + @"\_%'");
+                            q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(wygenerowanyNumer) + @"\_%'");
                             q.Add("DELETE FROM Czynnosc WHERE id_czynnosci=@a");
                             q.Add("DELETE FROM Oplata WHERE id_czynnosci=@a");
                             q.Add("DELETE FROM Powiazanie_czynnosc_wypis WHERE id_czynnosci=@a OR id_wypisu=@a");
@@ -704,7 +704,7 @@ namespace FENLETEC.Classes
 
                             // The saved number is the document name, '_', then the current id.
                             // That is the pattern the SELECT above looks for on the next import.
-                            q.AddRange(czynnoscRepertorium.Save(ostatnieId, readData.NazwaDokumentu + "_" + ostatniZapamietanyId));
+                            q.AddRange(czynnoscRepertorium.Save(ostatnieId, wygenerowanyNumer + "_" + ostatniZapamietanyId));
                             BD.SExNonQuery(q);
                             ostatnieId.Save();
                         }
