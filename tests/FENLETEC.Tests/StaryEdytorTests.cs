@@ -15,7 +15,7 @@ using FENLETEC.DB;
 namespace FENLETEC.Tests
 {
     /// <summary>
-    /// Import ze starego edytora: pliki .akt układów 9 i 10 w StaryEdytor/20100305.
+    /// Import ze starego edytora: pliki .akt układów 9 i 10 w StaryEdytor/20100305, układu 7 w StaryEdytor/20100308.
     /// </summary>
     [TestFixture]
     public class StaryEdytorTests
@@ -127,6 +127,9 @@ namespace FENLETEC.Tests
             Assert.AreEqual("zam. Kraków", osoba.Info);
             CollectionAssert.AreEqual(new string[] { "Umowa sprzedaży\n§ 1. Sprzedający sprzedaje lokal." }, dane.Paragrafy);
             Assert.AreEqual(4, dane.Oplaty.Count);
+
+            // Układ 7 nie ma usługodawcy.
+            Assert.AreEqual("0", OldRepParser.ParseOld(Path.Combine(Folder, "20100308", "zlecenie.akt")).IdUslugodawcy);
 
             dane = OldRepParser.ParseOld(Path.Combine(Folder, "20100305", "akt9.akt"));
 

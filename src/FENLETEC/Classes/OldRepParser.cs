@@ -986,6 +986,8 @@ namespace FENLETEC.Classes
             akt = 0;
             tytul = null;
             previousText = "";
+            idUslugodawcy = "0";
+            nazwaUslugodawcy = "";
 
             int c = 0, i=0, data=0, type=0, parCount=0;
             char znak = 's';
