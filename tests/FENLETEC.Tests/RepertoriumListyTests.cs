@@ -115,6 +115,23 @@ namespace FENLETEC.Tests
         }
 
         [Test]
+        public void RodzinyZDwochLatORownychNumerachDajaPoJednejGrupie()
+        {
+            // Akt z wypisem z zeszłego roku i akt z wypisem z tego roku: numery 1 i 2 w obu latach.
+            CzynnoscRepertorium stary = Zapisz(Dzien.AddYears(-1), "Jan Kowalski", "", 1000);
+            Zapisz(Dzien.AddYears(-1), "Jan Kowalski", "", 500, stary.Dane.RodzinaOplat);
+            CzynnoscRepertorium nowy = Zapisz(Dzien, "Anna Nowak", "", 700);
+            Zapisz(Dzien, "Anna Nowak", "", 300, nowy.Dane.RodzinaOplat);
+            BD.SExNonQuery("UPDATE Czynnosc SET numer_repertorium=CONCAT(2 - id_czynnosci % 2, '/', YEAR(data))");
+
+            foreach (RepertoriumGroups grupy in new[] { RepertoriumGroups.Create(Dzien.AddYears(-1), Dzien), RepertoriumGroups.Create("1/" + Dzien.AddYears(-1).Year, "2/" + Dzien.Year) })
+            {
+                Assert.AreEqual(2, grupy.Count);
+                Assert.AreEqual(new[] { 2, 2 }, grupy.Cast<OperationGroupData>().Select(g => g.Operations.Cast<RepertoriumOperationData>().Count(o => o.Prices.Count == 2)));
+            }
+        }
+
+        [Test]
         public void ZestawienieSDDajeCzynnoscZOplataOznaczonaDoSDZeSkarbowa()
         {
             CzynnoscRepertorium sd = Zapisz(Dzien, "Jan Kowalski", "", 1000);

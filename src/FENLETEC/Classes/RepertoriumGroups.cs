@@ -240,7 +240,9 @@ namespace FENLETEC.Classes
                 // The prefix is the part of the register number before the first '-', or before
                 // '/' when there is no '-', left-padded with zeros to 15 characters. This makes
                 // the text sort follow the numbers: "7/..." becomes "000000000000007" and sorts
-                // before "000000000000012".
+                // before "000000000000012". Rows come family by family and, within a family,
+                // operation by operation, which the row grouping in Create(DataTable) relies on;
+                // equal numbers of different years would otherwise split the families.
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, " +
                                                     "LPAD(if(locate('-', Czynnosc.numer_repertorium) > 0, substring(Czynnosc.numer_repertorium, 1, locate('-',Czynnosc.numer_repertorium) - 1), substring(Czynnosc.numer_repertorium, 1, locate('/',Czynnosc.numer_repertorium) - 1) ),15,'0') as prefix, " +
                                                      "Czynnosc.id_uslugodawcy, " +
@@ -274,7 +276,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE data>='" + Convertions.DateRToM(start) + "' AND data<='" + Convertions.DateRToM(end) + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
@@ -390,7 +392,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE Czynnosc.rodzina_oplat='" + id.ToString() + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
@@ -443,7 +445,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE Czynnosc.rodzina_oplat>='" + start.ToString() + "' AND Czynnosc.rodzina_oplat<='" + end.ToString() + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
