@@ -108,6 +108,10 @@ namespace FENLETEC.Tests
             Assert.AreEqual(new[] { "1/" + rok, "2/" + rok }, grupy[0].Operations.Cast<RepertoriumOperationData>().Select(o => o.Data.NumerRepertorium));
             Assert.AreEqual((1000 + 230 + 100 + 23 + 500 + 230 + 100 + 23).ToString("F"), grupy[0].GetKwota());
             Assert.AreEqual((1353 + 2000 + 853 + 2000).ToString("F"), grupy[0].GetRazem());
+            // Wypis aktu dopisany później tego dnia należy do grupy aktu.
+            Zapisz(Dzien, "Jan Kowalski", "", 300, akt.Dane.RodzinaOplat);
+            Assert.AreEqual(new[] { 3, 1 }, RepertoriumGroups.Create(Dzien).Cast<OperationGroupData>().Select(g => g.Operations.Count));
+            Assert.AreEqual(new[] { 1, 3 }, RepertoriumGroups.CreateToday(false).Cast<OperationGroupData>().Select(g => g.Operations.Count));
 
             BD.SExNonQuery(RepertoriumGroups.Create("2/" + rok).Delete());
             Assert.AreEqual(new[] { "3/" + rok }, Numery(RepertoriumOperations.Create(Dzien)));

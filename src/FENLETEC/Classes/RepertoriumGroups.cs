@@ -158,9 +158,10 @@ namespace FENLETEC.Classes
                               "FROM Czynnosc INNER JOIN Oplata " +
                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                               "WHERE status='DZISIEJSZY' " +
-                              "ORDER BY Czynnosc.id_czynnosci";
+                              "ORDER BY Czynnosc.rodzina_oplat" + (rosnaco ? "" : " DESC") + ", Czynnosc.id_czynnosci";
 
-                // DESC applies only to the last ORDER BY column, which here is the only one.
+                // Rows come family by family, so a copy added later joins its deed's group. DESC
+                // applies only to the last ORDER BY column, so the family column takes its own.
                 if (!rosnaco)
                     qry += " DESC";
 
@@ -183,7 +184,7 @@ namespace FENLETEC.Classes
         {
             try
             {
-                // Rows come ordered by operation and then by fee, which the row grouping in
+                // Rows come ordered by family, operation and then fee, which the row grouping in
                 // Create(DataTable) relies on.
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, " +
                                                      "Czynnosc.id_uslugodawcy, " +
@@ -217,7 +218,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE data='" + Convertions.DateRToM(data) + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY Czynnosc.id_czynnosci, Oplata.id_oplaty");
+                                              "ORDER BY Czynnosc.rodzina_oplat, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
