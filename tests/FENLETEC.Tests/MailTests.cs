@@ -60,6 +60,12 @@ namespace FENLETEC.Tests
             string temat = "Wypis " + Guid.NewGuid().ToString("N");
             Assert.IsTrue(mail.Send("kancelaria@notariusz.example", Adresaci, temat, "W zalaczeniu wypis.", zalacznik));
             SprawdzOdebrany(temat);
+
+            // Konstruktor z ustawieniami serwera zapamietuje je dla sprawdzenia i wysylki.
+            temat = "Wypis " + Guid.NewGuid().ToString("N");
+            mail = new Mail("localhost", 587, "kancelaria", "tajne", true);
+            Assert.IsTrue(mail.Send("kancelaria@notariusz.example", Adresaci, temat, "W zalaczeniu wypis.", zalacznik));
+            SprawdzOdebrany(temat);
         }
 
         [Test]
