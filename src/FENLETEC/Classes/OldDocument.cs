@@ -178,7 +178,7 @@ namespace FENLETEC.Classes
 
                 // Each pass builds one paragraph from the current code and then reads the next
                 // code. The loop ends at code 0, at end of file (ki stays 0 after a failed read
-                // only if it was already 0), or at codes 75 ('K') and 70 ('F') from that read.
+                // only if it was already 0), or at code 75 ('K') from that read.
                 do
                 {
                     switch (kr)
@@ -365,7 +365,7 @@ namespace FENLETEC.Classes
                         }
                     }
 
-                } while (ki > 0 && ki != 75 && ki != 70);
+                } while (ki > 0 && ki != 75);
 
                 br.Close();
                 XrteFile.Close();

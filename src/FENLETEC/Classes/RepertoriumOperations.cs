@@ -539,8 +539,8 @@ namespace FENLETEC.Classes
                 default:
                     break;
             }
-            // wp.ToString() follows the current culture, so a decimal comma can reach the SQL.
-            query += "AND wartosc_przedmiotu>='" + wp.ToString() + "' AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM') " +
+            // The value is written with a decimal point, whatever the current culture.
+            query += "AND wartosc_przedmiotu>='" + wp.ToString(System.Globalization.CultureInfo.InvariantCulture) + "' AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM') " +
                      "ORDER BY czynnosc.id_czynnosci";
 
             try
