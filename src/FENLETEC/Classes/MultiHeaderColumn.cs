@@ -77,6 +77,8 @@ namespace FENLETEC.Classes
 			g.DrawRectangle(GraphicObjects.Pen,rect);
 			g.DrawString(data.Text,GraphicObjects.Font,GraphicObjects.Brush,rect,GraphicObjects.MiddleCenter);
 			int newx = x;
+			// With no sub-column printed, the height is the header rectangle's own.
+			pd.Height = rect.Height;
 			bool leader = true;
 			foreach(HeaderColumn hc in columns)
 			{

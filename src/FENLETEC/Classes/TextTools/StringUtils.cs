@@ -42,15 +42,14 @@ namespace FENLETEC.Classes.TextTools
         /// <returns>Spreparowany ciąg znakowy.</returns>
         public static string RemNonNIPChars(string input)
         {
-            // Keeps ASCII digits and hyphens only. The cast to byte drops the high byte, so some
-            // non-ASCII characters whose low byte falls in 48..57 are also kept.
+            // Keeps ASCII digits and hyphens only.
             char[] output = input.ToCharArray();
             input = "";
-            byte Kod = 0;
+            int Kod = 0;
             for (int i = 0; i < output.Length; i++)
             {
-                // Only the low byte of the character is compared, not the full UTF-16 code.
-                Kod = (byte)output[i];
+                // The full UTF-16 code is compared.
+                Kod = output[i];
                 if ((Kod > 47 && Kod < 58) || output[i] == '-')
                     input = input.Insert(input.Length, output.GetValue(i).ToString());
             }
@@ -139,10 +138,10 @@ namespace FENLETEC.Classes.TextTools
         {
             char[] output = input.ToCharArray();
             input = "";
-            byte Kod = 0;
+            int Kod = 0;
             for (int i = 0; i < output.Length; i++)
             {
-                Kod = (byte)output[i];
+                Kod = output[i];
                 if (Kod > 47 && Kod < 58)
                     input = input.Insert(input.Length, output.GetValue(i).ToString());
             }
