@@ -79,7 +79,7 @@ namespace FENLETEC.Classes
                     balance.Razem = Convertions.DoubleMToR(dt.Rows[0]["razem"].ToString());
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
 
             return balance;
         }

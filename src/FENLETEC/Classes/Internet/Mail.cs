@@ -233,6 +233,11 @@ namespace FENLETEC.Classes.Internet
             {
                 return false;
             }
+            finally
+            {
+                // Releases the attachment's file.
+                mailMessage.Dispose();
+            }
             return true;
         }
         /// <summary>
@@ -330,6 +335,12 @@ namespace FENLETEC.Classes.Internet
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                // Releases the attachment's file and the client's connection.
+                mailMessage.Dispose();
+                smtpClient.Dispose();
             }
             return true;
         }

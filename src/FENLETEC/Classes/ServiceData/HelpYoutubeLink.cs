@@ -29,17 +29,15 @@ namespace FENLETEC.Classes.ServiceData
         public static HelpYoutubeLink FindInDB(object o) 
         {
             HelpYoutubeLink h = new HelpYoutubeLink();
+            FENLETEC.DB.BD bd = null;
             try
             {
-                FENLETEC.DB.BD bd = new DB.BD(FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.TypBazy,
+                bd = new DB.BD(FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.TypBazy,
                     FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Serwer, FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.BazaDanych,
                     FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Uzytkownik, FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Haslo);
                 // The value is escaped before being put into the quoted literal; only the first
                 // matching row is used.
                 System.Data.DataTable dt = bd.ExQueryDT("SELECT obiekt, opis, link, data FROM `filmy_linki` WHERE obiekt = '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(o.ToString()) + "';");
-                // The connection is not disposed if the query throws, since Dispose is not in a
-                // finally block.
-                bd.Dispose();
                 if (dt.Rows.Count > 0)
                 {
                     h = new HelpYoutubeLink(dt.Rows[0]);
@@ -47,6 +45,10 @@ namespace FENLETEC.Classes.ServiceData
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (bd != null) bd.Dispose();
             }
             return h;
         }
@@ -57,14 +59,14 @@ namespace FENLETEC.Classes.ServiceData
         public static FilmyLinki AllFromDB()
         {
             FilmyLinki filmyLinki = new FilmyLinki();
+            FENLETEC.DB.BD bd = null;
             try
             {
-                FENLETEC.DB.BD bd = new DB.BD(FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.TypBazy,
+                bd = new DB.BD(FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.TypBazy,
                     FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Serwer, FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.BazaDanych,
                     FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Uzytkownik, FENLETEC.Classes.ServiceData.DravoliaServiceDBParameters.Haslo);
                 // Ordered by object and date, so Find returns the earliest entry for an object.
                 System.Data.DataTable dt = bd.ExQueryDT("SELECT obiekt, opis, link, data FROM `filmy_linki` ORDER BY obiekt, data;");
-                bd.Dispose();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     filmyLinki.Add(new HelpYoutubeLink(dt.Rows[i]));
@@ -72,6 +74,10 @@ namespace FENLETEC.Classes.ServiceData
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (bd != null) bd.Dispose();
             }
             return filmyLinki;
         }
