@@ -30,21 +30,7 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.OldEdytorPath = Folder;
             RepertoriumConfiguration.NoOldBDImport = "1";
             RepertoriumConfiguration.Paragrafy = "1";
-
-            // Import zgłasza zły plik oknem komunikatu; zegar pętli tego okna zamyka je i zapisuje tytuł.
-            List<string> komunikaty = new List<string>();
-            Timer zegar = new Timer() { Interval = 100 };
-            zegar.Tick += delegate
-            {
-                foreach (Form okno in new List<Form>(ListaOkien()))
-                {
-                    komunikaty.Add(okno.Text);
-                    okno.Close();
-                }
-            };
-            zegar.Start();
-            OldRepParser.GetDocuments(new DateTime(2010, 3, 5));
-            zegar.Dispose();
+            List<string> komunikaty = Importuj(new DateTime(2010, 3, 5));
 
             // nieznany.akt ma numer statystyczny bez rodzaju: komunikat; uszkodzony.akt się nie czyta: pominięty.
             CollectionAssert.AreEqual(new string[] { "Błąd importu" }, komunikaty);
@@ -95,12 +81,33 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.NoOldBDImport = "1";
 
             // Plik układu 7 nie zapisuje nazwy dokumentu, więc numer zaczyna się nazwą pliku.
-            OldRepParser.GetDocuments(new DateTime(2010, 3, 8));
+            CollectionAssert.IsEmpty(Importuj(new DateTime(2010, 3, 8)));
 
             DataTable wiersze = BD.SExQueryDT("SELECT numer_repertorium FROM czynnosc WHERE status='OCZEKUJACY' ORDER BY tytul");
             Assert.AreEqual(2, wiersze.Rows.Count);
             StringAssert.StartsWith("oswiadczenie.akt_", wiersze.Rows[0][0].ToString());
             StringAssert.StartsWith("zlecenie.akt_", wiersze.Rows[1][0].ToString());
+        }
+
+        /// <summary>
+        /// Import dnia; import zgłasza zły plik oknem komunikatu, a zegar pętli tego okna zamyka je i zapisuje tytuł.
+        /// </summary>
+        static List<string> Importuj(DateTime dzien)
+        {
+            List<string> komunikaty = new List<string>();
+            Timer zegar = new Timer() { Interval = 100 };
+            zegar.Tick += delegate
+            {
+                foreach (Form okno in new List<Form>(ListaOkien()))
+                {
+                    komunikaty.Add(okno.Text);
+                    okno.Close();
+                }
+            };
+            zegar.Start();
+            OldRepParser.GetDocuments(dzien);
+            zegar.Dispose();
+            return komunikaty;
         }
 
         static IEnumerable<Form> ListaOkien()
