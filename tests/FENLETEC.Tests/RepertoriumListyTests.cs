@@ -108,10 +108,31 @@ namespace FENLETEC.Tests
             Assert.AreEqual(new[] { "1/" + rok, "2/" + rok }, grupy[0].Operations.Cast<RepertoriumOperationData>().Select(o => o.Data.NumerRepertorium));
             Assert.AreEqual((1000 + 230 + 100 + 23 + 500 + 230 + 100 + 23).ToString("F"), grupy[0].GetKwota());
             Assert.AreEqual((1353 + 2000 + 853 + 2000).ToString("F"), grupy[0].GetRazem());
+            // Wypis aktu dopisany później tego dnia należy do grupy aktu.
+            Zapisz(Dzien, "Jan Kowalski", "", 300, akt.Dane.RodzinaOplat);
+            Assert.AreEqual(new[] { 3, 1 }, RepertoriumGroups.Create(Dzien).Cast<OperationGroupData>().Select(g => g.Operations.Count));
+            Assert.AreEqual(new[] { 1, 3 }, RepertoriumGroups.CreateToday(false).Cast<OperationGroupData>().Select(g => g.Operations.Count));
 
             BD.SExNonQuery(RepertoriumGroups.Create("2/" + rok).Delete());
             Assert.AreEqual(new[] { "3/" + rok }, Numery(RepertoriumOperations.Create(Dzien)));
             Assert.AreEqual("2", BD.SExQueryS("SELECT COUNT(*) FROM Oplata"));
+        }
+
+        [Test]
+        public void RodzinyZDwochLatORownychNumerachDajaPoJednejGrupie()
+        {
+            // Akt z wypisem z zeszłego roku i akt z wypisem z tego roku: numery 1 i 2 w obu latach.
+            CzynnoscRepertorium stary = Zapisz(Dzien.AddYears(-1), "Jan Kowalski", "", 1000);
+            Zapisz(Dzien.AddYears(-1), "Jan Kowalski", "", 500, stary.Dane.RodzinaOplat);
+            CzynnoscRepertorium nowy = Zapisz(Dzien, "Anna Nowak", "", 700);
+            Zapisz(Dzien, "Anna Nowak", "", 300, nowy.Dane.RodzinaOplat);
+            BD.SExNonQuery("UPDATE Czynnosc SET numer_repertorium=CONCAT(2 - id_czynnosci % 2, '/', YEAR(data))");
+
+            foreach (RepertoriumGroups grupy in new[] { RepertoriumGroups.Create(Dzien.AddYears(-1), Dzien), RepertoriumGroups.Create("1/" + Dzien.AddYears(-1).Year, "2/" + Dzien.Year) })
+            {
+                Assert.AreEqual(2, grupy.Count);
+                Assert.AreEqual(new[] { 2, 2 }, grupy.Cast<OperationGroupData>().Select(g => g.Operations.Cast<RepertoriumOperationData>().Count(o => o.Prices.Count == 2)));
+            }
         }
 
         [Test]

@@ -15,7 +15,7 @@ using FENLETEC.DB;
 namespace FENLETEC.Tests
 {
     /// <summary>
-    /// Import ze starego edytora: pliki .akt układów 9 i 10 w StaryEdytor/20100305.
+    /// Import ze starego edytora: pliki .akt układów 9 i 10 w StaryEdytor/20100305, układu 7 w StaryEdytor/20100308.
     /// </summary>
     [TestFixture]
     public class StaryEdytorTests
@@ -30,21 +30,7 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.OldEdytorPath = Folder;
             RepertoriumConfiguration.NoOldBDImport = "1";
             RepertoriumConfiguration.Paragrafy = "1";
-
-            // Import zgłasza zły plik oknem komunikatu; zegar pętli tego okna zamyka je i zapisuje tytuł.
-            List<string> komunikaty = new List<string>();
-            Timer zegar = new Timer() { Interval = 100 };
-            zegar.Tick += delegate
-            {
-                foreach (Form okno in new List<Form>(ListaOkien()))
-                {
-                    komunikaty.Add(okno.Text);
-                    okno.Close();
-                }
-            };
-            zegar.Start();
-            OldRepParser.GetDocuments(new DateTime(2010, 3, 5));
-            zegar.Dispose();
+            List<string> komunikaty = Importuj(new DateTime(2010, 3, 5));
 
             // nieznany.akt ma numer statystyczny bez rodzaju: komunikat; uszkodzony.akt się nie czyta: pominięty.
             CollectionAssert.AreEqual(new string[] { "Błąd importu" }, komunikaty);
@@ -86,6 +72,44 @@ namespace FENLETEC.Tests
             Assert.AreEqual(23, pelnomocnictwo.Oplaty[0].PodatekVAT);
         }
 
+        [Test]
+        public void PlikiUkladu7ZFolderuZapisujaSiePodNazwamiPlikowINieUsuwajaSieNawzajem()
+        {
+            BazaTestowa.Nowa();
+            BD.SExNonQuery(CreateDataBase.Create());
+            RepertoriumConfiguration.OldEdytorPath = Folder;
+            RepertoriumConfiguration.NoOldBDImport = "1";
+
+            // Plik układu 7 nie zapisuje nazwy dokumentu, więc numer zaczyna się nazwą pliku.
+            CollectionAssert.IsEmpty(Importuj(new DateTime(2010, 3, 8)));
+
+            DataTable wiersze = BD.SExQueryDT("SELECT numer_repertorium FROM czynnosc WHERE status='OCZEKUJACY' ORDER BY tytul");
+            Assert.AreEqual(2, wiersze.Rows.Count);
+            StringAssert.StartsWith("oswiadczenie.akt_", wiersze.Rows[0][0].ToString());
+            StringAssert.StartsWith("zlecenie.akt_", wiersze.Rows[1][0].ToString());
+        }
+
+        /// <summary>
+        /// Import dnia; import zgłasza zły plik oknem komunikatu, a zegar pętli tego okna zamyka je i zapisuje tytuł.
+        /// </summary>
+        static List<string> Importuj(DateTime dzien)
+        {
+            List<string> komunikaty = new List<string>();
+            Timer zegar = new Timer() { Interval = 100 };
+            zegar.Tick += delegate
+            {
+                foreach (Form okno in new List<Form>(ListaOkien()))
+                {
+                    komunikaty.Add(okno.Text);
+                    okno.Close();
+                }
+            };
+            zegar.Start();
+            OldRepParser.GetDocuments(dzien);
+            zegar.Dispose();
+            return komunikaty;
+        }
+
         static IEnumerable<Form> ListaOkien()
         {
             foreach (Form okno in Application.OpenForms)
@@ -110,6 +134,9 @@ namespace FENLETEC.Tests
             Assert.AreEqual("zam. Kraków", osoba.Info);
             CollectionAssert.AreEqual(new string[] { "Umowa sprzedaży\n§ 1. Sprzedający sprzedaje lokal." }, dane.Paragrafy);
             Assert.AreEqual(4, dane.Oplaty.Count);
+
+            // Układ 7 nie ma usługodawcy.
+            Assert.AreEqual("0", OldRepParser.ParseOld(Path.Combine(Folder, "20100308", "zlecenie.akt")).IdUslugodawcy);
 
             dane = OldRepParser.ParseOld(Path.Combine(Folder, "20100305", "akt9.akt"));
 

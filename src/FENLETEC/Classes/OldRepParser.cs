@@ -360,8 +360,9 @@ namespace FENLETEC.Classes
                         // run in one batch before the new rows are saved, so a re-import replaces
                         // the earlier copy.
                         q.Add("SET @a=0");
-                        // Here '_' in the pattern is the LIKE single-character wildcard.
-                        q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(saveName) + "_%'");
+                        // The underscore is escaped as \_ so it matches a literal '_' after the
+                        // name, as in the folder import below.
+                        q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(saveName) + @"\_%'");
                         q.Add("DELETE FROM Czynnosc WHERE id_czynnosci=@a");
                         q.Add("DELETE FROM Oplata WHERE id_czynnosci=@a");
                         q.Add("DELETE FROM Powiazanie_czynnosc_wypis WHERE id_czynnosci=@a OR id_wypisu=@a");
@@ -427,8 +428,8 @@ namespace FENLETEC.Classes
                             numAkt.Add((object)readData.NazwaDokumentu);
 
 
-                            // The file name is only truncated here. The stored number is built
-                            // from readData.NazwaDokumentu.
+                            // The file name stands in for the document name, which a layout 7
+                            // file does not hold.
                             string saveName = file.Name;
 
                             czynnoscRepertorium.Dane.Data = date;
@@ -688,13 +689,13 @@ namespace FENLETEC.Classes
                             if (saveName.Length > maxDlugosc)
                                 saveName = saveName.Substring(0, maxDlugosc);
 
-                            wygenerowanyNumer = readData.NazwaDokumentu;
+                            wygenerowanyNumer = readData.NazwaDokumentu != "" ? readData.NazwaDokumentu : saveName;
 
                             Queries q = new Queries();
                             q.Add("SET @a=0");
                             // Here the underscore is escaped as \_ so it matches a literal '_'
                             // after the document name.
-                            q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(readData.NazwaDokumentu) + @"\_%'");
+                            q.Add("SELECT @a:=id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + escapeSql(wygenerowanyNumer) + @"\_%'");
                             q.Add("DELETE FROM Czynnosc WHERE id_czynnosci=@a");
                             q.Add("DELETE FROM Oplata WHERE id_czynnosci=@a");
                             q.Add("DELETE FROM Powiazanie_czynnosc_wypis WHERE id_czynnosci=@a OR id_wypisu=@a");
@@ -703,7 +704,7 @@ namespace FENLETEC.Classes
 
                             // The saved number is the document name, '_', then the current id.
                             // That is the pattern the SELECT above looks for on the next import.
-                            q.AddRange(czynnoscRepertorium.Save(ostatnieId, readData.NazwaDokumentu + "_" + ostatniZapamietanyId));
+                            q.AddRange(czynnoscRepertorium.Save(ostatnieId, wygenerowanyNumer + "_" + ostatniZapamietanyId));
                             BD.SExNonQuery(q);
                             ostatnieId.Save();
                         }
@@ -755,13 +756,14 @@ namespace FENLETEC.Classes
 
         /// <summary>
         /// One backslash becomes four, because the SQL string literal and the LIKE pattern each
-        /// remove one level of escaping. Quotes are doubled. Null is returned unchanged.
+        /// remove one level of escaping. The LIKE wildcards '_' and '%' are escaped, so the name
+        /// matches only itself. Quotes are doubled. Null is returned unchanged.
         /// </summary>
         private static string escapeSql(string lancuch)
         {
             if (lancuch == null)
                 return lancuch;
-            return lancuch.Replace("\\", "\\\\\\\\").Replace("'", "''");
+            return lancuch.Replace("\\", "\\\\\\\\").Replace("_", "\\_").Replace("%", "\\%").Replace("'", "''");
         }
 
         /// <summary>
@@ -984,6 +986,8 @@ namespace FENLETEC.Classes
             akt = 0;
             tytul = null;
             previousText = "";
+            idUslugodawcy = "0";
+            nazwaUslugodawcy = "";
 
             int c = 0, i=0, data=0, type=0, parCount=0;
             char znak = 's';

@@ -158,9 +158,10 @@ namespace FENLETEC.Classes
                               "FROM Czynnosc INNER JOIN Oplata " +
                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                               "WHERE status='DZISIEJSZY' " +
-                              "ORDER BY Czynnosc.id_czynnosci";
+                              "ORDER BY Czynnosc.rodzina_oplat" + (rosnaco ? "" : " DESC") + ", Czynnosc.id_czynnosci";
 
-                // DESC applies only to the last ORDER BY column, which here is the only one.
+                // Rows come family by family, so a copy added later joins its deed's group. DESC
+                // applies only to the last ORDER BY column, so the family column takes its own.
                 if (!rosnaco)
                     qry += " DESC";
 
@@ -183,7 +184,7 @@ namespace FENLETEC.Classes
         {
             try
             {
-                // Rows come ordered by operation and then by fee, which the row grouping in
+                // Rows come ordered by family, operation and then fee, which the row grouping in
                 // Create(DataTable) relies on.
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, " +
                                                      "Czynnosc.id_uslugodawcy, " +
@@ -217,7 +218,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE data='" + Convertions.DateRToM(data) + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY Czynnosc.id_czynnosci, Oplata.id_oplaty");
+                                              "ORDER BY Czynnosc.rodzina_oplat, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
@@ -240,7 +241,9 @@ namespace FENLETEC.Classes
                 // The prefix is the part of the register number before the first '-', or before
                 // '/' when there is no '-', left-padded with zeros to 15 characters. This makes
                 // the text sort follow the numbers: "7/..." becomes "000000000000007" and sorts
-                // before "000000000000012".
+                // before "000000000000012". Rows come family by family and, within a family,
+                // operation by operation, which the row grouping in Create(DataTable) relies on;
+                // equal numbers of different years would otherwise split the families.
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, " +
                                                     "LPAD(if(locate('-', Czynnosc.numer_repertorium) > 0, substring(Czynnosc.numer_repertorium, 1, locate('-',Czynnosc.numer_repertorium) - 1), substring(Czynnosc.numer_repertorium, 1, locate('/',Czynnosc.numer_repertorium) - 1) ),15,'0') as prefix, " +
                                                      "Czynnosc.id_uslugodawcy, " +
@@ -274,7 +277,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE data>='" + Convertions.DateRToM(start) + "' AND data<='" + Convertions.DateRToM(end) + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
@@ -390,7 +393,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE Czynnosc.rodzina_oplat='" + id.ToString() + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
@@ -443,7 +446,7 @@ namespace FENLETEC.Classes
                                               "FROM Czynnosc INNER JOIN Oplata " +
                                               "ON Czynnosc.id_czynnosci=Oplata.id_czynnosci " +
                                               "WHERE Czynnosc.rodzina_oplat>='" + start.ToString() + "' AND Czynnosc.rodzina_oplat<='" + end.ToString() + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM') " +
-                                              "ORDER BY prefix, Czynnosc.data");
+                                              "ORDER BY Czynnosc.rodzina_oplat, prefix, Czynnosc.data, Czynnosc.id_czynnosci, Oplata.id_oplaty");
 
                 return Create(dt);
             }
