@@ -8,7 +8,7 @@ namespace ICSharpCode.SharpZipLib.Zip.Compression
 	/// </summary>
 	public class DeflaterPending : PendingBuffer
 	{
-		public DeflaterPending() : base(65536)
+		public DeflaterPending() : base(DeflaterConstants.PENDING_BUF_SIZE)
 		{
 		}
 	}
