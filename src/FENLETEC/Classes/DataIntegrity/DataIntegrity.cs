@@ -23,25 +23,25 @@ namespace FENLETEC.Classes.DataIntegrity
         public static bool RepertoriumCloseDayIntegrityCheck(out string message)
         {
             message = "";
-            DateTime removedata = DateTime.Now;
+            DateTime dataRepertorium = DateTime.Now;
 
             try
             {
                 // The day under check is the register date read from the database, not the clock.
                 // The clock value stays only if that read throws, and the exception then
                 // propagates anyway.
-                removedata = DataBase.OstatnieId.CurrentData().DataRepertorium;
+                dataRepertorium = DataBase.OstatnieId.CurrentData().DataRepertorium;
 
                 if (RepertoriumConfiguration2.Repertorium.KartaTransakcji.Sprawdz)
                 {
 
-                    RepertoriumOperations operations = RepertoriumOperations.CreateGIIFOperations(true, removedata);
+                    RepertoriumOperations operations = RepertoriumOperations.CreateGIIFOperations(true, dataRepertorium);
                     foreach (RepertoriumOperationData oper in operations)
                     {
                         // Only operations dated exactly on the register day are listed. The
                         // equality compares the full DateTime, so a time part on either side
                         // excludes the entry.
-                        if (oper.Data.Data == removedata)
+                        if (oper.Data.Data == dataRepertorium)
                         {
                             // The first hit adds the heading and later hits are joined with ", ".
                             // For example, three hits produce the heading, then "A, B, C".
@@ -57,13 +57,13 @@ namespace FENLETEC.Classes.DataIntegrity
                 string mess2 = "";
                 if (RepertoriumConfiguration2.Repertorium.Zestawienia.SprawdzNumeryStatystyczne)
                 {
-                    ListaCzynnosciRepertorium operations = ListaCzynnosciRepertorium.CreateMsNot(removedata);
+                    ListaCzynnosciRepertorium operations = ListaCzynnosciRepertorium.CreateMsNot(dataRepertorium);
                     foreach (CzynnoscRepertorium oper in operations)
                     {
                         // An operation counts as numbered once any kind is active with Numer above
                         // 1, or is special with IdRodzaju 2. An operation with no kinds at all is
                         // reported.
-                        bool num = true;
+                        bool bezNumeru = true;
                         // Kinds are completed before Rodzaje is read, so the test sees the full
                         // list.
                         oper.ComplementRodzaje();
@@ -74,12 +74,12 @@ namespace FENLETEC.Classes.DataIntegrity
                                 if ((rodzaj.Status == StatusRodzaju.Typ.AKTYWNY && rodzaj.Numer > 1) ||
                                     (rodzaj.Status == StatusRodzaju.Typ.SPECJALNY && rodzaj.IdRodzaju == 2))
                                 {
-                                    num = false;
+                                    bezNumeru = false;
                                     break;
                                 }
                             }
                         }
-                        if (num)
+                        if (bezNumeru)
                         {
                             if (mess2.Trim().Length == 0)
                             {
