@@ -54,8 +54,7 @@ namespace FENLETEC.Classes.BasicData
                 double Suma = 0;
                 foreach (double temp in stawki[i])
                 {
-                    double temp2 = temp;
-                    Suma += temp2;
+                    Suma += temp;
                 }
                 suma += Suma * stawki[0][i - 1];
             }

@@ -18,8 +18,7 @@ namespace FENLETEC.Classes.DBQueries
         /// </summary>
         public static FENLETEC.DataBase.Queries Create()
         {
-            var obj = new CreatePowiazanieCzynnoscDokumentTable();
-            return obj.Queries;
+            return new CreatePowiazanieCzynnoscDokumentTable().Queries;
         }
     }
 }

@@ -21,8 +21,7 @@ namespace FENLETEC.Classes.DBQueries
         /// </summary>
         public static FENLETEC.DataBase.Queries Create()
         {
-            var obj = new UpdateDataBaseVersion2_7_22();
-            return obj.Queries;
+            return new UpdateDataBaseVersion2_7_22().Queries;
         }
     }
 }

@@ -18,8 +18,7 @@ namespace FENLETEC.Classes.DBQueries
         /// </summary>
         public static FENLETEC.DataBase.Queries Create()
         {
-            var obj = new UpdateDataBaseVersion2_8_12();
-            return obj.Queries;
+            return new UpdateDataBaseVersion2_8_12().Queries;
         }
     }
 }
