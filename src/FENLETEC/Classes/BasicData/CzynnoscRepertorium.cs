@@ -483,7 +483,7 @@ namespace FENLETEC.Classes.BasicData
                 // pobranie usługodawcy, zastępcy usługodawcy, referenta czynności
                 if (initializeUslugodawca)
                 {
-                    ((List<string>)sl_queries).Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
+                    sl_queries.Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
                                     "gmina, powiat, wojewodztwo, kraj, adres, mail, tel, nip, regon, numer_konta, numer_jednostki_organizacyjnej, "+
                                     "oznaczenie_instytucji_obowiazanej, sciezka_do_zapisu, sciezka_do_aplikacji, przedrostek_numeru_dokumentu, miejscowosc_karty, "+
                                     "jednostka_karty, obywatelstwo_pwd_karty, kraj_pwd_karty, kraj_pwjd_karty, kraj_b_karty, wojewodztwo_zamieszkania, "+
@@ -494,7 +494,7 @@ namespace FENLETEC.Classes.BasicData
                                     "user_kars, pass_kars FROM Uslugodawca INNER JOIN Czynnosc USING (id_uslugodawcy) WHERE " + 
                                     "id_czynnosci='" + dane.IdCzynnosci + "'");
 
-                    ((List<string>)sl_queries).Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
+                    sl_queries.Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
                                     "gmina, powiat, wojewodztwo, kraj, adres, mail, tel, nip, regon, numer_konta, numer_jednostki_organizacyjnej, "+
                                     "oznaczenie_instytucji_obowiazanej, sciezka_do_zapisu, sciezka_do_aplikacji, przedrostek_numeru_dokumentu, miejscowosc_karty, "+
                                     "jednostka_karty, obywatelstwo_pwd_karty, kraj_pwd_karty, kraj_pwjd_karty, kraj_b_karty, wojewodztwo_zamieszkania, "+
@@ -505,7 +505,7 @@ namespace FENLETEC.Classes.BasicData
                                     "user_kars, pass_kars FROM Uslugodawca INNER JOIN Czynnosc ON Czynnosc.id_zast_not = Uslugodawca.id_uslugodawcy WHERE " + 
                                     "id_czynnosci='" + dane.IdCzynnosci + "'");
 
-                    ((List<string>)sl_queries).Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
+                    sl_queries.Add("SELECT Uslugodawca.id_uslugodawcy, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, poczta, miejscowosc, "+
                                     "gmina, powiat, wojewodztwo, kraj, adres, mail, tel, nip, regon, numer_konta, numer_jednostki_organizacyjnej, "+
                                     "oznaczenie_instytucji_obowiazanej, sciezka_do_zapisu, sciezka_do_aplikacji, przedrostek_numeru_dokumentu, miejscowosc_karty, "+
                                     "jednostka_karty, obywatelstwo_pwd_karty, kraj_pwd_karty, kraj_pwjd_karty, kraj_b_karty, wojewodztwo_zamieszkania, "+
@@ -519,7 +519,7 @@ namespace FENLETEC.Classes.BasicData
 
                 // pobranie opłat czynności
                 if (initializeOplaty)
-                    ((List<string>)sl_queries).Add("SELECT id_oplaty, wartosc_przedmiotu, grupa_podatkowa, " +
+                    sl_queries.Add("SELECT id_oplaty, wartosc_przedmiotu, grupa_podatkowa, " +
                         "podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, " +
                         "oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, id_stawki, procent_podatku, podatek_vat, " +
                         "wplaty_na_rachunki_dysponentow, do_zestawienia_sd, do_zestawienia_pcc, pcc_od_s_kap, do_zestawienia_ug, do_zestawienia_os, " +
@@ -528,18 +528,18 @@ namespace FENLETEC.Classes.BasicData
 
                 // pobranie klientów
                 if(initializeKlienci)
-                    ((List<string>)sl_queries).Add("SELECT Klient_archiwum.id_klienta, typ, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, miejscowosc, kraj, " +
+                    sl_queries.Add("SELECT Klient_archiwum.id_klienta, typ, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, miejscowosc, kraj, " +
                         "obywatelstwo, mail, rodzaj, tel, fax, nip, pesel, regon, rodzaj_dokumentu_tozsamosci, numer_dokumentu_tozsamosci, numer_konta, " +
                         "numer_rejestru_sadowego, numer_swift, opis, dodatkowe_informacje, komentarz, walidacja FROM Klient_archiwum INNER JOIN Powiazanie_czynnosc_klient USING(id_klienta) WHERE " +
                         "Powiazanie_czynnosc_klient.id_czynnosci='" + dane.IdCzynnosci + "' ORDER BY id_powiazania");
 
                 // pobranie rodzajów
                 if(initializeRodzaje)
-                    ((List<string>)sl_queries).Add("SELECT rodzaj.id_rodzaju, numer, nazwa, status, czy_nadrzedny, aktywna_od, aktywna_do, nowy_numer_id FROM powiazanie_czynnosc_rodzaj INNER JOIN rodzaj USING(id_rodzaju) WHERE " +
+                    sl_queries.Add("SELECT rodzaj.id_rodzaju, numer, nazwa, status, czy_nadrzedny, aktywna_od, aktywna_do, nowy_numer_id FROM powiazanie_czynnosc_rodzaj INNER JOIN rodzaj USING(id_rodzaju) WHERE " +
                         "id_czynnosci='" + dane.IdCzynnosci + "'");
 
                 // An empty batch means nothing was requested, and that is reported as an error.
-                if (((List<string>)sl_queries).Count > 0)
+                if (sl_queries.Count > 0)
                 {
                     DataTable[] sl_result = DB.BD.SExQueryDTs(sl_queries);
                     int sl_results_it = 0;

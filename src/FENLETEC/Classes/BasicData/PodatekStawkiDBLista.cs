@@ -104,11 +104,11 @@ namespace FENLETEC.Classes.BasicData
             // and in this list.
             foreach (PodatekStawkiDaneDB psdb in this)
                 if (psdb.CanDelete())
-                    ((List<string>)query).Add(psdb.DeleteQuery());
+                    query.Add(psdb.DeleteQuery());
 
             // All deletes go to the database as one batch, and nothing is sent when no entry
             // qualifies.
-            if (((List<string>)query).Count > 0)
+            if (query.Count > 0)
                 DB.BD.SExNonQuery(query);
         }
 
@@ -126,11 +126,11 @@ namespace FENLETEC.Classes.BasicData
                     // negative means a new row is inserted.
                     if (psdb.Dane.idStawki > 0)
                     {
-                        ((List<string>)query).Add(psdb.UpdateQuery());
+                        query.Add(psdb.UpdateQuery());
                     }
                     else
                     {
-                        ((List<string>)query).Add(psdb.InsertQuery());
+                        query.Add(psdb.InsertQuery());
                     }
                 }
                 DB.BD.SExNonQuery(query);
