@@ -30,14 +30,14 @@ namespace FENLETEC.Classes.BasicData
 
         public override string ToString()
         {
-            string tmp = "Lista uslugodawców:\n\n";
+            string str = "Lista uslugodawców:\n\n";
 
             foreach(Uslugodawca item in this)
             {
-                tmp += item.ToString() + "\n\n";
+                str += item.ToString() + "\n\n";
             }
 
-            return tmp;
+            return str;
         }
 
         #endregion
@@ -120,14 +120,14 @@ namespace FENLETEC.Classes.BasicData
         {
             try
             {
-                ListaUslugodawcow tmp = new ListaUslugodawcow();
+                ListaUslugodawcow lista = new ListaUslugodawcow();
 
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    tmp.Add(Uslugodawca.Create(dr));
+                    lista.Add(Uslugodawca.Create(dr));
                 }
 
-                return tmp;
+                return lista;
             }
             catch (Exception ex)
             {

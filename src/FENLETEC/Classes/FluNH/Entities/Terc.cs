@@ -134,13 +134,13 @@ namespace FENLETEC.Classes.FluNH.Entities
         {
             // Each save opens its own session and transaction. Bulk imports therefore commit one
             // row at a time.
-            using (var sessionFactory = FENLETEC.Classes.FluDB.NotarisFDB.SesionFactory.OpenSession())
-            using (var transaction = sessionFactory.BeginTransaction())
+            using (var sesion = FENLETEC.Classes.FluDB.NotarisFDB.SesionFactory.OpenSession())
+            using (var transaction = sesion.BeginTransaction())
             {
                 // SaveOrUpdate inserts when IdTerc is unset and updates otherwise. Imported
                 // objects are always new, so every import adds rows and never overwrites existing
                 // ones.
-                sessionFactory.SaveOrUpdate(this);
+                sesion.SaveOrUpdate(this);
                 transaction.Commit();
             }
         }
@@ -154,10 +154,10 @@ namespace FENLETEC.Classes.FluNH.Entities
         {
             Terc result = null;
 
-            using (var sessionFactory = FENLETEC.Classes.FluDB.NotarisFDB.SesionFactory.OpenSession())
-            using (sessionFactory.BeginTransaction())
+            using (var sesion = FENLETEC.Classes.FluDB.NotarisFDB.SesionFactory.OpenSession())
+            using (sesion.BeginTransaction())
             {
-                result = sessionFactory.Get<Terc>(idTerc);
+                result = sesion.Get<Terc>(idTerc);
             }
             return result;
         }
