@@ -28,8 +28,8 @@ namespace FENLETEC.Classes.DataBase
         private DateTime data;
 
         /// <summary>
-        /// A flag kept only in this object. It does not lock the database table; it only requires
-        /// Load to run before any counter is increased.
+        /// Set while this object holds the server's named lock on the counters (LockTable); it
+        /// also requires Load to run before any counter is increased.
         /// </summary>
         private bool locked;
 
