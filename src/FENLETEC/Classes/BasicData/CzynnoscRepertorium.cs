@@ -613,16 +613,17 @@ namespace FENLETEC.Classes.BasicData
         }
 
         /// <summary>
-        /// Merges one row of a joined result: the deed data is replaced by this row, and a fee,
-        /// client or deed type is added only when its id column is not empty and the list does not
-        /// already contain it.
+        /// Merges one row of a joined result: the deed data is taken from this row unless it is the
+        /// deed already held, and a fee, client or deed type is added only when its id column is not
+        /// empty and the list does not already contain it.
         /// </summary>
         public void Complement(DataRow row, bool InitializeOplaty, bool InitializeKlienci, bool InitializeRodzaje)
         {
             try
             {
                 Czynnosc newcz = Czynnosc.Create(row);
-                // Compares references, so the new object always replaces the old one.
+                // Compares ids (Czynnosc's != uses Equals), so a row of the deed already held
+                // keeps the object loaded first.
                 if (dane != newcz)
                     dane = newcz;
                 if (InitializeOplaty && row["id_oplaty"].ToString().Length > 0)
