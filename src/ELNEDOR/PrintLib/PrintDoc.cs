@@ -29,11 +29,11 @@ namespace ELNEDOR.PrintLib
         private List<PrintSquare> autoYDOnPageBPS;
 
         /// <summary>
-        /// B page of an A/B pair, held until the next PrintPage callback. lastBoage marks that this
+        /// B page of an A/B pair, held until the next PrintPage callback. lastBPage marks that this
         /// pair is the final one.
         /// </summary>
         private PrintSquare psBTemp = null;
-        private bool lastBoage = false;
+        private bool lastBPage = false;
         private PrintDocument pDoc;
         public int CurrPage = 0;
         public bool EmptyPagePrinted = false;
@@ -53,11 +53,11 @@ namespace ELNEDOR.PrintLib
         /// <summary>
         /// Banner na wejściu
         /// </summary>
-        private PrintSquare bu;
+        private PrintSquare banner;
         public PrintSquare Banner
         {
-            get { return bu; }
-            set { bu = value; }
+            get { return banner; }
+            set { banner = value; }
         }
 
         /// <summary>
@@ -172,17 +172,15 @@ namespace ELNEDOR.PrintLib
                     //ustawienia A
                     //autoy
                     List<PrintSquare> itms = everyPagePS.FindSquareOfType(SquareType.AutoSizeY);
-                    foreach (PrintSquare temp in itms)
+                    foreach (PrintSquare ps in itms)
                     {
-                        PrintSquare tempps = temp;
-                        tempps.Childrens.Clear();
+                        ps.Childrens.Clear();
                     }
                     //tabs
                     itms = everyPagePS.FindSquareOfType(SquareType.TableData);
-                    foreach (PrintSquare temp in itms)
+                    foreach (PrintSquare ps in itms)
                     {
-                        PrintSquare tempps = temp;
-                        tempps.Childrens.Clear();
+                        ps.Childrens.Clear();
                     }
 
                     //marginess     
@@ -262,15 +260,13 @@ namespace ELNEDOR.PrintLib
                     //autoy
                     List<PrintSquare> itmsA = everyPagePS.FindSquareOfType(SquareType.AutoSizeY);
                     List<PrintSquare> itmsB = everyPageBPS.FindSquareOfType(SquareType.AutoSizeY);
-                    foreach (PrintSquare temp in itmsA)
+                    foreach (PrintSquare ps in itmsA)
                     {
-                        PrintSquare tempps = temp;
-                        tempps.Childrens.Clear();
+                        ps.Childrens.Clear();
                     }
-                    foreach (PrintSquare temp in itmsB)
+                    foreach (PrintSquare ps in itmsB)
                     {
-                        PrintSquare tempps = temp;
-                        tempps.Childrens.Clear();
+                        ps.Childrens.Clear();
                     }
 
                     //marginess
@@ -423,7 +419,7 @@ namespace ELNEDOR.PrintLib
         public virtual void Init()
         {
             Initialized = true;
-            lastBoage = false;
+            lastBPage = false;
             psBTemp = null;
             everyPagePS = null;
             everyPageBPS = null;
@@ -431,7 +427,7 @@ namespace ELNEDOR.PrintLib
         /// <summary>
         /// One call paints one physical page. For a pair, A is painted now and B on the next call.
         /// If A's page was the last, hasMorePages is forced on so B still gets its sheet, and
-        /// lastBoage ends the job after it.
+        /// lastBPage ends the job after it.
         /// </summary>
         internal bool PaintNextPage(Graphics g)
         {
@@ -439,7 +435,7 @@ namespace ELNEDOR.PrintLib
             {
                 psBTemp.Paint(g);
                 psBTemp = null;
-                if (lastBoage)
+                if (lastBPage)
                 {
                     hasMorePages = false;
                 }
@@ -447,19 +443,19 @@ namespace ELNEDOR.PrintLib
             }
             else
             {
-                PrintSquare temp = GeneratePage(g);
+                PrintSquare page = GeneratePage(g);
                 // A single page is recognised by its Name being "OnePagePS". Any other result that
                 // lacks two children makes this return false.
-                if (temp.Name != "OnePagePS")
+                if (page.Name != "OnePagePS")
                 {
-                    if (temp.Childrens.Count == 2)
+                    if (page.Childrens.Count == 2)
                     {
-                        temp.Childrens[0].Paint(g);
-                        psBTemp = temp.Childrens[1];
+                        page.Childrens[0].Paint(g);
+                        psBTemp = page.Childrens[1];
 
                         if (!hasMorePages)
                         {
-                            lastBoage = true;
+                            lastBPage = true;
                             hasMorePages = true;
                         }
                         return true;
@@ -467,7 +463,7 @@ namespace ELNEDOR.PrintLib
                 }
                 else
                 {
-                    temp.Paint(g);
+                    page.Paint(g);
                     return true;
                 }
                 return false;
