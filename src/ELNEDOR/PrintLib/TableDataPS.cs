@@ -46,13 +46,13 @@ namespace ELNEDOR.PrintLib
         public PrintSquare GetPage(Graphics g)
         {
 
-            PrintSquare retVal = (PrintSquare)null ;
+            PrintSquare retVal = null ;
             int i = 0;
             // Height available on this page; accumulated row heights are compared against it to
             // decide where the page ends.
             float restHeight = Height; //wysokosc lub wysokosc strony na ktorash niemieszcze sie wszystkie wiersze
             float rowsHeight = 0; //wysokosc wierszy
-            float widthSum = 0; //akumulacja szerokosci wierszy
+            float heightSum = 0; //akumulacja wysokosci wierszy
 
             retVal = new PrintSquare();
             retVal.ChildrenArrange = this.ChildrenArrange;
@@ -106,15 +106,14 @@ namespace ELNEDOR.PrintLib
 
                 for (int j = 0; j < row.Childrens.Count; j++) row.Childrens[j].Height = rowsHeight;
 
-                // Despite the name this accumulates row heights, i.e. the height used so far on
-                // the page.
-                widthSum += rowsHeight;
+                // This accumulates row heights, i.e. the height used so far on the page.
+                heightSum += rowsHeight;
 
-                if (widthSum > restHeight)
+                if (heightSum > restHeight)
                 {
                     // Space left on the page before this row, e.g. page 100, rows so far 80, this
                     // row 30: 100 - (110 - 30) = 20.
-                    float remainingHeight = restHeight - (widthSum - rowsHeight); //wolna powierzchnia w formatce do rozlewania
+                    float remainingHeight = restHeight - (heightSum - rowsHeight); //wolna powierzchnia w formatce do rozlewania
                     // Rounded down to whole text lines, e.g. 20 of free space with a 6-unit font
                     // gives 3 lines = 18.
                     float insertableText = ((int)(remainingHeight / row.Font.Height)) * row.Font.Height;
@@ -128,12 +127,11 @@ namespace ELNEDOR.PrintLib
 
                     if ((PrintPosition & PrintingPositionType.Begining) == 0)
                     {
-                        widthSum = widthSum - rowsHeight + insertableText;
+                        heightSum = heightSum - rowsHeight + insertableText;
                     }
 
                     /* Funkcja zwraca juz rozbity wydruk wiec wszystko w ifie wykonywane pelni do. */
                     SizeF textSize = new SizeF(row.Width, insertableText);
-                    SizeF realTextSize = new SizeF(0.0f, 0.0f);
 
 
                     int charactersLeft = 0;
@@ -150,7 +148,7 @@ namespace ELNEDOR.PrintLib
 
                         // Text is cut to 32766 characters before measuring, so longer cell text is
                         // measured only on that prefix.
-                        realTextSize = g.MeasureString(row.Childrens[c].Text.Length < 32766 ? row.Childrens[c].Text : row.Childrens[c].Text.Substring(0, 32766), row.Childrens[c].Font, new SizeF(row.Childrens[c].Width, insertableText), row.Childrens[c].TextFormat, out charactersLeft, out linesLeft);
+                        g.MeasureString(row.Childrens[c].Text.Length < 32766 ? row.Childrens[c].Text : row.Childrens[c].Text.Substring(0, 32766), row.Childrens[c].Font, new SizeF(row.Childrens[c].Width, insertableText), row.Childrens[c].TextFormat, out charactersLeft, out linesLeft);
 
                         if (charactersLeft < row.Childrens[c].Text.Length)
                         {
@@ -172,9 +170,9 @@ namespace ELNEDOR.PrintLib
             }
             // Page shrinks to the rows and split lines on it; it keeps this table's full height
             // when the next row has no line here or a split has the Begining flag.
-            if (widthSum < retVal.Height)
+            if (heightSum < retVal.Height)
             {
-                retVal.Height = widthSum;
+                retVal.Height = heightSum;
             }
 
             // The first i rows, including the split upper half, go to the page and are removed
@@ -193,7 +191,7 @@ namespace ELNEDOR.PrintLib
         public PrintSquare[] GetPages(PrintSquare printSquare, Graphics g)
         {
             TableDataPS b = (TableDataPS)printSquare;
-            int ca = RowSzablon.Childrens.Count;
+            int cellsA = RowSzablon.Childrens.Count;
             if (b.Childrens.Count > 0)
             {
                 ResetSizes();
@@ -212,8 +210,8 @@ namespace ELNEDOR.PrintLib
             for (int i = 0; i < pageA.Childrens.Count; i++)
             {
                 PrintSquare row = pageA.Childrens[i];
-                pageB.Childrens[i].Childrens.RemoveRange(0, System.Math.Min(ca, row.Childrens.Count));
-                if (row.Childrens.Count > ca) row.Childrens.RemoveRange(ca, row.Childrens.Count - ca);
+                pageB.Childrens[i].Childrens.RemoveRange(0, System.Math.Min(cellsA, row.Childrens.Count));
+                if (row.Childrens.Count > cellsA) row.Childrens.RemoveRange(cellsA, row.Childrens.Count - cellsA);
             }
             return new PrintSquare[] { pageA, pageB };
         }
