@@ -110,13 +110,11 @@ namespace ELNEDOR.PrintLib
 			Font f = global::ELNEDOR.PrintLib.PrintSquare.DefaultFont;
 			SolidBrush brush = new SolidBrush(Color.Black);
 
-			Graphics gr = g;
-
 			// "Ój" has an accent above and a descender below, so its measured height covers the
 			// tallest line of text in this font; every row height below is a multiple of it.
-			float h = gr.MeasureString("Ój",f).Height;
+			float h = g.MeasureString("Ój",f).Height;
 
-			float d = gr.MeasureString("0000-00-00",f).Width;
+			float d = g.MeasureString("0000-00-00",f).Width;
 
 			StringFormat center = new StringFormat();
 			center.Alignment = StringAlignment.Center;
@@ -201,7 +199,7 @@ namespace ELNEDOR.PrintLib
 			// Column widths are measured from sample strings of the widest expected content in
 			// this font, for example four digits for the row number and "999999,99" for an amount
 			// with a decimal comma.
-			label.Width = gr.MeasureString("9999" ,f).Width;
+			label.Width = g.MeasureString("9999" ,f).Width;
 			label.TextFormat = center;
 			naglowekColumn.Childrens.Add(label);
 
@@ -209,7 +207,7 @@ namespace ELNEDOR.PrintLib
 			// alignment; only the properties set after Clone differ from its predecessor.
 			label = (PrintSquare)label.Clone();
 			label.Text = "Numer repertorium";
-			label.Width = gr.MeasureString("99999/2008" ,f).Width;
+			label.Width = g.MeasureString("99999/2008" ,f).Width;
 			naglowekColumn.Childrens.Add(label);
 
 			label = (PrintSquare)label.Clone();
@@ -222,7 +220,7 @@ namespace ELNEDOR.PrintLib
 			label = (PrintSquare)label.Clone();
 			label.Text = "Podatek od spadków i darowizn";
 			label.WidthSizeType = SizeType.Absolute;
-			label.Width = gr.MeasureString("999999,99" ,f).Width;
+			label.Width = g.MeasureString("999999,99" ,f).Width;
 			naglowekColumn.Childrens.Add(label);
 
 			label = (PrintSquare)label.Clone();
@@ -249,7 +247,7 @@ namespace ELNEDOR.PrintLib
 			// Column 10 is the total of columns 4, 5, 6 and 9, so it is measured one digit wider
 			// than the other amount columns.
 			label.Text = "Razem (4,5,6,9)";
-			label.Width = gr.MeasureString("9999999,99" ,f).Width;
+			label.Width = g.MeasureString("9999999,99" ,f).Width;
 			naglowekColumn.Childrens.Add(label);
 
 			PrintSquare naglowek = new PrintSquare();
@@ -267,7 +265,7 @@ namespace ELNEDOR.PrintLib
 			label.Text = "1";
 			label.WidthSizeType = SizeType.Absolute;
 			label.HeightSizeType = SizeType.Absolute;
-			label.Width = gr.MeasureString("9999" ,f).Width;
+			label.Width = g.MeasureString("9999" ,f).Width;
 			label.Height = h;
 			label.Frame = cienki;
 			label.PrintPosition = PrintingPositionType.ConstPozition;
@@ -275,7 +273,7 @@ namespace ELNEDOR.PrintLib
 
 			label = (PrintSquare)label.Clone();
 			label.Text = "2";
-			label.Width = gr.MeasureString("99999/2008" ,f).Width;
+			label.Width = g.MeasureString("99999/2008" ,f).Width;
 			naglowek.Childrens.Add(label);
 
 			label = (PrintSquare)label.Clone();
@@ -286,7 +284,7 @@ namespace ELNEDOR.PrintLib
 			label = (PrintSquare)label.Clone();
 			label.Text = "4";
 			label.WidthSizeType = SizeType.Absolute;
-			label.Width = gr.MeasureString("999999,99" ,f).Width;
+			label.Width = g.MeasureString("999999,99" ,f).Width;
 			naglowek.Childrens.Add(label);
 
 			label = (PrintSquare)label.Clone();
@@ -311,7 +309,7 @@ namespace ELNEDOR.PrintLib
 
 			label = (PrintSquare)label.Clone();
 			label.Text = "10";
-			label.Width = gr.MeasureString("9999999,99" ,f).Width;
+			label.Width = g.MeasureString("9999999,99" ,f).Width;
 			naglowek.Childrens.Add(label);
 
 
@@ -335,10 +333,9 @@ namespace ELNEDOR.PrintLib
 			tabelaDokumentow.Childrens.Add(tableData);
 
 			tableData.RowSzablon = new PrintSquare();
-			PrintSquare label1 = (PrintSquare)naglowek.Clone();
 			// The row template takes its cells from a clone of the numbered header row, so data
 			// columns get the same widths as columns 1 to 10 without measuring them again.
-			tableData.RowSzablon.Childrens = label1.Childrens;
+			tableData.RowSzablon.Childrens = ((PrintSquare)naglowek.Clone()).Childrens;
 			tableData.RowSzablon.HeightSizeType = SizeType.AutoSize;
 			tableData.RowSzablon.WidthSizeType = SizeType.AutoSize;
 			tableData.RowSzablon.ChildrenArrange = ChildrenArrangeType.Horizontall;
