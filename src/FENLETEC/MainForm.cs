@@ -871,7 +871,7 @@ namespace FENLETEC
         /// </summary>
         public static Classes.BasicData.CzynnoscRepertorium NowyWypis(Classes.BasicData.CzynnoscRepertorium cz, string dla, int strony)
         {
-            Classes.Configuration.Repertorium.Wypisy ustawienia = Classes.Configuration.RepertoriumConfiguration2.Repertorium.Wypisy;
+            Classes.Configuration.Repertorium.Wypisy ustawienia = Classes.Configuration.RepertoriumConfiguration.Repertorium.Wypisy;
             Classes.BasicData.CzynnoscRepertorium wypis = new Classes.BasicData.CzynnoscRepertorium();
             wypis.Dane.Data = OstatnieId.CurrentData().DataRepertorium;
             wypis.Dane.Tytul = "Wypis: " + cz.Dane.Tytul;

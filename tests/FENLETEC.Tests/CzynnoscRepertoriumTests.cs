@@ -147,7 +147,7 @@ namespace FENLETEC.Tests
         [Test]
         public void WypisyWracajaZCzynnosciaIGrupujeDecydujeORodzinieOplat()
         {
-            FENLETEC.Classes.Configuration.Repertorium.Wypisy ustawienia = RepertoriumConfiguration2.Repertorium.Wypisy;
+            FENLETEC.Classes.Configuration.Repertorium.Wypisy ustawienia = RepertoriumConfiguration.Repertorium.Wypisy;
             bool grupuj = ustawienia.Grupuj;
             try
             {
@@ -192,7 +192,7 @@ namespace FENLETEC.Tests
         [Test]
         public void WypisZMenuMaOplateZaStronyIDzienRepertoriumIJestWGrupieCzynnosci()
         {
-            FENLETEC.Classes.Configuration.Repertorium.Wypisy ustawienia = RepertoriumConfiguration2.Repertorium.Wypisy;
+            FENLETEC.Classes.Configuration.Repertorium.Wypisy ustawienia = RepertoriumConfiguration.Repertorium.Wypisy;
             bool oplataUS = ustawienia.OplataUS;
             try
             {

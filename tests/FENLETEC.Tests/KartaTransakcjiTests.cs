@@ -22,7 +22,7 @@ namespace FENLETEC.Tests
         {
             BazaTestowa.Nowa();
             BD.SExNonQuery(CreateDataBase.Create());
-            RepertoriumConfiguration2.Repertorium = new FENLETEC.Classes.Configuration.Repertorium.Repertorium();
+            RepertoriumConfiguration.Repertorium = new FENLETEC.Classes.Configuration.Repertorium.Repertorium();
         }
 
         /// <summary>

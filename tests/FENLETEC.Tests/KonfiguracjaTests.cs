@@ -20,7 +20,7 @@ namespace FENLETEC.Tests
         {
             plik = Path.GetTempFileName();
             program = new string[] { RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, RepertoriumConfiguration.OldEdytorPath, RepertoriumConfiguration.NoOldBDImport, RepertoriumConfiguration.Paragrafy };
-            repertorium = RepertoriumConfiguration2.Repertorium;
+            repertorium = RepertoriumConfiguration.Repertorium;
         }
 
         [TearDown]
@@ -32,7 +32,7 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.OldEdytorPath = program[2];
             RepertoriumConfiguration.NoOldBDImport = program[3];
             RepertoriumConfiguration.Paragrafy = program[4];
-            RepertoriumConfiguration2.Repertorium = repertorium;
+            RepertoriumConfiguration.Repertorium = repertorium;
         }
 
         [Test]
@@ -78,7 +78,7 @@ namespace FENLETEC.Tests
             Assert.AreEqual("C:\\Edytor", RepertoriumConfiguration.OldEdytorPath);
             Assert.AreEqual("1", RepertoriumConfiguration.NoOldBDImport);
             Assert.AreEqual("0", RepertoriumConfiguration.Paragrafy);
-            Repertorium r = RepertoriumConfiguration2.Repertorium;
+            Repertorium r = RepertoriumConfiguration.Repertorium;
             Assert.IsTrue(r.CzyscOczekujace);
             Assert.AreEqual(3, r.CzyscOczekujaceDni);
             Assert.AreEqual(7, r.IdStawkiPodatkuOplatyNotarialnej);
@@ -105,7 +105,7 @@ namespace FENLETEC.Tests
 
             RepertoriumConfiguration.Wczytaj(plik);
 
-            Repertorium r = RepertoriumConfiguration2.Repertorium;
+            Repertorium r = RepertoriumConfiguration.Repertorium;
             Assert.AreEqual(6.00, r.Wypisy.Oplata);
             Assert.IsFalse(r.Wypisy.Grupuj);
             Assert.AreEqual("K", r.Wypisy.PotwierdzenieKlient);

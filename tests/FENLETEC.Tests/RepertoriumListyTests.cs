@@ -70,7 +70,7 @@ namespace FENLETEC.Tests
         [Test]
         public void OczekujacePoTerminieSaUsuwane()
         {
-            FENLETEC.Classes.Configuration.Repertorium.Repertorium ustawienia = RepertoriumConfiguration2.Repertorium;
+            FENLETEC.Classes.Configuration.Repertorium.Repertorium ustawienia = RepertoriumConfiguration.Repertorium;
             bool czysc = ustawienia.CzyscOczekujace;
             int dni = ustawienia.CzyscOczekujaceDni;
             try
@@ -153,7 +153,7 @@ namespace FENLETEC.Tests
         [Test]
         public void ZestawienieUGZastepujeJakWyzej()
         {
-            FENLETEC.Classes.Configuration.Repertorium.UstawieniaZestawien ustawienia = RepertoriumConfiguration2.Repertorium.Zestawienia;
+            FENLETEC.Classes.Configuration.Repertorium.UstawieniaZestawien ustawienia = RepertoriumConfiguration.Repertorium.Zestawienia;
             bool wylacz = ustawienia.WylaczJakWyzejWUG;
             try
             {

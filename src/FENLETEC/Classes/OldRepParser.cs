@@ -572,7 +572,7 @@ namespace FENLETEC.Classes
                                                 // rate list, and 22 stays if that id is not found.
                                                 default:
                                                     {
-                                                        Oplata_ST_Id = FENLETEC.Classes.Configuration.RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej;
+                                                        Oplata_ST_Id = FENLETEC.Classes.Configuration.RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej;
                                                         PodatekStawkiDBLista pDBL = new PodatekStawkiDBLista();
                                                         pDBL.Read(0, 100, true, Oplata_ST_Id);
                                                         foreach (PodatekStawkiDaneDB pDB in pDBL)

@@ -96,7 +96,7 @@ namespace FENLETEC.Classes
                 );
                 // When purging is on and at least one entry exists, the filtered collection is
                 // returned. Otherwise the table is parsed without any filtering.
-                if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.CzyscOczekujace)
+                if (Classes.Configuration.RepertoriumConfiguration.Repertorium.CzyscOczekujace)
                 {
                     RepertoriumOperations rOpers = RepertoriumOperations.Create(dt);
                     if (rOpers != null && rOpers.Count > 0)
@@ -110,7 +110,7 @@ namespace FENLETEC.Classes
                             // query are checked; DELETE statements are collected for them and run
                             // as one batch.
                             if (rOpers[i].Data.ZnacznikCzasu.AddDays(
-                                Classes.Configuration.RepertoriumConfiguration2.Repertorium.CzyscOczekujaceDni).Ticks
+                                Classes.Configuration.RepertoriumConfiguration.Repertorium.CzyscOczekujaceDni).Ticks
                                 < DateTime.Now.Ticks)
                             {
                                 qs.AddRange(rOpers[i].Delete());
@@ -212,7 +212,7 @@ namespace FENLETEC.Classes
         {
             try
             {
-                Classes.Configuration.Repertorium.Repertorium conf = Classes.Configuration.RepertoriumConfiguration2.Repertorium;
+                Classes.Configuration.Repertorium.Repertorium conf = Classes.Configuration.RepertoriumConfiguration.Repertorium;
                 string query = "SELECT Czynnosc.id_czynnosci, LPAD(if(locate('-', Czynnosc.numer_repertorium) > 0, substring(Czynnosc.numer_repertorium, 1, locate('-',Czynnosc.numer_repertorium) - 1), substring(Czynnosc.numer_repertorium, 1, locate('/',Czynnosc.numer_repertorium) - 1) ),15,'0') as prefix, Czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, Czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM Czynnosc INNER JOIN Oplata ON Czynnosc.id_czynnosci=Oplata.id_czynnosci WHERE (Czynnosc.status='DZISIEJSZY' OR Czynnosc.status='ARCHIWUM') ";
                 if (!bForAll)
                     query += "AND id_uslugodawcy='" + idUslugodawcy.ToString() + "' ";
@@ -384,10 +384,10 @@ namespace FENLETEC.Classes
         {
             try
             {
-                double wp = Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu;
-                if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
+                double wp = Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu;
+                if (Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
                 {
-                    wp *= Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.Kurs;
+                    wp *= Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.Kurs;
                 }
 
                 DataTable[] dts;
@@ -401,7 +401,7 @@ namespace FENLETEC.Classes
 				         "DROP TABLE IF EXISTS giiftmp1",
 				         "CREATE TABLE giiftmp1 SELECT czynnosc.id_czynnosci, wartosc, SUM(wartosc_przedmiotu) AS suma " +
 					         "FROM czynnosc INNER JOIN oplata USING(id_czynnosci) LEFT JOIN kurs_euro ON czynnosc.data = kurs_euro.data WHERE czynnosc.data>='"+data.ToString("yyyy-MM-dd")+"' AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
-					         "GROUP BY czynnosc.id_czynnosci HAVING suma >= ("+ Convertions.ToStringMySql(Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) +"*wartosc)",
+					         "GROUP BY czynnosc.id_czynnosci HAVING suma >= ("+ Convertions.ToStringMySql(Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) +"*wartosc)",
 				         "CREATE TABLE giiftmp SELECT giiftmp1.id_czynnosci FROM giiftmp1 LEFT JOIN Karta_transakcji USING(id_czynnosci) WHERE Karta_transakcji.id_czynnosci IS NULL",
 				         "SELECT czynnosc.id_czynnosci, czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, czynnosc.uwagi, autor, komentarz, czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM czynnosc INNER JOIN oplata USING(id_czynnosci) INNER JOIN giiftmp USING(id_czynnosci) ORDER BY czynnosc.id_czynnosci DESC",
                          "DROP TABLE giiftmp1",
@@ -433,10 +433,10 @@ namespace FENLETEC.Classes
         {
             try
             {
-                double wp = Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu;
-                if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
+                double wp = Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu;
+                if (Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
                 {
-                    wp *= Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.Kurs;
+                    wp *= Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.Kurs;
                 }
 
                 DataTable dt = BD.SExQueryDT("SELECT Czynnosc.id_czynnosci, Czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, uwagi, autor, komentarz, Czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM Czynnosc INNER JOIN Oplata ON Czynnosc.id_czynnosci=Oplata.id_czynnosci WHERE (Czynnosc.status='DZISIEJSZY' OR Czynnosc.status='ARCHIWUM') " +
@@ -521,9 +521,9 @@ namespace FENLETEC.Classes
         public static RepertoriumOperations CreateSpecific(DateTime start, DateTime end, string wartosc, int przypisanosc)
         {
             double wp = Convert.ToDouble(wartosc);
-            if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
+            if (Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.PrzeliczajWartoscPrzedmiotu)
             {
-                wp *= Classes.Configuration.RepertoriumConfiguration2.Repertorium.KartaTransakcji.Kurs;
+                wp *= Classes.Configuration.RepertoriumConfiguration.Repertorium.KartaTransakcji.Kurs;
             }
             
             string query = "SELECT czynnosc.id_czynnosci, czynnosc.id_uslugodawcy, id_zast_not, numer_repertorium, rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, dane_faktury, czynnosc.uwagi, autor, komentarz, czynnosc.status, tytul, numer_aktu, id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow FROM czynnosc INNER JOIN oplata ON czynnosc.id_czynnosci=oplata.id_czynnosci LEFT JOIN karta_transakcji ON karta_transakcji.id_czynnosci=czynnosc.id_czynnosci " +

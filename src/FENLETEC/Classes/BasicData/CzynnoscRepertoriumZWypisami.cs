@@ -103,7 +103,7 @@ namespace FENLETEC.Classes.BasicData
                 // Templates are saved without their copies.
                 if (dane.Status == Classes.BasicData.StatusCzynnosci.Typ.SZABLON) return zbiorFW;
                 bool save_grupa = false;
-                if (Classes.Configuration.RepertoriumConfiguration2.Repertorium.Wypisy.Grupuj)
+                if (Classes.Configuration.RepertoriumConfiguration.Repertorium.Wypisy.Grupuj)
                 {
                     save_grupa = true;
                 }

@@ -10,7 +10,7 @@ namespace FENLETEC.Classes.Configuration
     /// Ustawienia programu: serwer i baza danych, folder starego edytora i jego przełączniki
     /// (NoOldBDImport "0": czytaj bazę dokument.dbf; Paragrafy "1": numeruj paragrafy).
     /// </summary>
-    public static class RepertoriumConfiguration
+    public static partial class RepertoriumConfiguration
     {
         public static string IP = "127.0.0.1";
         public static string Baza = "fenletec";
@@ -42,9 +42,9 @@ namespace FENLETEC.Classes.Configuration
                    "Folder starego edytora: " + OldEdytorPath + "\n" +
                    "Bez importu bazy starego edytora: " + NoOldBDImport + "\n" +
                    "Numerowanie paragrafów: " + Paragrafy + "\n" +
-                   "Folder zapisu: " + RepertoriumConfiguration2.SavePath + "\n" +
+                   "Folder zapisu: " + SavePath + "\n" +
                    "Baza filmów pomocy: " + DravoliaServiceDBParameters.BazaDanych + " na serwerze " + DravoliaServiceDBParameters.Serwer + "\n\n" +
-                   RepertoriumConfiguration2.Repertorium.ToString();
+                   Repertorium.ToString();
         }
 
         /// <summary>
@@ -91,8 +91,8 @@ namespace FENLETEC.Classes.Configuration
                                           ConfigurationAttribute.ElementType.Configuration)]
             public Repertorium.Repertorium Repertorium
             {
-                get { return RepertoriumConfiguration2.Repertorium; }
-                set { RepertoriumConfiguration2.Repertorium = value; }
+                get { return RepertoriumConfiguration.Repertorium; }
+                set { RepertoriumConfiguration.Repertorium = value; }
             }
             [Configuration("BazaSerwisowa", ConfigurationAttribute.ConfigurationType.Element,
                                             ConfigurationAttribute.ElementType.Configuration)]

@@ -214,7 +214,7 @@ namespace FENLETEC.Classes.DataBase
             PrivateKeyName = privateKeyName;
             if (File.Exists(GiifPulicKeyDir) == false)
             {
-                String bGcPubKey = RepertoriumConfiguration2.SavePath + "\\sigiif.cer";
+                String bGcPubKey = RepertoriumConfiguration.SavePath + "\\sigiif.cer";
                 if (File.Exists(bGcPubKey))
                 {
                     GiifPulicKeyDir = bGcPubKey;

@@ -32,7 +32,7 @@ namespace FENLETEC.Classes.DataIntegrity
                 // propagates anyway.
                 removedata = DataBase.OstatnieId.CurrentData().DataRepertorium;
 
-                if (RepertoriumConfiguration2.Repertorium.KartaTransakcji.Sprawdz)
+                if (RepertoriumConfiguration.Repertorium.KartaTransakcji.Sprawdz)
                 {
 
                     RepertoriumOperations operations = RepertoriumOperations.CreateGIIFOperations(true, removedata);
@@ -55,7 +55,7 @@ namespace FENLETEC.Classes.DataIntegrity
                     }
                 }
                 string mess2 = "";
-                if (RepertoriumConfiguration2.Repertorium.Zestawienia.SprawdzNumeryStatystyczne)
+                if (RepertoriumConfiguration.Repertorium.Zestawienia.SprawdzNumeryStatystyczne)
                 {
                     ListaCzynnosciRepertorium operations = ListaCzynnosciRepertorium.CreateMsNot(removedata);
                     foreach (CzynnoscRepertorium oper in operations)
@@ -123,17 +123,17 @@ namespace FENLETEC.Classes.DataIntegrity
             DateTime now = DateTime.Now;
             try
             {
-                if (RepertoriumConfiguration2.Repertorium.KartaTransakcji.Sprawdz)
+                if (RepertoriumConfiguration.Repertorium.KartaTransakcji.Sprawdz)
                 {
                     // Szukamy czynności w repertorium z danego okresu niezgłoszonych w KarcieTransakcji
-                    DateTime min = DateTime.Now.AddDays(-RepertoriumConfiguration2.Repertorium.KartaTransakcji.SprawdzDni);
+                    DateTime min = DateTime.Now.AddDays(-RepertoriumConfiguration.Repertorium.KartaTransakcji.SprawdzDni);
                     string[] queries = new string[] 
                         {
                             "DROP TABLE IF EXISTS giiftmp",
                             "DROP TABLE IF EXISTS giiftmp1",
                             "CREATE TABLE giiftmp1 SELECT czynnosc.id_czynnosci, numer_repertorium, czynnosc.data, wartosc, SUM(wartosc_przedmiotu) AS suma FROM czynnosc INNER JOIN oplata USING(id_czynnosci) " + "LEFT JOIN kurs_euro ON czynnosc.data = kurs_euro.data " +
                             "WHERE czynnosc.data>='" + min.ToString("yyyy-MM-dd") + "' AND czynnosc.data<='" + now.ToString("yyyy-MM-dd") + "'  AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
-                            "GROUP BY czynnosc.id_czynnosci HAVING suma >= (" + Convertions.ToStringMySql(RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) + "*wartosc)",
+                            "GROUP BY czynnosc.id_czynnosci HAVING suma >= (" + Convertions.ToStringMySql(RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) + "*wartosc)",
                             "CREATE TABLE giiftmp SELECT giiftmp1.id_czynnosci FROM giiftmp1 LEFT JOIN karta_transakcji USING(id_czynnosci) WHERE karta_transakcji.id_czynnosci IS NULL",
                             "SELECT numer_repertorium, giiftmp1.data FROM giiftmp1 INNER JOIN giiftmp ON giiftmp1.id_czynnosci  = giiftmp.id_czynnosci " +
                             "LEFT JOIN karta_transakcji ON giiftmp1.id_czynnosci = karta_transakcji.id_czynnosci ORDER BY giiftmp1.id_czynnosci DESC"
@@ -157,7 +157,7 @@ namespace FENLETEC.Classes.DataIntegrity
                             // operation on the 1st with Dni 14, checked on the 10th, gives 5. Days
                             // truncates toward zero, so a deadline a few hours past still gives 0
                             // and reads as "today".
-                            int diff = (czynnoscDate.AddDays(RepertoriumConfiguration2.Repertorium.KartaTransakcji.Dni) - now).Days;
+                            int diff = (czynnoscDate.AddDays(RepertoriumConfiguration.Repertorium.KartaTransakcji.Dni) - now).Days;
                             message += row["numer_repertorium"].ToString();
                             if (diff < 0)
                             {
