@@ -111,7 +111,7 @@ namespace FENLETEC.Classes.Configuration
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
 
-                    string tmp = SetParameter(reader.Name, reader, conf);
+                    SetParameter(reader.Name, reader, conf);
                 }
 
                 return conf;

@@ -67,7 +67,7 @@ namespace FENLETEC.Classes.ServiceData
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
 
-                    string tmp = SetParameter(reader.Name, reader, conf);
+                    SetParameter(reader.Name, reader, conf);
                 }
 
                 return conf;

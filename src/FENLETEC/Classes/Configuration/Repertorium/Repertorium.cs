@@ -99,7 +99,7 @@ namespace FENLETEC.Classes.Configuration.Repertorium
             {
                 if (reader.NodeType == XmlNodeType.EndElement) break;
 
-                string tmp = SetParameter(reader.Name, reader, conf);
+                SetParameter(reader.Name, reader, conf);
             }
 
             return conf;

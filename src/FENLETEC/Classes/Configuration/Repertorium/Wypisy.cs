@@ -231,7 +231,7 @@ namespace FENLETEC.Classes.Configuration.Repertorium
 
                 // The element name is passed in, and the helper is expected to match it against
                 // the Configuration attributes.
-                string tmp = SetParameter(reader.Name, reader, conf);
+                SetParameter(reader.Name, reader, conf);
             }
 
             return conf;
