@@ -378,24 +378,24 @@ namespace FENLETEC.Classes
         /// </summary>
         public static char filter(int ascii)
         {
-            if (ascii == 140) return (char)'Ś';
-            else if (ascii == 165) return (char)'Ą';
-            else if (ascii == 175) return (char)'Ż';
-            else if (ascii == 143) return (char)'Ź';
-            else if (ascii == 198) return (char)'Ć';
-            else if (ascii == 209) return (char)'Ń';
-            else if (ascii == 163) return (char)'Ł';
-            else if (ascii == 211) return (char)'Ó';
-            else if (ascii == 202) return (char)'Ę';
-            else if (ascii == 156) return (char)'ś';
-            else if (ascii == 185) return (char)'ą';
-            else if (ascii == 191) return (char)'ż';
-            else if (ascii == 159) return (char)'ź';
-            else if (ascii == 230) return (char)'ć';
-            else if (ascii == 241) return (char)'ń';
-            else if (ascii == 179) return (char)'ł';
-            else if (ascii == 243) return (char)'ó';
-            else if (ascii == 234) return (char)'ę';
+            if (ascii == 140) return 'Ś';
+            else if (ascii == 165) return 'Ą';
+            else if (ascii == 175) return 'Ż';
+            else if (ascii == 143) return 'Ź';
+            else if (ascii == 198) return 'Ć';
+            else if (ascii == 209) return 'Ń';
+            else if (ascii == 163) return 'Ł';
+            else if (ascii == 211) return 'Ó';
+            else if (ascii == 202) return 'Ę';
+            else if (ascii == 156) return 'ś';
+            else if (ascii == 185) return 'ą';
+            else if (ascii == 191) return 'ż';
+            else if (ascii == 159) return 'ź';
+            else if (ascii == 230) return 'ć';
+            else if (ascii == 241) return 'ń';
+            else if (ascii == 179) return 'ł';
+            else if (ascii == 243) return 'ó';
+            else if (ascii == 234) return 'ę';
             else return (char)ascii;
         }
         #endregion

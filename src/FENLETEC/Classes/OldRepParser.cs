@@ -73,8 +73,8 @@ namespace FENLETEC.Classes
                 {
                     // The deed file is named "_" + act number with spaces removed + ".akt", inside
                     // the Akty folder.
-                    string tmpPath = path + "_" + ((object)odbcreader[0]).ToString().Replace(" ", "") + ".akt";
-                    numAkt.Add((object)((object)odbcreader[0]).ToString());
+                    string tmpPath = path + "_" + odbcreader[0].ToString().Replace(" ", "") + ".akt";
+                    numAkt.Add(odbcreader[0].ToString());
                     
                     OldRepData readData = null;
                     try
@@ -102,7 +102,7 @@ namespace FENLETEC.Classes
                     try
                     {
                         ostatnieId.Load();
-                        string saveName = ((object)odbcreader[1]).ToString();
+                        string saveName = odbcreader[1].ToString();
                         // The dBase name is passed through filterStr before it becomes the
                         // repertory number prefix.
                         saveName = filterStr(saveName);
@@ -425,7 +425,7 @@ namespace FENLETEC.Classes
                             ostatnieId.Load();
                             // In this path the act number list holds the document name read from
                             // the file.
-                            numAkt.Add((object)readData.NazwaDokumentu);
+                            numAkt.Add(readData.NazwaDokumentu);
 
 
                             // The file name stands in for the document name, which a layout 7
@@ -741,10 +741,10 @@ namespace FENLETEC.Classes
             {
                 while (odbcreader.Read())
                 {
-                    string Dziedzina = filterStr(filterAscii(((object)odbcreader[0]).ToString()));
-                    string Nazwa = filterStr(filterAscii(((object)odbcreader[1]).ToString()));
-                    string DoRepert = ((object)odbcreader[3]).ToString();
-                    filesData.Add(new PlikInfo(Dziedzina, Nazwa, ((object)odbcreader[2]).ToString()));
+                    string Dziedzina = filterStr(filterAscii(odbcreader[0].ToString()));
+                    string Nazwa = filterStr(filterAscii(odbcreader[1].ToString()));
+                    string DoRepert = odbcreader[3].ToString();
+                    filesData.Add(new PlikInfo(Dziedzina, Nazwa, odbcreader[2].ToString()));
                 }
             }
             catch (Exception)
@@ -1219,8 +1219,7 @@ namespace FENLETEC.Classes
                         for (int j = 0; j < a; j++)
                         {
                             c = bReader.ReadByte();
-                            char aaa = (char)c;
-                            str += aaa.ToString();
+                            str += ((char)c).ToString();
                         }
 
                         string str2 = Convertions.decToBin(bReader.ReadByte());
@@ -1553,8 +1552,7 @@ namespace FENLETEC.Classes
                         for (int j = 0; j < data; j++)
                         {
                             c = bReader.ReadByte();
-                            char aaa = (char)c;
-                            lastNazwaOplaty += aaa.ToString();
+                            lastNazwaOplaty += ((char)c).ToString();
                         }
 
                         // Uses the same type codes as layout 7: 0 court, 1 donation, 2 stamp, 3
