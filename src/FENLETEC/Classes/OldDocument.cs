@@ -365,7 +365,7 @@ namespace FENLETEC.Classes
                         }
                     }
 
-                } while (ki > 0 && ki != 75);
+                } while (ki > 0 && ki != (int)RodzajAkapituEnum.Koniec);
 
                 br.Close();
                 XrteFile.Close();

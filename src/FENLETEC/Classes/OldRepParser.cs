@@ -123,8 +123,8 @@ namespace FENLETEC.Classes
                         for (; i < readData.Osoby.Count; i++)
                         {
                             Osoba osoba = (Osoba)readData.Osoby[i];
-                            czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, "01", osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
-                                "", "", "", "", "", "", "", "", "", 0, "", "", "", "", "", "DO", "", "", "", "", osoba.Info.Trim(), "", "", "?"));
+                            czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, ETypKlienta.Osoba, osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
+                                "", "", "", "", "", "", "", "", "", (int)ERodzajKlienta.Prywatny, "", "", "", "", "", EDokumentTozsamosci.DO, "", "", "", "", osoba.Info.Trim(), "", "", "?"));
                         }
                         // The lists are cleared once copied, because they are the parser's shared
                         // static lists and would otherwise grow across documents.
@@ -446,8 +446,8 @@ namespace FENLETEC.Classes
                             for (; i < readData.Osoby.Count; i++)
                             {
                                 Osoba osoba = (Osoba)readData.Osoby[i];
-                                czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, "01", osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
-                                    "", "", "", "", "", "", "", "", "", 0, "", "", "", "", "", "DO", "", "", "", "", osoba.Info.Trim(), "", "", "?"));
+                                czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, ETypKlienta.Osoba, osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
+                                    "", "", "", "", "", "", "", "", "", (int)ERodzajKlienta.Prywatny, "", "", "", "", "", EDokumentTozsamosci.DO, "", "", "", "", osoba.Info.Trim(), "", "", "?"));
                             }
                             readData.Osoby.Clear();
                             i = 0;
@@ -1229,7 +1229,7 @@ namespace FENLETEC.Classes
                         // Every fee block skips 36 bytes before packOplata reads its three
                         // doubles. Type codes 0..9 select the fee name, and any other code reads
                         // nothing more before the next marker.
-                        if (type1 == 0)
+                        if (type1 == (int)RodzajOplatyType.OplataSadowa)
                         {
                             /* SADOWE */
                             for (int x = 0; x < 36; x++)
@@ -1237,7 +1237,7 @@ namespace FENLETEC.Classes
                             packOplata("sadowa", bReader);
                             lastType = "sadowa";
                         }
-                        else if (type1 == 1)
+                        else if (type1 == (int)RodzajOplatyType.PodatekOdDarowizny)
                         {
                             /* DAROWIZNA */
                             for (int x = 0; x < 36; x++)
@@ -1245,7 +1245,7 @@ namespace FENLETEC.Classes
                             packOplata("darowizna", bReader);
                             lastType = "darowizna";
                         }
-                        else if (type1 == 2)
+                        else if (type1 == (int)RodzajOplatyType.OplataSkarbowa)
                         {
                             /* SKARBOWA */
                             for (int x = 0; x < 36; x++)
@@ -1253,7 +1253,7 @@ namespace FENLETEC.Classes
                             packOplata("skarbowa", bReader);
                             lastType = "skarbowa";
                         }
-                        else if (type1 == 3)
+                        else if (type1 == (int)RodzajOplatyType.WynagrodzenieNotariusza)
                         {
                             /* TAKSA */
                             for (int x = 0; x < 36; x++)
@@ -1261,7 +1261,7 @@ namespace FENLETEC.Classes
                             packOplata("taksa", bReader);
                             lastType = "taksa";
                         }
-                        else if (type1 == 4)
+                        else if (type1 == (int)RodzajOplatyType.OplataZaKW)
                         {
                             /* KSIEGI */
                             for (int x = 0; x < 36; x++)
@@ -1269,7 +1269,7 @@ namespace FENLETEC.Classes
                             packOplata("ksiegi", bReader);
                             lastType = "ksiegi";
                         }
-                        else if (type1 == 5)
+                        else if (type1 == (int)RodzajOplatyType.PodatekVAT)
                         {
                             /* VAT */
                             for (int x = 0; x < 36; x++)
@@ -1282,7 +1282,7 @@ namespace FENLETEC.Classes
                             else packOplata("ignorowana", bReader);
                             lastType = "vat";
                         }
-                        else if (type1 == 6)
+                        else if (type1 == (int)RodzajOplatyType.WynagrodzenieBrutto)
                         {
                             /* BRUTTO */
                             for (int x = 0; x < 36; x++)
@@ -1290,7 +1290,7 @@ namespace FENLETEC.Classes
                             packOplata("brutto", bReader);
                             lastType = "brutto";
                         }
-                        else if (type1 == 7)
+                        else if (type1 == (int)RodzajOplatyType.OplataZaWypisy)
                         {
                             /* WYPISY */
                             for (int x = 0; x < 36; x++)
@@ -1298,7 +1298,7 @@ namespace FENLETEC.Classes
                             packOplata("wypisy", bReader);
                             lastType = "wypisy";
                         }
-                        else if (type1 == 8)
+                        else if (type1 == (int)RodzajOplatyType.SumaOplat)
                         {
                             /* SUMA */
                             for (int x = 0; x < 36; x++)
@@ -1306,7 +1306,7 @@ namespace FENLETEC.Classes
                             packOplata("suma", bReader);
                             lastType = "suma";
                         }
-                        else if (type1 == 9)
+                        else if (type1 == (int)RodzajOplatyType.PCC)
                         {
                             /* CYWILNY */
                             for (int x = 0; x < 36; x++)
@@ -1558,42 +1558,42 @@ namespace FENLETEC.Classes
                         // Uses the same type codes as layout 7: 0 court, 1 donation, 2 stamp, 3
                         // taksa, 4 land registry, 5 VAT, 6 gross, 7 extracts, 8 sum, 9 civil-law.
                         type = bReader.ReadUInt16();
-                        if (type == 0)
+                        if (type == (int)RodzajOplatyType.OplataSadowa)
                         {
                             /* SADOWE */
                             bReader.BaseStream.Position += 36;
                             packOplata("sadowa", bReader);
                             lastType = "sadowa";
                         }
-                        else if (type == 1)
+                        else if (type == (int)RodzajOplatyType.PodatekOdDarowizny)
                         {
                             /* DAROWIZNA */
                             bReader.BaseStream.Position += 36;
                             packOplata("darowizna", bReader);
                             lastType = "darowizna";
                         }
-                        else if (type == 2)
+                        else if (type == (int)RodzajOplatyType.OplataSkarbowa)
                         {
                             /* SKARBOWA */
                             bReader.BaseStream.Position += 36;
                             packOplata("skarbowa", bReader);
                             lastType = "skarbowa";
                         }
-                        else if (type == 3)
+                        else if (type == (int)RodzajOplatyType.WynagrodzenieNotariusza)
                         {
                             /* TAKSA */
                             bReader.BaseStream.Position += 36;
                             packOplata("taksa", bReader);
                             lastType = "taksa";
                         }
-                        else if (type == 4)
+                        else if (type == (int)RodzajOplatyType.OplataZaKW)
                         {
                             /* KSIEGI */
                             bReader.BaseStream.Position += 36;
                             packOplata("ksiegi", bReader);
                             lastType = "ksiegi";
                         }
-                        else if (type == 5)
+                        else if (type == (int)RodzajOplatyType.PodatekVAT)
                         {
                             /* VAT */
                             bReader.BaseStream.Position += 36;
@@ -1604,28 +1604,28 @@ namespace FENLETEC.Classes
                             else packOplata("ignorowana", bReader);
                             lastType = "vat";
                         }
-                        else if (type == 6)
+                        else if (type == (int)RodzajOplatyType.WynagrodzenieBrutto)
                         {
                             /* BRUTTO */
                             bReader.BaseStream.Position += 36;
                             packOplata("brutto", bReader);
                             lastType = "brutto";
                         }
-                        else if (type == 7)
+                        else if (type == (int)RodzajOplatyType.OplataZaWypisy)
                         {
                             /* WYPISY */
                             bReader.BaseStream.Position += 36;
                             packOplata("wypisy", bReader);
                             lastType = "wypisy";
                         }
-                        else if (type == 8)
+                        else if (type == (int)RodzajOplatyType.SumaOplat)
                         {
                             /* SUMA */
                             bReader.BaseStream.Position += 36;
                             packOplata("suma", bReader);
                             lastType = "suma";
                         }
-                        else if (type == 9)
+                        else if (type == (int)RodzajOplatyType.PCC)
                         {
                             /* CYWILNY */
                             bReader.BaseStream.Position += 36;
