@@ -1436,11 +1436,11 @@ namespace FENLETEC.Classes
                     {
                         bReader.BaseStream.Position += 49;
                         data = bReader.ReadUInt16();
-                        String imie = "";
+                        String info = "";
                         for (int j = 0; j < data; j++)
                         {
                             c = bReader.ReadByte();
-                            imie += filter(c).ToString();
+                            info += filter(c).ToString();
                         }
                         data = bReader.ReadUInt16();
                         String str1 = "";
@@ -1459,10 +1459,10 @@ namespace FENLETEC.Classes
                         }
                         int endInd = 0;
                         int q = 0;
-                        String str = "";
+                        String imie = "";
                         String nazwisko = "";
                         // Uses the same capitals rule as the layout 7 split. Words in capitals go
-                        // to the surname and the rest go to the first name, which is held in str
+                        // to the surname and the rest go to the first name, which is held in imie
                         // here.
                         for(;q<str1.Length-2;)
                         {
@@ -1489,13 +1489,13 @@ namespace FENLETEC.Classes
                             {
                                 if (endInd > 0)
                                 {
-                                    str += str1.Substring(q, endInd - q);
+                                    imie += str1.Substring(q, endInd - q);
                                     q=endInd+1;
-                                    str += " ";
+                                    imie += " ";
                                 }
                                 else
                                 {
-                                    str += str1.Substring(q, str1.Length - q);
+                                    imie += str1.Substring(q, str1.Length - q);
                                     break;
                                 }
                             }
@@ -1512,7 +1512,7 @@ namespace FENLETEC.Classes
 
                         // The first string read in this block goes in as the third argument, the
                         // same position that str takes in layout 7.
-                        osoby.Add(new Osoba(str, nazwisko, imie, akt));
+                        osoby.Add(new Osoba(imie, nazwisko, info, akt));
                         // 40 bytes follow the person strings (and the act flag in layout 10)
                         // before the next marker.
                         bReader.BaseStream.Position += 40;

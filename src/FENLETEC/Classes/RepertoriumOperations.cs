@@ -49,9 +49,9 @@ namespace FENLETEC.Classes
         {
             return operations.GetEnumerator();
         }
-        public void Add(RepertoriumOperationData type)
+        public void Add(RepertoriumOperationData operation)
         {
-            operations.Add(type);
+            operations.Add(operation);
         }
         public void Remove(RepertoriumOperationData operation)
         {
@@ -651,13 +651,13 @@ namespace FENLETEC.Classes
             {
                 RepertoriumOperations repOpers = new RepertoriumOperations();
                 long lastId = 0;
-                // Despite its name, this flag becomes true once any row has been read. It is used
+                // This flag becomes true once any row has been read. It is used
                 // only to decide whether the last entry still has to be added after the loop.
-                bool noRows = false;
+                bool rowsRead = false;
                 RepertoriumOperationData repOper = null;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    noRows = true;
+                    rowsRead = true;
                     long id = Convert.ToInt64(dr["id_czynnosci"].ToString());
                     // The comparison lastId == 0 starts a new entry when the first row is read. An
                     // id of 0 in a later row would also start a new entry.
@@ -673,7 +673,7 @@ namespace FENLETEC.Classes
                 }
                 // The final entry is never added inside the loop, so it is appended here. With an
                 // empty table the result is an empty collection, not null.
-                if (noRows)
+                if (rowsRead)
                     repOpers.Add(repOper);
                 return repOpers;
             }
