@@ -896,9 +896,9 @@ namespace FENLETEC.Classes
             bool skipAdd = false;
             bool skipAddWartosc = false;
             bool skipAddVat = false;
-            double e = bReader.ReadDouble();
+            double wartosc = bReader.ReadDouble();
             double stawkaVat = bReader.ReadDouble();
-            double f = bReader.ReadDouble();
+            double kwota = bReader.ReadDouble();
             // For the civil-law fee, a rate of 0 or 1 is stored as 1 or 2, and any other value is
             // turned into a fraction. For example, 23 becomes 0.23.
             if (type == "cywilny")
@@ -921,12 +921,12 @@ namespace FENLETEC.Classes
                     {
                         tmpOplata.Vat.Add(stawkaVat);
                         skipAddVat = true;
-                        tmpOplata.Wartosc.Add(f);
+                        tmpOplata.Wartosc.Add(kwota);
                         skipAdd = true;
                     }
                     else
                     {
-                        tmpOplata.Wartosc.Add(f);
+                        tmpOplata.Wartosc.Add(kwota);
                         skipAdd = true;
                     }
                 }
@@ -934,7 +934,7 @@ namespace FENLETEC.Classes
                 // grows in step with "taksa".
                 if (tmpOplata.Nazwa.CompareTo("wartosc") == 0 && type.CompareTo("taksa") == 0)
                 {
-                    tmpOplata.Wartosc.Add(e);
+                    tmpOplata.Wartosc.Add(wartosc);
                     skipAddWartosc = true;
                 }
             }
@@ -945,7 +945,7 @@ namespace FENLETEC.Classes
             {
                 ArrayList arrayWartosc = new ArrayList();
                 ArrayList arrayVat = new ArrayList();
-                arrayWartosc.Add(f);
+                arrayWartosc.Add(kwota);
                 arrayVat.Add(stawkaVat);
                 if (type.CompareTo("cywilny") == 0)
                     oplaty.Add(new Oplata("cywilny", arrayWartosc, arrayVat));
@@ -961,7 +961,7 @@ namespace FENLETEC.Classes
             if (!skipAddWartosc && type.CompareTo("taksa") == 0)
             {
                 ArrayList arrayWartosc = new ArrayList();
-                arrayWartosc.Add(e);
+                arrayWartosc.Add(wartosc);
                 oplaty.Add(new Oplata("wartosc", arrayWartosc));
             }
         }
