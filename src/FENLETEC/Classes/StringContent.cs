@@ -40,7 +40,7 @@ namespace FENLETEC.Classes
 			int width = 0;
 			for (int i = 0; i < widths.Count; i++)
 			{
-				width += (int)widths[i];
+				width += widths[i];
 				if (strings[i].Skip) continue;
 				g.DrawRectangle(GraphicObjects.Pen, startX, y, width, height);
 				if (!strings[i].Skip)
@@ -75,12 +75,12 @@ namespace FENLETEC.Classes
 
 			for (int i = 0; i < widths.Count; i++)
 			{
-				printedWidth += (int)widths[i];
+				printedWidth += widths[i];
 				if (strings[i].Skip) continue;
 
 				if (!printed[i].IsWhole)
 				{
-					string checkString = GetString(i, 0, (int)printed[i].Characters);
+					string checkString = GetString(i, 0, printed[i].Characters);
 					// printedWidth already includes the width of any skipped cells before this
 					// one, so the text can span the merged cell.
 					size = g.MeasureString(checkString, GraphicObjects.Font, new SizeF((float)printedWidth, (float)height), GetStringFormat(i), out charsFitted, out linesFilled);
@@ -162,7 +162,7 @@ namespace FENLETEC.Classes
 
 			for (int i = 0; i < widths.Count; i++)
 			{
-				string checkString = GetString(i, 0, (int)printed[i].Characters);
+				string checkString = GetString(i, 0, printed[i].Characters);
 				int cf, lf;
 				// Measures with widths[i] alone, not the merged width that Print uses, so spanned
 				// cells may be reported taller.
