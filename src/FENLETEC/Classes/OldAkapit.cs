@@ -55,7 +55,7 @@ namespace FENLETEC.Classes
         /// <summary>
         /// This is zero with scale 1, that is 0.0, so the value keeps one decimal place.
         /// </summary>
-        public Decimal Kwota = new decimal(0, 0, 0, false, 1);
+        public Decimal Kwota = 0.0m;
 
         public AkapitOplata()
         {
