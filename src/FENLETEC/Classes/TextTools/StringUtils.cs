@@ -156,10 +156,10 @@ namespace FENLETEC.Classes.TextTools
         /// <returns>"Prawda" pod warunkiem, że podany ciąg tekstowy zawiera przynajmniej jedno ze słów sprawdzanych.</returns>
         public static Boolean HasAnyString(String input, String[] serch)
         {
-            foreach (string tmp in serch)
+            foreach (string slowo in serch)
             {
                 // Ordinal-insensitive culture search; an empty string in serch always matches.
-                if (input.IndexOf(tmp) >= 0) return true;
+                if (input.IndexOf(slowo) >= 0) return true;
             }
             return false;
         }
