@@ -989,7 +989,7 @@ namespace FENLETEC.Classes
             idUslugodawcy = "0";
             nazwaUslugodawcy = "";
 
-            int c = 0, i=0, data=0, type=0, parCount=0;
+            int c = 0, wersja=0, data=0, type=0, parCount=0;
             char znak = 's';
             nazwaDokumentu = "";
 
@@ -998,9 +998,9 @@ namespace FENLETEC.Classes
             // reading further.
             bReader.BaseStream.Position += 18;
             #region STAN
-            i = bReader.ReadByte();
+            wersja = bReader.ReadByte();
 
-            if (i == 7)
+            if (wersja == 7)
             {
                 /* STOP BLOCKS */
                 String lastType = "";
@@ -1328,7 +1328,7 @@ namespace FENLETEC.Classes
                 while (c > 0);
                 #endregion STAN
             }
-            else if (i == 9 || i == 10)
+            else if (wersja == 9 || wersja == 10)
             {
                 #region STAN1
                 // Layouts 9 and 10 start with an Int16 length followed by that many bytes of
@@ -1362,7 +1362,7 @@ namespace FENLETEC.Classes
 
                 // Only layout 10 carries the act flag, a one-byte provider id and an
                 // Int16-prefixed provider name. Layout 9 always resets the provider id to "0".
-                if (i == 10)
+                if (wersja == 10)
                 {
                     akt = bReader.ReadByte();
                     idUslugodawcy = bReader.ReadByte().ToString(); 
@@ -1505,7 +1505,7 @@ namespace FENLETEC.Classes
                         // This is a per-person flag read only in layout 10. It is local to the
                         // block and separate from the static act flag read in the header.
                         int akt = 0;
-                        if (i == 10)
+                        if (wersja == 10)
                         {
                             akt = bReader.ReadByte();
                         }
