@@ -73,8 +73,8 @@ namespace FENLETEC.Classes
                 {
                     // The deed file is named "_" + act number with spaces removed + ".akt", inside
                     // the Akty folder.
-                    string tmpPath = path + "_" + ((object)odbcreader[0]).ToString().Replace(" ", "") + ".akt";
-                    numAkt.Add((object)((object)odbcreader[0]).ToString());
+                    string tmpPath = path + "_" + odbcreader[0].ToString().Replace(" ", "") + ".akt";
+                    numAkt.Add(odbcreader[0].ToString());
                     
                     OldRepData readData = null;
                     try
@@ -102,7 +102,7 @@ namespace FENLETEC.Classes
                     try
                     {
                         ostatnieId.Load();
-                        string saveName = ((object)odbcreader[1]).ToString();
+                        string saveName = odbcreader[1].ToString();
                         // The dBase name is passed through filterStr before it becomes the
                         // repertory number prefix.
                         saveName = filterStr(saveName);
@@ -123,8 +123,8 @@ namespace FENLETEC.Classes
                         for (; i < readData.Osoby.Count; i++)
                         {
                             Osoba osoba = (Osoba)readData.Osoby[i];
-                            czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, "01", osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
-                                "", "", "", "", "", "", "", "", "", 0, "", "", "", "", "", "DO", "", "", "", "", osoba.Info.Trim(), "", "", "?"));
+                            czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, ETypKlienta.Osoba, osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
+                                "", "", "", "", "", "", "", "", "", (int)ERodzajKlienta.Prywatny, "", "", "", "", "", EDokumentTozsamosci.DO, "", "", "", "", osoba.Info.Trim(), "", "", "?"));
                         }
                         // The lists are cleared once copied, because they are the parser's shared
                         // static lists and would otherwise grow across documents.
@@ -425,7 +425,7 @@ namespace FENLETEC.Classes
                             ostatnieId.Load();
                             // In this path the act number list holds the document name read from
                             // the file.
-                            numAkt.Add((object)readData.NazwaDokumentu);
+                            numAkt.Add(readData.NazwaDokumentu);
 
 
                             // The file name stands in for the document name, which a layout 7
@@ -446,8 +446,8 @@ namespace FENLETEC.Classes
                             for (; i < readData.Osoby.Count; i++)
                             {
                                 Osoba osoba = (Osoba)readData.Osoby[i];
-                                czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, "01", osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
-                                    "", "", "", "", "", "", "", "", "", 0, "", "", "", "", "", "DO", "", "", "", "", osoba.Info.Trim(), "", "", "?"));
+                                czynnoscRepertorium.Klienci.Add(new KlientArchiwum(0, ETypKlienta.Osoba, osoba.Imie.Trim(), osoba.Nazwisko.Trim(),
+                                    "", "", "", "", "", "", "", "", "", (int)ERodzajKlienta.Prywatny, "", "", "", "", "", EDokumentTozsamosci.DO, "", "", "", "", osoba.Info.Trim(), "", "", "?"));
                             }
                             readData.Osoby.Clear();
                             i = 0;
@@ -572,7 +572,7 @@ namespace FENLETEC.Classes
                                                 // rate list, and 22 stays if that id is not found.
                                                 default:
                                                     {
-                                                        Oplata_ST_Id = FENLETEC.Classes.Configuration.RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej;
+                                                        Oplata_ST_Id = FENLETEC.Classes.Configuration.RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej;
                                                         PodatekStawkiDBLista pDBL = new PodatekStawkiDBLista();
                                                         pDBL.Read(0, 100, true, Oplata_ST_Id);
                                                         foreach (PodatekStawkiDaneDB pDB in pDBL)
@@ -741,10 +741,10 @@ namespace FENLETEC.Classes
             {
                 while (odbcreader.Read())
                 {
-                    string Dziedzina = filterStr(filterAscii(((object)odbcreader[0]).ToString()));
-                    string Nazwa = filterStr(filterAscii(((object)odbcreader[1]).ToString()));
-                    string DoRepert = ((object)odbcreader[3]).ToString();
-                    filesData.Add(new PlikInfo(Dziedzina, Nazwa, ((object)odbcreader[2]).ToString()));
+                    string Dziedzina = filterStr(filterAscii(odbcreader[0].ToString()));
+                    string Nazwa = filterStr(filterAscii(odbcreader[1].ToString()));
+                    string DoRepert = odbcreader[3].ToString();
+                    filesData.Add(new PlikInfo(Dziedzina, Nazwa, odbcreader[2].ToString()));
                 }
             }
             catch (Exception)
@@ -896,9 +896,9 @@ namespace FENLETEC.Classes
             bool skipAdd = false;
             bool skipAddWartosc = false;
             bool skipAddVat = false;
-            double e = bReader.ReadDouble();
+            double wartosc = bReader.ReadDouble();
             double stawkaVat = bReader.ReadDouble();
-            double f = bReader.ReadDouble();
+            double kwota = bReader.ReadDouble();
             // For the civil-law fee, a rate of 0 or 1 is stored as 1 or 2, and any other value is
             // turned into a fraction. For example, 23 becomes 0.23.
             if (type == "cywilny")
@@ -921,12 +921,12 @@ namespace FENLETEC.Classes
                     {
                         tmpOplata.Vat.Add(stawkaVat);
                         skipAddVat = true;
-                        tmpOplata.Wartosc.Add(f);
+                        tmpOplata.Wartosc.Add(kwota);
                         skipAdd = true;
                     }
                     else
                     {
-                        tmpOplata.Wartosc.Add(f);
+                        tmpOplata.Wartosc.Add(kwota);
                         skipAdd = true;
                     }
                 }
@@ -934,7 +934,7 @@ namespace FENLETEC.Classes
                 // grows in step with "taksa".
                 if (tmpOplata.Nazwa.CompareTo("wartosc") == 0 && type.CompareTo("taksa") == 0)
                 {
-                    tmpOplata.Wartosc.Add(e);
+                    tmpOplata.Wartosc.Add(wartosc);
                     skipAddWartosc = true;
                 }
             }
@@ -945,7 +945,7 @@ namespace FENLETEC.Classes
             {
                 ArrayList arrayWartosc = new ArrayList();
                 ArrayList arrayVat = new ArrayList();
-                arrayWartosc.Add(f);
+                arrayWartosc.Add(kwota);
                 arrayVat.Add(stawkaVat);
                 if (type.CompareTo("cywilny") == 0)
                     oplaty.Add(new Oplata("cywilny", arrayWartosc, arrayVat));
@@ -961,7 +961,7 @@ namespace FENLETEC.Classes
             if (!skipAddWartosc && type.CompareTo("taksa") == 0)
             {
                 ArrayList arrayWartosc = new ArrayList();
-                arrayWartosc.Add(e);
+                arrayWartosc.Add(wartosc);
                 oplaty.Add(new Oplata("wartosc", arrayWartosc));
             }
         }
@@ -989,7 +989,7 @@ namespace FENLETEC.Classes
             idUslugodawcy = "0";
             nazwaUslugodawcy = "";
 
-            int c = 0, i=0, data=0, type=0, parCount=0;
+            int c = 0, wersja=0, data=0, type=0, parCount=0;
             char znak = 's';
             nazwaDokumentu = "";
 
@@ -998,9 +998,9 @@ namespace FENLETEC.Classes
             // reading further.
             bReader.BaseStream.Position += 18;
             #region STAN
-            i = bReader.ReadByte();
+            wersja = bReader.ReadByte();
 
-            if (i == 7)
+            if (wersja == 7)
             {
                 /* STOP BLOCKS */
                 String lastType = "";
@@ -1219,8 +1219,7 @@ namespace FENLETEC.Classes
                         for (int j = 0; j < a; j++)
                         {
                             c = bReader.ReadByte();
-                            char aaa = (char)c;
-                            str += aaa.ToString();
+                            str += ((char)c).ToString();
                         }
 
                         string str2 = Convertions.decToBin(bReader.ReadByte());
@@ -1230,7 +1229,7 @@ namespace FENLETEC.Classes
                         // Every fee block skips 36 bytes before packOplata reads its three
                         // doubles. Type codes 0..9 select the fee name, and any other code reads
                         // nothing more before the next marker.
-                        if (type1 == 0)
+                        if (type1 == (int)RodzajOplatyType.OplataSadowa)
                         {
                             /* SADOWE */
                             for (int x = 0; x < 36; x++)
@@ -1238,7 +1237,7 @@ namespace FENLETEC.Classes
                             packOplata("sadowa", bReader);
                             lastType = "sadowa";
                         }
-                        else if (type1 == 1)
+                        else if (type1 == (int)RodzajOplatyType.PodatekOdDarowizny)
                         {
                             /* DAROWIZNA */
                             for (int x = 0; x < 36; x++)
@@ -1246,7 +1245,7 @@ namespace FENLETEC.Classes
                             packOplata("darowizna", bReader);
                             lastType = "darowizna";
                         }
-                        else if (type1 == 2)
+                        else if (type1 == (int)RodzajOplatyType.OplataSkarbowa)
                         {
                             /* SKARBOWA */
                             for (int x = 0; x < 36; x++)
@@ -1254,7 +1253,7 @@ namespace FENLETEC.Classes
                             packOplata("skarbowa", bReader);
                             lastType = "skarbowa";
                         }
-                        else if (type1 == 3)
+                        else if (type1 == (int)RodzajOplatyType.WynagrodzenieNotariusza)
                         {
                             /* TAKSA */
                             for (int x = 0; x < 36; x++)
@@ -1262,7 +1261,7 @@ namespace FENLETEC.Classes
                             packOplata("taksa", bReader);
                             lastType = "taksa";
                         }
-                        else if (type1 == 4)
+                        else if (type1 == (int)RodzajOplatyType.OplataZaKW)
                         {
                             /* KSIEGI */
                             for (int x = 0; x < 36; x++)
@@ -1270,7 +1269,7 @@ namespace FENLETEC.Classes
                             packOplata("ksiegi", bReader);
                             lastType = "ksiegi";
                         }
-                        else if (type1 == 5)
+                        else if (type1 == (int)RodzajOplatyType.PodatekVAT)
                         {
                             /* VAT */
                             for (int x = 0; x < 36; x++)
@@ -1283,7 +1282,7 @@ namespace FENLETEC.Classes
                             else packOplata("ignorowana", bReader);
                             lastType = "vat";
                         }
-                        else if (type1 == 6)
+                        else if (type1 == (int)RodzajOplatyType.WynagrodzenieBrutto)
                         {
                             /* BRUTTO */
                             for (int x = 0; x < 36; x++)
@@ -1291,7 +1290,7 @@ namespace FENLETEC.Classes
                             packOplata("brutto", bReader);
                             lastType = "brutto";
                         }
-                        else if (type1 == 7)
+                        else if (type1 == (int)RodzajOplatyType.OplataZaWypisy)
                         {
                             /* WYPISY */
                             for (int x = 0; x < 36; x++)
@@ -1299,7 +1298,7 @@ namespace FENLETEC.Classes
                             packOplata("wypisy", bReader);
                             lastType = "wypisy";
                         }
-                        else if (type1 == 8)
+                        else if (type1 == (int)RodzajOplatyType.SumaOplat)
                         {
                             /* SUMA */
                             for (int x = 0; x < 36; x++)
@@ -1307,7 +1306,7 @@ namespace FENLETEC.Classes
                             packOplata("suma", bReader);
                             lastType = "suma";
                         }
-                        else if (type1 == 9)
+                        else if (type1 == (int)RodzajOplatyType.PCC)
                         {
                             /* CYWILNY */
                             for (int x = 0; x < 36; x++)
@@ -1329,7 +1328,7 @@ namespace FENLETEC.Classes
                 while (c > 0);
                 #endregion STAN
             }
-            else if (i == 9 || i == 10)
+            else if (wersja == 9 || wersja == 10)
             {
                 #region STAN1
                 // Layouts 9 and 10 start with an Int16 length followed by that many bytes of
@@ -1363,7 +1362,7 @@ namespace FENLETEC.Classes
 
                 // Only layout 10 carries the act flag, a one-byte provider id and an
                 // Int16-prefixed provider name. Layout 9 always resets the provider id to "0".
-                if (i == 10)
+                if (wersja == 10)
                 {
                     akt = bReader.ReadByte();
                     idUslugodawcy = bReader.ReadByte().ToString(); 
@@ -1437,11 +1436,11 @@ namespace FENLETEC.Classes
                     {
                         bReader.BaseStream.Position += 49;
                         data = bReader.ReadUInt16();
-                        String imie = "";
+                        String info = "";
                         for (int j = 0; j < data; j++)
                         {
                             c = bReader.ReadByte();
-                            imie += filter(c).ToString();
+                            info += filter(c).ToString();
                         }
                         data = bReader.ReadUInt16();
                         String str1 = "";
@@ -1460,10 +1459,10 @@ namespace FENLETEC.Classes
                         }
                         int endInd = 0;
                         int q = 0;
-                        String str = "";
+                        String imie = "";
                         String nazwisko = "";
                         // Uses the same capitals rule as the layout 7 split. Words in capitals go
-                        // to the surname and the rest go to the first name, which is held in str
+                        // to the surname and the rest go to the first name, which is held in imie
                         // here.
                         for(;q<str1.Length-2;)
                         {
@@ -1490,13 +1489,13 @@ namespace FENLETEC.Classes
                             {
                                 if (endInd > 0)
                                 {
-                                    str += str1.Substring(q, endInd - q);
+                                    imie += str1.Substring(q, endInd - q);
                                     q=endInd+1;
-                                    str += " ";
+                                    imie += " ";
                                 }
                                 else
                                 {
-                                    str += str1.Substring(q, str1.Length - q);
+                                    imie += str1.Substring(q, str1.Length - q);
                                     break;
                                 }
                             }
@@ -1506,14 +1505,14 @@ namespace FENLETEC.Classes
                         // This is a per-person flag read only in layout 10. It is local to the
                         // block and separate from the static act flag read in the header.
                         int akt = 0;
-                        if (i == 10)
+                        if (wersja == 10)
                         {
                             akt = bReader.ReadByte();
                         }
 
                         // The first string read in this block goes in as the third argument, the
                         // same position that str takes in layout 7.
-                        osoby.Add(new Osoba(str, nazwisko, imie, akt));
+                        osoby.Add(new Osoba(imie, nazwisko, info, akt));
                         // 40 bytes follow the person strings (and the act flag in layout 10)
                         // before the next marker.
                         bReader.BaseStream.Position += 40;
@@ -1553,49 +1552,48 @@ namespace FENLETEC.Classes
                         for (int j = 0; j < data; j++)
                         {
                             c = bReader.ReadByte();
-                            char aaa = (char)c;
-                            lastNazwaOplaty += aaa.ToString();
+                            lastNazwaOplaty += ((char)c).ToString();
                         }
 
                         // Uses the same type codes as layout 7: 0 court, 1 donation, 2 stamp, 3
                         // taksa, 4 land registry, 5 VAT, 6 gross, 7 extracts, 8 sum, 9 civil-law.
                         type = bReader.ReadUInt16();
-                        if (type == 0)
+                        if (type == (int)RodzajOplatyType.OplataSadowa)
                         {
                             /* SADOWE */
                             bReader.BaseStream.Position += 36;
                             packOplata("sadowa", bReader);
                             lastType = "sadowa";
                         }
-                        else if (type == 1)
+                        else if (type == (int)RodzajOplatyType.PodatekOdDarowizny)
                         {
                             /* DAROWIZNA */
                             bReader.BaseStream.Position += 36;
                             packOplata("darowizna", bReader);
                             lastType = "darowizna";
                         }
-                        else if (type == 2)
+                        else if (type == (int)RodzajOplatyType.OplataSkarbowa)
                         {
                             /* SKARBOWA */
                             bReader.BaseStream.Position += 36;
                             packOplata("skarbowa", bReader);
                             lastType = "skarbowa";
                         }
-                        else if (type == 3)
+                        else if (type == (int)RodzajOplatyType.WynagrodzenieNotariusza)
                         {
                             /* TAKSA */
                             bReader.BaseStream.Position += 36;
                             packOplata("taksa", bReader);
                             lastType = "taksa";
                         }
-                        else if (type == 4)
+                        else if (type == (int)RodzajOplatyType.OplataZaKW)
                         {
                             /* KSIEGI */
                             bReader.BaseStream.Position += 36;
                             packOplata("ksiegi", bReader);
                             lastType = "ksiegi";
                         }
-                        else if (type == 5)
+                        else if (type == (int)RodzajOplatyType.PodatekVAT)
                         {
                             /* VAT */
                             bReader.BaseStream.Position += 36;
@@ -1606,28 +1604,28 @@ namespace FENLETEC.Classes
                             else packOplata("ignorowana", bReader);
                             lastType = "vat";
                         }
-                        else if (type == 6)
+                        else if (type == (int)RodzajOplatyType.WynagrodzenieBrutto)
                         {
                             /* BRUTTO */
                             bReader.BaseStream.Position += 36;
                             packOplata("brutto", bReader);
                             lastType = "brutto";
                         }
-                        else if (type == 7)
+                        else if (type == (int)RodzajOplatyType.OplataZaWypisy)
                         {
                             /* WYPISY */
                             bReader.BaseStream.Position += 36;
                             packOplata("wypisy", bReader);
                             lastType = "wypisy";
                         }
-                        else if (type == 8)
+                        else if (type == (int)RodzajOplatyType.SumaOplat)
                         {
                             /* SUMA */
                             bReader.BaseStream.Position += 36;
                             packOplata("suma", bReader);
                             lastType = "suma";
                         }
-                        else if (type == 9)
+                        else if (type == (int)RodzajOplatyType.PCC)
                         {
                             /* CYWILNY */
                             bReader.BaseStream.Position += 36;
